@@ -1,0 +1,95 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Xml.Serialization;
+
+// ReSharper disable once CheckNamespace
+namespace lorrevia.com.Bridge.Common
+{
+    //-----------------------------------------------------------------
+    // ジョブコードチェックコンポーネント
+    //-----------------------------------------------------------------
+    public class Code_JobCD
+    {
+        //-----------------------------------------------------------------
+        // パターンの定義
+        //-----------------------------------------------------------------
+        private const string c_Pattern_JobCD = "^[A-Z]([0-9]|[A-Z]|_){0,31}$";				// ジョブコード
+
+        //=================================================================
+        //結果コードの定義
+        //----------
+        public enum CheckResultCode //結果コード
+        {
+            /// <summary>
+            /// The result codes are the same as in the other code checks.
+            /// </summary>
+            OK = 0,
+            Empty = 100,
+            Overflow = 200,
+            FormatError = 300,
+        }
+
+        //-----------------------------------------------------------------
+        //名 称　：チェック
+        //機 能　：文字列の可否チェックを行う
+        //引 数　：inJobCD             ：ジョブコード
+        //　　　　：絶対値を返す
+        //戻 り 値：チェック結果
+        //-----------------------------------------------------------------
+        public static CheckResultCode Check(string inJobCD, out string outJobCD)
+        {
+
+            // 絶対値セット
+            //----------
+            if (inJobCD == null)
+            {
+                outJobCD = string.Empty;
+                // Null gives an empty out value and Empty.
+                return CheckResultCode.Empty;
+            }
+
+            // 絶対値セット
+            //----------
+            // 前後の空白を除去し、さらに大文字に変換する
+            //----------
+            outJobCD = inJobCD.Trim().ToUpper();
+
+            // 空文字入力チェック
+            //----------
+            if (outJobCD.Length == 0)
+            {
+                // The value has been trimmed and upper-cased before this check.
+                return CheckResultCode.Empty;
+            }
+
+            // 許可文字数範囲チェック
+            //----------
+            if (CheckMethod.AllowedStringLength(outJobCD) > 32)
+            {
+                // The limit is 32, which matches a leading letter plus up to 31 more characters.
+                return CheckResultCode.Overflow;
+            }
+
+            // 書式チェック
+            //----------
+            if (!CheckMethod.RegularExpression(outJobCD, c_Pattern_JobCD, true))
+            {
+                // The value must start with a letter. "A" passes, while "1A" and "_A" fail.
+                return CheckResultCode.FormatError;
+            }
+
+            //正常
+            return CheckResultCode.OK;
+
+        }
+
+        //-----------------------------------------------------------------
+        //名 称　：説明文取得
+        //機 能　：項目の説明文を返す
+        //引 数　：なし
+        //戻 り 値：説明文
+        //-----------------------------------------------------------------
+        public static string Description => ResourceDescription.GetMessage("Description_JobCD");
+    }
+}

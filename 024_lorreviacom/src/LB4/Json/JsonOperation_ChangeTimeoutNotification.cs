@@ -1,0 +1,56 @@
+using System.Runtime.Serialization;
+
+using lorrevia.com.Bridge.Common;
+using lorrevia.com.Bridge.Json;
+
+// 2020.11.19 [ST4改良] No.4 - LB4 API Phase 1
+
+namespace lorrevia.com.LB4.Json
+{
+    /// <summary>
+    /// LB4/api/Operation/ChangeTimeoutNotification//api/Operation/Task/ChangeTimeoutNotification の JSON データ(要求、結果)
+    /// </summary>
+    [DataContract]
+    public class JsonOperation_ChangeTimeoutNotification : JsonBase
+    {
+        /// <summary>
+        /// JSON データを文字列から取得
+        /// </summary>
+        /// <param name="inJsonString">JSON 文字列</param>
+        /// <returns>取得した JSON データ</returns>
+        public static JsonOperation_ChangeTimeoutNotification GetObject(string inJsonString) { return Deserialize<JsonOperation_ChangeTimeoutNotification>(inJsonString); }
+
+        /// <summary>
+        /// JSON データを文字列に変換
+        /// </summary>
+        /// <param name="inJsonChangeScheduleTime"> JSON データ</param>
+        /// <returns>JSON 文字列</returns>
+        public static string GetJsonString(JsonOperation_ChangeTimeoutNotification inJsonChangeScheduleTime) { return Serialize<JsonOperation_ChangeTimeoutNotification>(inJsonChangeScheduleTime); }
+
+
+        /// <summary>
+        /// true の場合、Step_MonitorParam.END_TIME に達してもタイムアウト報告しない。
+        /// (ChangeTimeoutNotification - Request)
+        /// (ChangeTimeoutNotification - Result のレスポンスにはこのメンバーは含まれない)
+        /// </summary>
+        [DataMember(IsRequired = true, EmitDefaultValue = true)]
+        public bool TimeoutNotification { get; set; }
+
+        /// <summary>
+        /// 生成子
+        /// </summary>
+        public JsonOperation_ChangeTimeoutNotification()
+        {
+        }
+
+
+        /// <summary>
+        /// JSON 文字列を取得
+        /// </summary>
+        /// <returns>JSON 文字列</returns>
+        public override string GetJsonString() { return GetJsonString(this); }
+
+
+    }
+
+}
