@@ -5,11 +5,6 @@ using System.IO;
 namespace lorrevia.com.Bridge.Common
 {
 	/// <summary>
-	/// FolderClanerの処理を中断するか否かを判定するデリゲード
-	/// </summary>
-	public delegate bool FolderCleanerCancelCheckDelegate();
-
-	/// <summary>
 	/// ごみ掃除屋さんに仕事をしてもらうクラス
 	/// 古いファイルと空になった下位フォルダを削除する。
 	/// プロパティは任意に設定する
