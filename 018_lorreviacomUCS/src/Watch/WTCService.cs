@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ServiceProcess;
+using ServiceController = WindowsServices.ServiceController; // Mono has no service manager: stand-in in stubs/WindowsServices
 
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.UCS.Common;

@@ -1,6 +1,10 @@
 using System;
 using System.Management;
 using System.ServiceProcess;
+using ServiceController = WindowsServices.ServiceController;               // Mono has no service manager: stand-in in stubs/WindowsServices
+using ManagementObjectSearcher = WindowsServices.ManagementObjectSearcher; // Mono has no WMI: stand-in in stubs/WindowsServices
+using ManagementObject = WindowsServices.ManagementObject;                 // Mono has no WMI: stand-in in stubs/WindowsServices
+using ManagementException = WindowsServices.ManagementException;           // Mono has no WMI: stand-in in stubs/WindowsServices
 using System.Threading;
 
 
@@ -122,14 +126,16 @@ namespace lorrevia.com.Bridge.Common {
       base.AddRelease(new ReleaseMethod(doRelease));
       m_WaitSeconds = s_DefaultWaitSeconds;
 
-      m_Controller = new System.ServiceProcess.ServiceController(inServiceName);
+      // The service-manager stand-in (alias above), not System.ServiceProcess: Mono has no service manager.
+      m_Controller = new ServiceController(inServiceName);
     }
 
     public NTService(string inServiceName, string inMachineName) : base() {
       base.AddRelease(new ReleaseMethod(doRelease));
       m_WaitSeconds = s_DefaultWaitSeconds;
 
-      m_Controller = new System.ServiceProcess.ServiceController(inServiceName, inMachineName);
+      // The service-manager stand-in (alias above), not System.ServiceProcess: Mono has no service manager.
+      m_Controller = new ServiceController(inServiceName, inMachineName);
     }
 
     /// <summary>

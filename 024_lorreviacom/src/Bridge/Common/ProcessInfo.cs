@@ -1,6 +1,10 @@
 using System.Diagnostics;
 
 using System.Management;
+using ManagementObjectSearcher = WindowsServices.ManagementObjectSearcher;     // Mono has no WMI: stand-in in stubs/WindowsServices
+using ManagementObjectCollection = WindowsServices.ManagementObjectCollection; // Mono has no WMI: stand-in in stubs/WindowsServices
+using ManagementObject = WindowsServices.ManagementObject;                     // Mono has no WMI: stand-in in stubs/WindowsServices
+using PropertyData = WindowsServices.PropertyData;                             // Mono has no WMI: stand-in in stubs/WindowsServices
 
 namespace lorrevia.com.Bridge.Common
 {

@@ -1,5 +1,6 @@
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.UCS.Common;
+using ServiceController = WindowsServices.ServiceController; // Mono has no service manager: stand-in in stubs/WindowsServices
 
 namespace lorrevia.com.UCS.Monitor {
   /// <summary>
@@ -103,7 +104,8 @@ namespace lorrevia.com.UCS.Monitor {
     /// </summary>
     /// <param name="inWatcherType">監視機能種別</param>
     /// <param name="inServiceController">サービスコントローラのインスタンス</param>
-    public MNTService(WatcherTypeCode inWatcherType, System.ServiceProcess.ServiceController inServiceController)
+    // The service-manager stand-in (alias above), not System.ServiceProcess: Mono has no service manager.
+    public MNTService(WatcherTypeCode inWatcherType, ServiceController inServiceController)
       : this(inWatcherType, inServiceController.ServiceName, inServiceController.DisplayName, inServiceController.Status) {
     }
 
