@@ -2025,6 +2025,8 @@ namespace lorrevia.com.Bridge.Common
                 // Refresh updates Exists after the create.
                 _DirInfo.Refresh();
             }
+            // Mono cannot write Windows ACLs (PlatformNotSupportedException): on Unix the folder is only created.
+            if (Environment.OSVersion.Platform == PlatformID.Unix) return true;
 
             //コピー先の権限
             DirectorySecurity _ToSecurity = _DirInfo.GetAccessControl();

@@ -1,0 +1,78 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Microsoft.Win32;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace lorrevia.com.Tests
+{
+    /// <summary>
+    /// One temporary machine for the whole test run: Mono's registry and event log are pointed at a
+    /// temp folder, and the Bridge root folder is set where BRGEnvironments reads it (the registry).
+    /// </summary>
+    public static class TestEnvironment
+    {
+        public static readonly string BaseFolder = Path.Combine(Path.GetTempPath(), "lorrevia-tests-" + Process.GetCurrentProcess().Id);
+        public static readonly string RootFolder = Path.Combine(BaseFolder, "root");
+        public static readonly string RepoFolder = doFindRepo();
+
+        static TestEnvironment()
+        {
+            Directory.CreateDirectory(Path.Combine(BaseFolder, "eventlog", "Application"));
+            Directory.CreateDirectory(Path.Combine(BaseFolder, "eventlog", "System"));
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(BaseFolder, "registry"));
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(BaseFolder, "eventlog"));
+            using (RegistryKey l_Key = Registry.LocalMachine.CreateSubKey(@"Software\Bridge\CommonValues"))
+            {
+                l_Key.SetValue("RootFolderPath", RootFolder);
+            }
+        }
+
+        /// <summary>
+        /// Call first in every test class: sets the machine up once.
+        /// </summary>
+        public static void Ensure()
+        {
+        }
+
+        public static string NewFolder(string inName)
+        {
+            string l_Path = Path.Combine(BaseFolder, inName + "-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(l_Path);
+            return l_Path;
+        }
+
+        /// <summary>
+        /// Runs a program of bin/ under mono with this test machine's environment.
+        /// </summary>
+        public static int Run(string inExePath, string inArguments, string inInput, out string outStdout, out string outStderr)
+        {
+            ProcessStartInfo l_Info = new ProcessStartInfo("mono", "\"" + Path.Combine(RepoFolder, "bin", inExePath) + "\" " + inArguments)
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            using (Process l_Process = Process.Start(l_Info))
+            {
+                l_Process.StandardInput.Write(inInput);
+                l_Process.StandardInput.Close();
+                var l_Stderr = l_Process.StandardError.ReadToEndAsync();
+                outStdout = l_Process.StandardOutput.ReadToEnd();
+                outStderr = l_Stderr.Result;
+                l_Process.WaitForExit();
+                return l_Process.ExitCode;
+            }
+        }
+
+        private static string doFindRepo()
+        {
+            DirectoryInfo l_Dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(l_Dir.FullName, "lorrevia.sln"))) l_Dir = l_Dir.Parent;
+            return l_Dir.FullName;
+        }
+    }
+}
