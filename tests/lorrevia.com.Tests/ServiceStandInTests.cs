@@ -27,7 +27,8 @@ namespace lorrevia.com.Tests
 
         public ServiceFolderFixture()
         {
-            Folder = Path.Combine(Path.GetTempPath(), "lor-services-" + Guid.NewGuid().ToString("N"));
+            TestEnvironment.Ensure();
+            Folder = TestEnvironment.NewFolder("services");
             string l_Definitions = Path.Combine(Folder, "services");
             Directory.CreateDirectory(l_Definitions);
             ProgramPath = Path.Combine(Folder, "TestService.exe");
@@ -55,7 +56,7 @@ namespace lorrevia.com.Tests
         }
 
         /// <summary>
-        /// Ends a test service a failed test left running (by the pid in its lock file), then removes the folder.
+        /// Ends a test service a failed test left running (by the pid in its lock file).
         /// </summary>
         public void Dispose()
         {
@@ -73,7 +74,6 @@ namespace lorrevia.com.Tests
                     }
                 }
             }
-            Directory.Delete(Folder, true);
         }
     }
 
