@@ -20,6 +20,7 @@ namespace WindowsServices
         private const string c_LocalMachineName = ".";
         private const string c_MonoService = "mono-service";
         private const int c_DependentStopWaitSeconds = 30;
+        private const int c_SignalSettleMilliseconds = 1000;
 
         private readonly string m_Name;
         private readonly string m_MachineName;
@@ -228,9 +229,10 @@ namespace WindowsServices
         /// <summary>
         /// mono-service writes its lock file before it calls OnStart, and catches SIGTERM only once OnStart
         /// has returned (a signal sent earlier would kill it). So: Running when the pid in the lock file is a
-        /// live mono-service that catches SIGTERM, unless a stop was sent (StopPending) or a pause (Paused);
-        /// StartPending while it does not catch SIGTERM yet, or while the started process has not written its
-        /// lock; else Stopped.
+        /// live mono-service that catches SIGTERM, unless a stop was sent (StopPending) or a pause (PausePending,
+        /// then Paused); StartPending while it does not catch SIGTERM yet, or while the started process has not
+        /// written its lock; else Stopped. A pause or continue stays pending for a second after its signal:
+        /// mono-service loses a signal that comes before it has picked up the previous one.
         /// </summary>
         private static ServiceControllerStatus readStatus(ServiceDefinition inDefinition)
         {
@@ -242,7 +244,14 @@ namespace WindowsServices
             {
                 if (!LinuxProcess.CatchesSignal(l_PID, LinuxProcess.SIGTERM)) return ServiceControllerStatus.StartPending;
                 if (l_Control == ServiceControllerStatus.StopPending.ToString()) return ServiceControllerStatus.StopPending;
-                if (l_Control == ServiceControllerStatus.Paused.ToString()) return ServiceControllerStatus.Paused;
+                long l_SentTicks;
+                bool l_Settled = l_State.Length > 1 && long.TryParse(l_State[1], out l_SentTicks) &&
+                    DateTime.UtcNow.Ticks - l_SentTicks >= TimeSpan.FromMilliseconds(c_SignalSettleMilliseconds).Ticks;
+                if (l_Control == ServiceControllerStatus.PausePending.ToString())
+                {
+                    return l_Settled ? ServiceControllerStatus.Paused : ServiceControllerStatus.PausePending;
+                }
+                if (l_Control == ServiceControllerStatus.ContinuePending.ToString() && !l_Settled) return ServiceControllerStatus.ContinuePending;
                 return ServiceControllerStatus.Running;
             }
 
@@ -306,6 +315,12 @@ namespace WindowsServices
             using (Process l_Process = Process.Start(l_StartInfo))
             {
                 File.WriteAllText(l_Definition.StateFilePath, ServiceControllerStatus.StartPending.ToString() + " " + l_Process.Id.ToString());
+                // Process.Start returns before the child runs sh (until then it is a copy of this process,
+                // which would read as Stopped): wait for it to run mono-service, or to end.
+                while (!l_Process.HasExited && !isServiceProcess(l_Process.Id))
+                {
+                    Thread.Sleep(10);
+                }
             }
             m_Status = null;
         }
@@ -336,7 +351,7 @@ namespace WindowsServices
         {
             Refresh();
             if (Status != ServiceControllerStatus.Running) throw newControlException("pause", "The service is not running.");
-            sendControl(ServiceControllerStatus.Paused, LinuxProcess.SIGUSR1);
+            sendControl(ServiceControllerStatus.PausePending, LinuxProcess.SIGUSR1);
         }
 
         /// <summary>
@@ -346,13 +361,13 @@ namespace WindowsServices
         {
             Refresh();
             if (Status != ServiceControllerStatus.Paused) throw newControlException("continue", "The service is not paused.");
-            sendControl(ServiceControllerStatus.Running, LinuxProcess.SIGUSR2);
+            sendControl(ServiceControllerStatus.ContinuePending, LinuxProcess.SIGUSR2);
         }
 
         private void sendControl(ServiceControllerStatus inState, int inSignal)
         {
             ServiceDefinition l_Definition = getDefinition();
-            File.WriteAllText(l_Definition.StateFilePath, inState.ToString());
+            File.WriteAllText(l_Definition.StateFilePath, inState.ToString() + " " + DateTime.UtcNow.Ticks.ToString());
             LinuxProcess.Signal(readPID(l_Definition.LockFilePath), inSignal);
             m_Status = null;
         }

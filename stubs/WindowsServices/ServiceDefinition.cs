@@ -133,7 +133,8 @@ namespace WindowsServices
         }
 
         /// <summary>
-        /// Last control the stand-in sent ("StartPending &lt;pid&gt;", "StopPending", "Paused", "Running"):
+        /// Last control the stand-in sent ("StartPending &lt;pid&gt;", or StopPending, PausePending or ContinuePending
+        /// with the time it was sent in ticks):
         /// what the process itself cannot tell.
         /// </summary>
         public string StateFilePath
