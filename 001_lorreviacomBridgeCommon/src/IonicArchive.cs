@@ -109,7 +109,7 @@ namespace lorrevia.com.Bridge.Common
             }
             else if (File.Exists(ZIPFilePath))
             {
-                m_ZIPFile = ZipFile.Read(ZIPFilePath, lTextEncoding);
+                m_ZIPFile = ZipFile.Read(ZIPFilePath, new ReadOptions { Encoding = lTextEncoding });
             }
             else
             {

@@ -40,6 +40,16 @@ namespace lorrevia.com.Bridge.Common
         /// ブリッジ共通 システムコードを取得する
         /// </summary>
         public static string BridgeSystemCD { get { return c_BridgeSystemCD; } }
+
+        /// <summary>
+        /// UCS system code
+        /// </summary>
+        private const string c_UCSSystemCD = "UCS";
+
+        /// <summary>
+        /// UCS system code
+        /// </summary>
+        public static string UCSSystemCD { get { return c_UCSSystemCD; } }
         #endregion
 
         #region システムオーナー管理コードリストを取得する

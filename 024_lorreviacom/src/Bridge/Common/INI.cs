@@ -713,7 +713,7 @@ namespace lorrevia.com.Bridge.Common
             if (inCSV.Items.Length == 0) throw new UserException("RefreshValues Error/UCSOwnerValues[Invalid ItemLength]");
             string l_OwnerCD = inCSV[0];
             string l_Name;
-            if (Code_OwnerCD.Check_All(l_OwnerCD, out l_Name) != Code_OwnerCD.CheckResult.OK) throw new UserException("RefreshValues Error/UCSOwnerValues[Invalid OwnerCD]" + l_OwnerCD);
+            if (Code_OwnerCD.Check_All(l_OwnerCD, out l_Name) != Code_OwnerCD.CheckResultCode.OK) throw new UserException("RefreshValues Error/UCSOwnerValues[Invalid OwnerCD]" + l_OwnerCD);
             // Returns the name that Check_All gives back, not the raw first field.
             return l_Name;
         }

@@ -72,7 +72,7 @@ namespace lorrevia.com.Bridge.Common {
 
             // Code_CloudCD.Check writes the normalized code into m_AppCloudCD, and GetAppCloud
             // compares against that value.
-            if (Code_CloudCD.Check(csv[0], out m_AppCloudCD) != Code_Error.NoError) {
+            if (Code_CloudCD.Check(csv[0], out m_AppCloudCD) != Code_CloudCD.CheckResultCode.OK) {
                 throw new UserException("Invalid AppCouudCD : " + inCSVString);
             }
 

@@ -190,7 +190,7 @@ namespace lorrevia.com.Bridge.Common {
             // Missing keys default to "mercury". The value is lowercased before Check normalizes
             // it in place.
             s_MyAppCloudCD = s_INIStore[c_MyAppCloudCD].GetStringSingleValue("mercury").ToLower();
-            if (Code_CloudCD.Check(s_MyAppCloudCD, out s_MyAppCloudCD) != Code_Error.NoError) {
+            if (Code_CloudCD.Check(s_MyAppCloudCD, out s_MyAppCloudCD) != Code_CloudCD.CheckResultCode.OK) {
                 throw new UserException("Invalid MyAppCloudCD : " + s_MyAppCloudCD);
             }
             #endregion

@@ -26,7 +26,7 @@ namespace lorrevia.com.LB4.Common
 			if (string.IsNullOrEmpty(inValue)) throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.Empty, "Additional Arguments Empty/" + inValue);
 		
 			string outValue;
-			if (Code_LB4Arguments.Check(inValue, out outValue) != Code_LB4Arguments.CheckResult.OK) throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.Arguments, this.Arguments, "Invalid Additional Arguments/" + inValue);
+			if (Code_LB4Arguments.Check(inValue, out outValue) != Code_LB4Arguments.CheckResultCode.OK) throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.Arguments, this.Arguments, "Invalid Additional Arguments/" + inValue);
 
 			//-----------------
 			return outValue;

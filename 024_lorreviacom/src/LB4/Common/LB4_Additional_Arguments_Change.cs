@@ -28,7 +28,7 @@ namespace lorrevia.com.LB4.Common
         protected override string CheckKey(string inKey)
         {
             string aKey;
-            if (Code_LB4Arguments_ChangeKey.Check(inKey, out aKey) != Code_LB4Arguments_ChangeKey.ValueCode.OK)
+            if (Code_LB4Arguments_ChangeKey.Check(inKey, out aKey) != Code_LB4Arguments_ChangeKey.CheckResultCode.OK)
             {
                 throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.Arguments_ChangeKey, inKey, "Invalid Arguments Change Key/" + inKey);
             }
@@ -44,7 +44,7 @@ namespace lorrevia.com.LB4.Common
         protected override string CheckValue(string inValue)
         {
             string aValue;
-            if (Code_LB4Arguments_ChangeValue.Check(inValue, out aValue) != Code_LB4Arguments_ChangeValue.ValueCode.OK)
+            if (Code_LB4Arguments_ChangeValue.Check(inValue, out aValue) != Code_LB4Arguments_ChangeValue.CheckResultCode.OK)
             {
                 throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.Arguments_ChangeValue, inValue, "Invalid Arguments Change Value/" + inValue);
             }

@@ -46,7 +46,7 @@ namespace lorrevia.com.LB4.Common
 			if (string.Compare(inStepCD, c_StepCD_All, true) == 0) return c_StepCD_All;
 
 			string outStepCD;
-			if (Code_LB4StepCD.Check(inStepCD, out outStepCD) != Code_LB4StepCD.CheckResult.OK) throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.StepCD, inStepCD, "Invalid Additional StepCD/" + inStepCD);
+			if (Code_LB4StepCD.Check(inStepCD, out outStepCD) != Code_LB4StepCD.CheckResultCode.OK) throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.StepCD, inStepCD, "Invalid Additional StepCD/" + inStepCD);
 
 			//-----------------
 			return outStepCD;

@@ -45,7 +45,7 @@ namespace lorrevia.com.LB4.Common
 		protected override string CheckKey(string inKey)
 		{
 			string outKey;
-			if (Code_LB4Variable_Key.Check(inKey, out outKey) != Code_LB4Variable_Key.CheckResult.OK) throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.VariableKey, inKey, "Invalid Additional EnvironmentVariable Key/" + inKey);
+			if (Code_LB4Variable_Key.Check(inKey, out outKey) != Code_LB4Variable_Key.CheckResultCode.OK) throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.VariableKey, inKey, "Invalid Additional EnvironmentVariable Key/" + inKey);
 
 			//-----------------
 			return outKey;
@@ -61,7 +61,7 @@ namespace lorrevia.com.LB4.Common
 		protected override string CheckValue(string inValue)
 		{
 			string outValue;
-			if (Code_LB4Variable_Value.Check(inValue, out outValue) != Code_LB4Variable_Value.CheckResult.OK) throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.VariableValue, inValue, "Invalid Additional EnvironmentVariable Value/" + inValue);
+			if (Code_LB4Variable_Value.Check(inValue, out outValue) != Code_LB4Variable_Value.CheckResultCode.OK) throw new LB4_Additional_DecodeException(LB4_Additional_DecodeException.ReasonCode.VariableValue, inValue, "Invalid Additional EnvironmentVariable Value/" + inValue);
 
 			//-----------------
 			return outValue;

@@ -47,7 +47,7 @@ namespace lorrevia.com.LB4.Common
 		/// <returns>true:OK</returns>
 		protected virtual bool CheckNodeCD(string inNodeCD, out string outNodeCD)
 		{
-			if (Code_NodeCD.Check(inNodeCD, out outNodeCD) != Code_NodeCD.CheckResult.OK) return false;
+			if (Code_NodeCD.Check(inNodeCD, out outNodeCD) != Code_NodeCD.CheckResultCode.OK) return false;
 			return true;
 		}
 

@@ -47,7 +47,7 @@ namespace lorrevia.com.LB4.Common
 		/// <returns>true:OK</returns>
 		protected virtual bool CheckTag(string inTag, out string outTag)
 		{
-			if (Code_LB4Tag.Check(inTag, out outTag) != Code_LB4Tag.CheckResult.OK) return false;
+			if (Code_LB4Tag.Check(inTag, out outTag) != Code_LB4Tag.CheckResultCode.OK) return false;
 			return true;
 		}
 

@@ -71,7 +71,7 @@ namespace lorrevia.com.LB4.Json
 
             for (int i = 0; i < inTargetTags.Length; i++)
             {
-                if (Code_LB4Tag.Check(inTargetTags[i], out inTargetTags[i]) != Code_LB4Tag.ValueCode.OK) throw new JsonCheckException(JsonCheckException.ReasonCode.General, inTargetTags[i], @"Invalid TargetTags");
+                if (Code_LB4Tag.Check(inTargetTags[i], out inTargetTags[i]) != Code_LB4Tag.CheckResultCode.OK) throw new JsonCheckException(JsonCheckException.ReasonCode.General, inTargetTags[i], @"Invalid TargetTags");
             }
 
             // 重複は平文で比較
@@ -128,7 +128,7 @@ namespace lorrevia.com.LB4.Json
 
             for (int i = 0; i < inTargetNodeCDs.Length; i++)
             {
-                if (Code_NodeCD.Check(inTargetNodeCDs[i], out inTargetNodeCDs[i]) != Code_NodeCD.ValueCode.OK)
+                if (Code_NodeCD.Check(inTargetNodeCDs[i], out inTargetNodeCDs[i]) != Code_NodeCD.CheckResultCode.OK)
                 {
                     throw new JsonCheckException(JsonCheckException.ReasonCode.General, inTargetNodeCDs[i], @"Invalid TargetNodeCDs");
                 }
@@ -202,7 +202,7 @@ namespace lorrevia.com.LB4.Json
 
             for (int i = 0; i < inUserTags.Length; i++)
             {
-                if (Code_LB4Tag4User.Check(inUserTags[i], out aTags[i]) != Code_LB4Tag4User.ValueCode.OK) throw new JsonCheckException(JsonCheckException.ReasonCode.General, inUserTags[i], "Invalid Tags");
+                if (Code_LB4Tag4User.Check(inUserTags[i], out aTags[i]) != Code_LB4Tag4User.CheckResultCode.OK) throw new JsonCheckException(JsonCheckException.ReasonCode.General, inUserTags[i], "Invalid Tags");
             }
 
             // 重複は暗号化文字列で比較

@@ -1,7 +1,6 @@
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.Json;
 using System.Runtime.Serialization;
-using lorrevia.com.LB4.Service;
 
 namespace lorrevia.com.LB4.Json
 {

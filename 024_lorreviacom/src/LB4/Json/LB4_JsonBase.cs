@@ -538,4 +538,50 @@ namespace lorrevia.com.LB4.Json
         /// </summary>
         Danger = 500,
     }
+
+    /// <summary>
+    /// Task instance status (Waiting and Running are open, the rest closed;
+    /// see JsonTaskInstance.IsCloseStatus)
+    /// </summary>
+    public enum JsonTaskStatusCode : int
+    {
+        /// <summary>
+        /// Not started yet
+        /// </summary>
+        Waiting = 100,
+
+        /// <summary>
+        /// Running
+        /// </summary>
+        Running = 200,
+
+        /// <summary>
+        /// Completed
+        /// </summary>
+        Complete = 300,
+
+        /// <summary>
+        /// Ended abnormally
+        /// </summary>
+        Abort = 500,
+
+        /// <summary>
+        /// Cancelled
+        /// </summary>
+        Canceled = 600,
+    }
+
+    /// <summary>
+    /// Day of the week (schedule WeekTypes; numbered like System.DayOfWeek)
+    /// </summary>
+    public enum JsonWeekTypeCode : int
+    {
+        Sunday = 0,
+        Monday = 1,
+        Tuesday = 2,
+        Wednesday = 3,
+        Thursday = 4,
+        Friday = 5,
+        Saturday = 6
+    }
 }
