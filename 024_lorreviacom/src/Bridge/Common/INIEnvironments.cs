@@ -159,7 +159,7 @@ namespace lorrevia.com.Bridge.Common
             doLoadDefault();
 
             //ファイルオブジェクトを生成します。
-            m_INIFile = new INIFile(inFolderPath, c_FileName);
+            m_INIFile = new INIFile(inFolderPath, c_FileName, false, false);
 
             // This first check is made without the mutex so the common case, an existing file,
             // does not have to wait on the lock.
@@ -175,7 +175,7 @@ namespace lorrevia.com.Bridge.Common
                     // The file object is rebuilt and checked again inside the mutex. Another
                     // process may have created the file between the first check and taking the
                     // lock, and its contents must then be read rather than overwritten.
-                    m_INIFile = new INIFile(inFolderPath, c_FileName);
+                    m_INIFile = new INIFile(inFolderPath, c_FileName, false, false);
 
                     if (m_INIFile.INIAttribute.Exists)
                     {

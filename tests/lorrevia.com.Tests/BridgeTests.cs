@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using lorrevia.com.AWS.Common;
+using lorrevia.com.Bridge.Common;
+using Xunit;
+
+namespace lorrevia.com.Tests
+{
+    public class BridgeTests
+    {
+        public BridgeTests()
+        {
+            BridgeRoot.Ensure();
+        }
+
+        [Fact]
+        public void CodeValidatorResultsAndDescription()
+        {
+            string l_Value;
+            Assert.Equal(Code_NodeCD.CheckResultCode.OK, Code_NodeCD.Check(" node-1 ", out l_Value));
+            Assert.Equal("NODE-1", l_Value);
+            Assert.Equal(Code_NodeCD.CheckResultCode.Empty, Code_NodeCD.Check("   ", out l_Value));
+            Assert.Equal(Code_NodeCD.CheckResultCode.Overflow, Code_NodeCD.Check(new string('A', 33), out l_Value));
+            Assert.Equal(Code_NodeCD.CheckResultCode.FormatError, Code_NodeCD.Check("1ABC", out l_Value));
+            Assert.Equal("Node CD", Code_NodeCD.Description);
+        }
+
+        [Fact]
+        public void DescriptionTakesValuesFromOne()
+        {
+            Assert.Equal("AWS credential file password (1 to 50 characters: letters, digits and -+_*=@[]^{}()$!%&#<>?:;/|.)", Code_AWSCredentialPassword.Description);
+        }
+
+        [Fact]
+        public void INIOwnerSavesMissingFileAndReadsEditedValues()
+        {
+            string l_FilePath = Path.Combine(new BRGEnvironments(BRGEnvironments.BridgeSystemCD).INIFileFolderPath, "BRGOwner.ini");
+
+            // The first use creates the missing file with the defaults.
+            Assert.False(INIOwner.Enable);
+            Assert.Empty(INIOwner.SelectOwnerCDs);
+            Assert.True(File.Exists(l_FilePath));
+
+            File.WriteAllText(l_FilePath, "[Enable]\ntrue\n[SelectOwnerCDs]\nB\nA\n");
+            INIOwner.Reload();
+
+            Assert.True(INIOwner.Enable);
+            Assert.Equal(new[] { "A", "B" }, INIOwner.SelectOwnerCDs);
+        }
+
+        [Fact]
+        public void AWSCredentialRoundTrip()
+        {
+            string l_CredentialString = new AWSCredential("AKIAEXAMPLE", "secret/Key+1").CredentialString;
+
+            AWSCredential l_Credential = new AWSCredential(l_CredentialString);
+            Assert.Equal("AKIAEXAMPLE", l_Credential.AccessKey);
+            Assert.Equal("secret/Key+1", l_Credential.SecretAccessKey);
+            // A fresh GUID goes into every string.
+            Assert.NotEqual(l_CredentialString, AWSCredential.GetCredentialString("AKIAEXAMPLE", "secret/Key+1"));
+        }
+    }
+}
