@@ -14,7 +14,7 @@ namespace lorrevia.com.Tests
     {
         public BridgeArchiveTests()
         {
-            BridgeRoot.Ensure();
+            TestEnvironment.Ensure();
         }
 
         /// <summary>Selects the writer; a 64-byte block makes the ORG writer encrypt in several blocks.</summary>
@@ -52,7 +52,7 @@ namespace lorrevia.com.Tests
         [InlineData(INIBRGArchive.ArchiveTypeCode.Ionic)]
         public void WritesListsAndExtractsProtectedFolder(INIBRGArchive.ArchiveTypeCode inArchiveType)
         {
-            string l_FolderPath = BridgeRoot.NewTempFolder();
+            string l_FolderPath = TestEnvironment.NewFolder("archive");
             string l_ZIPFilePath = doSave(inArchiveType, l_FolderPath);
 
             Assert.Equal(inArchiveType == INIBRGArchive.ArchiveTypeCode.Original, ORGRec_ID.CheckID(l_ZIPFilePath));
@@ -73,7 +73,7 @@ namespace lorrevia.com.Tests
         [InlineData(INIBRGArchive.ArchiveTypeCode.Ionic)]
         public void WrongPasswordIsRefused(INIBRGArchive.ArchiveTypeCode inArchiveType)
         {
-            string l_FolderPath = BridgeRoot.NewTempFolder();
+            string l_FolderPath = TestEnvironment.NewFolder("archive");
             string l_ZIPFilePath = doSave(inArchiveType, l_FolderPath);
 
             using (UnZIPArchive l_UnZIPArchive = UnZIPArchive.GetUnZIPArchive(l_ZIPFilePath, "wrong"))

@@ -10,7 +10,7 @@ namespace lorrevia.com.Tests
     {
         public BridgeLogTests()
         {
-            BridgeRoot.Ensure();
+            TestEnvironment.Ensure();
         }
 
         [Fact]
@@ -19,6 +19,13 @@ namespace lorrevia.com.Tests
             string l_ModuleName = "BridgeLogTests" + Guid.NewGuid().ToString("N");
             BRGLogWriter l_BRGLogWriter = new BRGLogWriter(BRGEnvironments.BridgeSystemCD, new BRGResource("BRGLogCommon"), l_ModuleName);
             l_BRGLogWriter.UseWriteEventLog = false;
+
+            // A page of two records keeps the test short; the setting is read once per process, so
+            // it only applies when nothing read it before.
+            string l_INIFolderPath = new BRGEnvironments(BRGEnvironments.BridgeSystemCD).INIFileFolderPath;
+            Directory.CreateDirectory(l_INIFolderPath);
+            string l_INIFilePath = Path.Combine(l_INIFolderPath, INIBRGLogSetting.c_FileName);
+            if (!File.Exists(l_INIFilePath)) File.WriteAllText(l_INIFilePath, "[PageRecordCount]\n2\n");
 
             // One record more than a page.
             int l_PageRecordCount = INIBRGLogSetting.INIInstance.PageRecordCount;

@@ -16,7 +16,7 @@ namespace lorrevia.com.Tests
     {
         public BridgeNetTests()
         {
-            BridgeRoot.Ensure();
+            TestEnvironment.Ensure();
         }
 
         private static int doGetFreePort()

@@ -10,7 +10,7 @@ namespace lorrevia.com.Tests
     {
         public BridgeTests()
         {
-            BridgeRoot.Ensure();
+            TestEnvironment.Ensure();
         }
 
         [Fact]
