@@ -1,5 +1,6 @@
 using System;
 using System.Net.NetworkInformation;
+using System.Net.Sockets;
 
 namespace lorrevia.com.Bridge.Common
 {
@@ -102,6 +103,13 @@ namespace lorrevia.com.Bridge.Common
             }
             catch (PingException ex)
             {
+                Exception = ex;
+                ResultMessage = FQDN + " " + ex.Message;
+                return false;
+            }
+            catch (SocketException ex)
+            {
+                // Mono throws a name lookup failure as it is, not wrapped in a PingException.
                 Exception = ex;
                 ResultMessage = FQDN + " " + ex.Message;
                 return false;
