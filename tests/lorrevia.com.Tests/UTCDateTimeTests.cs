@@ -6,6 +6,11 @@ namespace lorrevia.com.Tests
 {
     public class UTCDateTimeTests
     {
+        public UTCDateTimeTests()
+        {
+            TestEnvironment.Ensure();
+        }
+
         [Fact]
         public void SaveFormatsReadBack()
         {
