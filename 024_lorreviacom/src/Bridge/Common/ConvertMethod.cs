@@ -113,8 +113,8 @@ namespace lorrevia.com.Bridge.Common
 
         /// <summary>
         /// Hex of the UTF-8 bytes. Upper-case hex keeps the byte order of the text when compared
-        /// ordinally, and "00" never appears inside it unless the text holds U+0000 (callers use
-        /// "00" to join several values).
+        /// ordinally. Only U+0000 gives the byte 00, so callers join values with "00" and split
+        /// the decoded text on '\0'.
         /// </summary>
         public static string String2HexString(string inString)
         {
