@@ -39,8 +39,9 @@ namespace lorrevia.com.Tests
         [Fact]
         public void SecondProcessIsExcluded()
         {
-            string l_Name = "lorrevia.com.Tests.WaitMutex." + Guid.NewGuid().ToString("N");
-            string l_Folder = Path.Combine(Path.GetTempPath(), l_Name);
+            // Fixed names, so runs do not leave new lock files behind.
+            string l_Name = "lorrevia.com.Tests.WaitMutexTests.SecondProcess";
+            string l_Folder = Path.Combine(Path.GetTempPath(), l_Name + "." + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(l_Folder);
             try
             {
@@ -81,7 +82,7 @@ namespace lorrevia.com.Tests
         [Fact]
         public void SameThreadNestsOtherThreadWaits()
         {
-            string l_Name = "lorrevia.com.Tests.WaitMutex." + Guid.NewGuid().ToString("N");
+            string l_Name = "lorrevia.com.Tests.WaitMutexTests.SameThread";
             ManualResetEvent l_Acquired = new ManualResetEvent(false);
             Thread l_Thread;
             using (new WaitMutex(l_Name, 10))
