@@ -6,6 +6,11 @@ namespace lorrevia.com.Tests
 {
     public class CryptoTests
     {
+        public CryptoTests()
+        {
+            TestEnvironment.Ensure();
+        }
+
         [Fact]
         public void CryptoP1RoundTrip()
         {

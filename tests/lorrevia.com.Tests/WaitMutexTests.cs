@@ -9,6 +9,11 @@ namespace lorrevia.com.Tests
 {
     public class WaitMutexTests
     {
+        public WaitMutexTests()
+        {
+            TestEnvironment.Ensure();
+        }
+
         /// <summary>Second process: takes the lock, says so, keeps it until a line comes in.</summary>
         private const string c_HelperSource =
             "class Helper\n" +
