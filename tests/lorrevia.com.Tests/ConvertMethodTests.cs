@@ -10,6 +10,11 @@ namespace lorrevia.com.Tests
     /// </summary>
     public class ConvertMethodTests
     {
+        public ConvertMethodTests()
+        {
+            TestEnvironment.Ensure();
+        }
+
         [Fact]
         public void CSV_QuotesCommaAndQuote_RoundTrip()
         {
