@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using lorrevia.com.Bridge.Common;
 using Xunit;
 
@@ -25,16 +26,43 @@ namespace lorrevia.com.Tests
         }
 
         [Fact]
-        public void LocalTextUsesTheThreadTimeZoneMinutes()
+        public void LocalTimeUsesTheThreadTimeZoneMinutes()
         {
-            UTCDateTime l_Time = new UTCDateTime(new DateTime(2024, 1, 31, 23, 30, 0));
-            int l_Minutes = (int)(l_Time.LocalDateTime - l_Time.DateTime).TotalMinutes;
-            Assert.Equal(BRGEnvironments.INIEnvironments.UTCDateTimeTimeZoneMinutes, l_Minutes);
-
-            // The display text of the local time reads back, as local text, to the same instant.
-            UTCDateTime l_Back = new UTCDateTime(l_Time.ToDisplayLocalDateTime(), true);
-            Assert.Equal(l_Time.DateTime, l_Back.DateTime);
-            Assert.Equal(l_Time.LocalDateTime.ToString("yyyyMMdd"), l_Time.SaveLocalDate);
+            string l_Display = null;
+            string l_LocalDate = null;
+            UTCDateTime l_Back = null;
+            Exception l_Error = null;
+            int l_Saved = BRGEnvironments.INIEnvironments.UTCDateTimeTimeZoneMinutes;
+            BRGEnvironments.INIEnvironments.UTCDateTimeTimeZoneMinutes = 540;
+            try
+            {
+                // A new thread takes its time-zone minutes from the setting in force when it first
+                // needs them.
+                Thread l_Thread = new Thread(() =>
+                {
+                    try
+                    {
+                        UTCDateTime l_Time = new UTCDateTime("20240131233000");
+                        l_Display = l_Time.ToDisplayLocalDateTime();
+                        l_LocalDate = l_Time.SaveLocalDate;
+                        l_Back = new UTCDateTime(l_Display, true);
+                    }
+                    catch (Exception e)
+                    {
+                        l_Error = e;
+                    }
+                });
+                l_Thread.Start();
+                l_Thread.Join();
+            }
+            finally
+            {
+                BRGEnvironments.INIEnvironments.UTCDateTimeTimeZoneMinutes = l_Saved;
+            }
+            Assert.Null(l_Error);
+            Assert.Equal("2024-02-01 08:30:00", l_Display);
+            Assert.Equal("20240201", l_LocalDate);
+            Assert.Equal("20240131233000", l_Back.SaveDateTime);
         }
 
         [Fact]

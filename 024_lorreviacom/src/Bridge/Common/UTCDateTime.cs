@@ -380,26 +380,34 @@ namespace lorrevia.com.Bridge.Common
         }
 
         /// <summary>
-        /// Reads the text in any of the save or display formats (or ISO 8601) as it stands, without
-        /// a time-zone shift.
+        /// Reads the text in any of the save formats, ISO 8601 or the display formats, as it
+        /// stands, without a time-zone shift. The display formats (thread separators) are tried
+        /// last, so save-format text never needs the thread information.
         /// </summary>
         private static DateTime doParse(string inDateTimeString)
         {
             if (inDateTimeString != null)
             {
-                string[] l_Formats = new string[]
+                DateTime l_DateTime;
+                string[] l_SaveFormats = new string[]
                 {
                     c_SaveDateFormat,
                     c_SaveDateTimeMinuteFormat,
                     c_SaveDateTimeFormat,
                     c_SaveDateTimeWithMillisecFormat,
+                    c_ISO8601Format,
+                };
+                if (DateTime.TryParseExact(inDateTimeString, l_SaveFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out l_DateTime))
+                {
+                    return l_DateTime;
+                }
+                string[] l_DisplayFormats = new string[]
+                {
                     doGetDisplayDateFormat(),
                     doGetDisplayDateTimeFormat(),
                     doGetDisplayDateTimeWithMillisecFormat(),
-                    c_ISO8601Format,
                 };
-                DateTime l_DateTime;
-                if (DateTime.TryParseExact(inDateTimeString, l_Formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out l_DateTime))
+                if (DateTime.TryParseExact(inDateTimeString, l_DisplayFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out l_DateTime))
                 {
                     return l_DateTime;
                 }
