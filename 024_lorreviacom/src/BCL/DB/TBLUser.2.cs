@@ -3,90 +3,9 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
-using lorrevia.com.Bridge.Security;
 
 namespace lorrevia.com.BCL.DB
 {
-	/// <summary>
-	/// Row object for table U20T (users); U20000 is the key and U20903 the update count used for
-	/// optimistic concurrency.
-	/// </summary>
-	public class TBLUser : TBLUser_Base {
-
-		public TBLUser() {
-		}
-
-		public TBLUser(DBReaderBase inReader) : base(inReader) {
-		}
-
-		public TBLUser(string inEncodedObject) : base(inEncodedObject) {
-		}
-
-		public static TBLUser [] GetTBLUsers(string inSelect, DBConnectionBase inConnection) {
-			return (doGetTBLUsers(DBTableSQLBase.GetTBL(inSelect, inConnection, Creator)));
-		}
-
-		public static TBLUser [] GetTBLUsers(string inSelect, DBConnectionBase inConnection, int inCommandTimeout) {
-			return (doGetTBLUsers(DBTableSQLBase.GetTBL(inSelect, inConnection, Creator, inCommandTimeout)));
-		}
-
-		public static TBLUser GetTBLUser(string inPrimaryKey, DBConnectionBase inConnection) {
-			return (doGetTBLUser(DBTableSQLBase.GetTBL(string.Format(c_UniqueSelect, "U20T", "U20000", DBTableSQLBase.SetDBString(inPrimaryKey)), inConnection, Creator)));
-		}
-
-		public static TBLUser GetTBLUser(string inPrimaryKey, DBConnectionBase inConnection, int inCommandTimeout) {
-			return (doGetTBLUser(DBTableSQLBase.GetTBL(string.Format(c_UniqueSelect, "U20T", "U20000", DBTableSQLBase.SetDBString(inPrimaryKey)), inConnection, Creator, inCommandTimeout)));
-		}
-
-		public static TBLUser GetTBLUserWithLock(string inPrimaryKey, DBConnectionBase inConnection) {
-			// Locked reads are only allowed inside a transaction; otherwise this throws before any
-			// query runs.
-			if (!(inConnection.InTransaction)) {
-				throw new DBUserException("Transaction Error");
-			}
-			return (doGetTBLUser(DBTableSQLBase.GetTBL(string.Format(c_UniqueSelectLock, "U20T", "U20000", DBTableSQLBase.SetDBString(inPrimaryKey)), inConnection, Creator)));
-		}
-
-		public static TBLUser GetTBLUserWithLock(string inPrimaryKey, DBConnectionBase inConnection, int inCommandTimeout) {
-			if (!(inConnection.InTransaction)) {
-				throw new DBUserException("Transaction Error");
-			}
-			return (doGetTBLUser(DBTableSQLBase.GetTBL(string.Format(c_UniqueSelectLock, "U20T", "U20000", DBTableSQLBase.SetDBString(inPrimaryKey)), inConnection, Creator, inCommandTimeout)));
-		}
-
-		public static TBLUser [] GetTBLUsersPage(string inSelect, int inRowNumber, int inOffset, DBConnectionBase inConnection) {
-			return (doGetTBLUsers(DBTableSQLBase.GetTBL(inSelect, inRowNumber, inOffset, inConnection, Creator)));
-		}
-
-		public static TBLUser [] GetTBLUsersPage(string inSelect, int inRowNumber, int inOffset, DBConnectionBase inConnection, int inCommandTimeout) {
-			return (doGetTBLUsers(DBTableSQLBase.GetTBL(inSelect, inRowNumber, inOffset, inConnection, Creator, inCommandTimeout)));
-		}
-
-		private static TBLUser [] doGetTBLUsers(DBTableBase [] inTableBases) {
-			List<TBLUser> l_list = new List<TBLUser>();
-			foreach (DBTableBase l_tableBase in inTableBases) {
-				l_list.Add((TBLUser)l_tableBase);
-			}
-			return (l_list.ToArray());
-		}
-
-		/// <summary>
-		/// Returns null when the key matches no row, and also when it matches more than one.
-		/// </summary>
-		private static TBLUser doGetTBLUser(DBTableBase [] inTableBases) {
-			if (inTableBases.Length == 1) {
-				return ((TBLUser)inTableBases[0]);
-			} else {
-				return (null);
-			}
-		}
-
-//User Write Area
-		private static TBLUser Creator(DBReaderBase inReader) {
-			return (new TBLUser(inReader));
-		}
-	}
-
 	public class TBLUser_Base : DBTableSQL {
 		private int m_RecoverUpCount;
 		private UTCDateTime m_RecoverCreateDate;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
-using lorrevia.com.Bridge.Security;
 
 namespace lorrevia.com.BCL.DB
 {

@@ -1,6 +1,5 @@
 using lorrevia.com.Bridge;
 using lorrevia.com.Bridge.DB;
-using lorrevia.com.Bridge.Type;
 
 namespace lorrevia.com.Bridge.Common {
 	public partial class TBLINIStore:TBLINIStore_Base {
@@ -10,11 +9,5 @@ namespace lorrevia.com.Bridge.Common {
 		public TBLINIStore() {
 			// NOP
 		}
-		public TBLINIStore(DBReaderBase inReader):base(inReader) {
-			// NOP
-		}
-        public TBLINIStore(string inEncodedObject) : base(inEncodedObject) {
-            // NOP
-        }
 	}
 }

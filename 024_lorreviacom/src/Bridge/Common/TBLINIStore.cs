@@ -9,7 +9,7 @@ namespace lorrevia.com.Bridge.Common
     /// Row of D01T naming one settings store for an owner, with the generation operations over its
     /// D02T rows.
     /// </summary>
-    public class TBLINIStore : TBLINIStore_Base
+    public partial class TBLINIStore : TBLINIStore_Base
     {
 		private bool m_IsNewRecord;
 

@@ -2,7 +2,6 @@ using System;
 
 using lorrevia.com.Bridge;
 using lorrevia.com.Bridge.DB;
-using lorrevia.com.Bridge.Type;
 
 namespace lorrevia.com.Bridge.Common {
 	/// <summary>

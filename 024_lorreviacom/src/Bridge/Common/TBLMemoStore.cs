@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using lorrevia.com.Bridge;
 using lorrevia.com.Bridge.DB;
-using lorrevia.com.Bridge.Type;
 
 namespace lorrevia.com.Bridge.Common {
 	/// <summary>

@@ -261,11 +261,11 @@ namespace lorrevia.com.Bridge.DB
         public static string GetDBConnectString(string inAppName, string inFQDN, string inPort, string inDBName, int inConnectionTimeoutSeconds, int inMaxPoolSize, string inUserCD, string inUserPassword)
         {
             // Values are inserted unescaped; the Data Source may include a failover partner from
-            // the registered server entry.
+            // the registered server entry. TCP/IP is chosen by the "tcp:" prefix of the server
+            // (Mono's SqlClient refuses the "Network Library" keyword).
             return string.Format(
                   "Application Name={0};" +
-                  "Network Library=dbmssocn;" +
-                  "Data Source={1};" +
+                  "Data Source=tcp:{1};" +
                   "Database={2};" +
                   "Persist Security Info=true;" +
                   "Connection Timeout={3};" +
@@ -351,6 +351,10 @@ namespace lorrevia.com.Bridge.DB
         public override void BeginTransaction()
         {
             InTransaction = true;
+            // The flags of an earlier transaction on this connection are cleared, so Release
+            // rolls back this one if it is left unfinished.
+            IsCommitedTransaction = false;
+            IsRollBackedTransaction = false;
             // InTransaction is set before BeginTransaction, so if BeginTransaction throws the flag
             // stays true while no transaction object exists.
             m_Transaction = m_Connection.BeginTransaction(System.Data.IsolationLevel.ReadCommitted);

@@ -505,9 +505,8 @@ namespace lorrevia.com.Bridge.DB
 
         public static string SetDBDecimal(decimal inDecimal)
         {
-            // ToString uses the current culture, so the decimal separator in the SQL text follows
-            // the thread culture.
-            return inDecimal.ToString();
+            // SQL takes a point as decimal separator, whatever the thread culture.
+            return inDecimal.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public static string SetDBUint(uint inUint)
@@ -522,12 +521,12 @@ namespace lorrevia.com.Bridge.DB
 
         public static string SetDBSingle(Single inSingle)
         {
-            return inSingle.ToString();
+            return inSingle.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public static string SetDBDouble(Double inDouble)
         {
-            return inDouble.ToString();
+            return inDouble.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public static string LikeSQL_DOS( string inValue)

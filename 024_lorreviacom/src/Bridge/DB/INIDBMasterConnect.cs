@@ -407,11 +407,11 @@ namespace lorrevia.com.Bridge.DB
             {
 
                 // Placeholder {2} appends the port after a comma, e.g. host "db1" and port 1433
-                // give "Data Source=db1,1433".
+                // give "Data Source=tcp:db1,1433" ("tcp:" chooses TCP/IP; Mono's SqlClient
+                // refuses the "Network Library" keyword).
                 connectString =
                 "Application Name={0};" +
-                "Network Library=dbmssocn;" +
-                "Data Source={1},{2};" +
+                "Data Source=tcp:{1},{2};" +
                 "Database=master;" +
                 "Connection Timeout={5};" +
                 "Persist Security Info=true;" +
