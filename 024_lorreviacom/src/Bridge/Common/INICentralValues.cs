@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Management;
 using System.Diagnostics;
-using lorrevia.com.DTS.Common;
 using lorrevia.com.LB4.Common;
-using lorrevia.com.LB4.Common.AWSCredential;
-using lorrevia.com.LB4.Common.AWS;
 using lorrevia.com.UCS.Common;
 using lorrevia.com.AWS.Common;
-using lorrevia.com.UCS.App;
 using AWSEndpoint = lorrevia.com.AWS.Common.AWSEndpoint;
 using Version = lorrevia.com.UCS.Common.Version;
 

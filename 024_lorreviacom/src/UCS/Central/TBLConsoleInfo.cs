@@ -14,7 +14,12 @@ namespace lorrevia.com.UCS.Central
 		UnconfirmError = 1000,		// まだ、確認していないエラー
 		UnconfirmWarning = 2000,	// まだ、確認していない警告
 		Confirm = 3000,			// 確認済
-		Priority = 7000			// 優先度高
+		Priority = 7000,			// 優先度高
+		// Names the message screens (JsonMessage) use; excepted messages are 9000 and over, so
+		// the "C01002 < 9000" lists leave them out.
+		ConfirmError = 3000,
+		ExceptMessage = 9000,
+		ExceptConfirm = 9100
 	}
 
 	public enum ConsoleInfoTypeCode	
@@ -22,14 +27,34 @@ namespace lorrevia.com.UCS.Central
 		Common = 100,	// 共通
 		Message = 200,	// メッセージ関連
 		Cluster = 300,	// クラスター関連
-		Job = 400		// ジョブ関連
+		Job = 400,		// ジョブ関連
+		// Monitors a message comes from (JsonMessage); the last digits follow MonitorTypeCode.
+		CPUBusy = 1100,
+		DiskBusy = 1110,
+		DiskSpace = 1120,
+		PhysicalMemory = 1130,
+		VirtualMemory = 1140,
+		NTService = 1200,
+		Process = 1210,
+		EventLog = 1220,
+		TextLog = 1230,
+		Ping = 1300,
+		Http = 1310,
+		TCPPort = 1320,
+		VMWatch_Amazon = 1400,
+		AzureInstance = 1410,
+		VMWatch_Azure = 1420,
+		DBSpace = 1500,
+		DBQuery = 1510,
+		Custom = 1600
 	}
 
 	public enum ConsoleMessageTypeCode	
 	{
 		Error = 900,	// Error message
 		Warning = 800,	// Warning message
-		Info = 700		// Information message
+		Info = 700,		// Information message
+		Information = 700	// name JsonMessage uses
 	}
 
 	public enum OccurrenceReasonCode
@@ -38,7 +63,12 @@ namespace lorrevia.com.UCS.Central
 		MessageAnalyze = 300,	// メッセージ分析
 		ClusterShutdown = 400,	// クラスター停止コマンドの受付
 		JobStart = 500,	// ジョブ開始コマンドの受付
-		JobJobAddCancel = 510	// ジョブ登録キャンセル
+		JobJobAddCancel = 510,	// ジョブ登録キャンセル
+		// Reasons JsonMessage maps to the Json OccurrenceReasonCode of the same numbers.
+		ErrorOccurred = 100,
+		ErrorRecovery = 110,
+		WarningOccurred = 120,
+		WarningRecovery = 130
 
 	}
 

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 
 using lorrevia.com.Bridge;
 using lorrevia.com.Bridge.DB;
-using lorrevia.com.Bridge.Log;
 using lorrevia.com.Bridge.Common;
 
 namespace lorrevia.com.UCS.Central

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using lorrevia.com.Bridge.DB;
 using lorrevia.com.Bridge.Common;
 
-using lorrevia.com.UtilityBase.UCS.SQL;
 
 namespace lorrevia.com.UCS.Central
 {

@@ -3,7 +3,6 @@ using System.Data.SqlTypes;
 using System.Data.SqlClient;
 using lorrevia.com.Bridge.DB;
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Bridge.Web;
 
 namespace lorrevia.com.UCS.Central
 {

@@ -1,6 +1,5 @@
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
-using lorrevia.com.UCS.Client;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

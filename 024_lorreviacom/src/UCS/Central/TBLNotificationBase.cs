@@ -1,5 +1,4 @@
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.UCS.Client;
 using System;
 
 namespace lorrevia.com.UCS.Central

@@ -1,6 +1,5 @@
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.UCS.Monitor;
-using lorrevia.com.UCS.Support;
 using System.Data.SqlClient;
 
 namespace lorrevia.com.UCS.Central
