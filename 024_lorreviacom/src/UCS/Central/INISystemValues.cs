@@ -503,7 +503,7 @@ namespace lorrevia.com.UCS.Central
         /// </summary>
         public bool CheckOwnerAttributeCD(string inOwnerAttributeCD, out INIOwnerAttribute outINIOwnerAttribute)
         {
-            if (Code_OwnerAttributeCD.Check(inOwnerAttributeCD, out string x_OwnerAttributeCD) != ErrorCode.Normal)
+            if (Code_OwnerAttributeCD.Check(inOwnerAttributeCD, out string x_OwnerAttributeCD) != Code_OwnerAttributeCD.CheckResultCode.OK)
             {
                 outINIOwnerAttribute = null;
                 return false;
@@ -559,7 +559,7 @@ namespace lorrevia.com.UCS.Central
         /// </summary>
         public bool CheckSharedDBGroupCD(string inSharedDBGroupCD, out INISharedDBGroup outINISharedDBGroup)
         {
-            if (Code_SharedDBGroupCD.Check(inSharedDBGroupCD, out string x_SharedDBGroupCD) != ErrorCode.Normal)
+            if (Code_SharedDBGroupCD.Check(inSharedDBGroupCD, out string x_SharedDBGroupCD) != Code_SharedDBGroupCD.CheckResultCode.OK)
             {
                 outINISharedDBGroup = null;
                 return false;
@@ -615,7 +615,7 @@ namespace lorrevia.com.UCS.Central
         /// </summary>
         public bool CheckSalesNodeTypeGroupCD(string inSalesNodeTypeGroupCD, out INISalesNodeTypeGroup outINISalesNodeTypeGroup)
         {
-            if (Code_SalesNodeTypeGroupCD.Check(inSalesNodeTypeGroupCD, out string x_SalesNodeTypeGroupCD) != ErrorCode.Normal)
+            if (Code_SalesNodeTypeGroupCD.Check(inSalesNodeTypeGroupCD, out string x_SalesNodeTypeGroupCD) != Code_SalesNodeTypeGroupCD.CheckResultCode.OK)
             {
                 outINISalesNodeTypeGroup = null;
                 return false;
@@ -694,7 +694,7 @@ namespace lorrevia.com.UCS.Central
         /// </summary>
         public bool CheckWebGateRouteCD(string inWebGateRouteCD, out INIWebGateRoute outINIWebGateRoute)
         {
-            if (Code_WebGateRouteCD.Check(inWebGateRouteCD, out string x_WebGateRouteCD) != ErrorCode.Normal)
+            if (Code_WebGateRouteCD.Check(inWebGateRouteCD, out string x_WebGateRouteCD) != Code_WebGateRouteCD.CheckResultCode.OK)
             {
                 outINIWebGateRoute = null;
                 return false;
@@ -758,7 +758,7 @@ namespace lorrevia.com.UCS.Central
                             {
                                 // Check_All normalises the CD into x_OwnerCD. The error message
                                 // carries that normalised value, not the raw configured string.
-                                if (lorrevia.com.Bridge.Common.Code_OwnerCD.Check_All(SkipExceptedMessageOwnerCDs[i], out string x_OwnerCD) != ErrorCode.Normal)
+                                if (lorrevia.com.Bridge.Common.Code_OwnerCD.Check_All(SkipExceptedMessageOwnerCDs[i], out string x_OwnerCD) != lorrevia.com.Bridge.Common.Code_OwnerCD.CheckResultCode.OK)
                                     throw new UserException("Invalid INIStore/SkipExceptedMessageOwnerCDs:" + x_OwnerCD);
                                 x_SkipExceptedMessageOwnerIDs[i] = lorrevia.com.Bridge.Common.Code_OwnerCD.GetID(x_OwnerCD);
                             }

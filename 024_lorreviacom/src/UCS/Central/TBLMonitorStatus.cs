@@ -421,7 +421,7 @@ namespace lorrevia.com.UCS.Central
 		/// at inKeys[0]. For example, two keys give hex(first) + "00" + hex(second), and decoding
 		/// yields two strings again.
 		/// </summary>
-		static public string Keys2HexString( string[] inKeys )
+		static public string Keys2HexString( params string[] inKeys )
 		{
 			System.Text.StringBuilder	retSB = new System.Text.StringBuilder();
 			

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
+// The SQL value conversions of DBTableSQLBase are called without their class name.
+using static lorrevia.com.Bridge.DB.DBTableSQLBase;
 using lorrevia.com.UCS.Monitor;
 using lorrevia.com.UCS.Common;
 

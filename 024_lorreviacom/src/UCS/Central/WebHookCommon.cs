@@ -169,7 +169,7 @@ namespace lorrevia.com.UCS.Central{
 			
 			private static string doGetTaskCD(string inItem){
 				string  l_TaskCD;
-				if(Code_LB4TaskCD.Check(inItem,out l_TaskCD)!=OldStyleCheckStatusCode.Normal) throw new UserException("Invalid TaskCD");
+				if(Code_LB4TaskCD.Check(inItem,out l_TaskCD)!=Code_LB4TaskCD.CheckResultCode.OK) throw new UserException("Invalid TaskCD");
 				return l_TaskCD;
 			}
 			public static string GetCloudWatchRelayPoint(string inOwnerCD,string inToken){
