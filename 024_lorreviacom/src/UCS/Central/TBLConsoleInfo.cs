@@ -93,9 +93,9 @@ namespace lorrevia.com.UCS.Central
 			{
 				if (inIncludeConfirm)
 				{
-					// Every status value defined in ConsoleStatusTypeCode is below 9000, so this
-					// includes unconfirmed warnings and priority entries, not only errors and
-					// confirmed ones.
+					// Every status below 9000: this includes unconfirmed warnings and priority
+					// entries, not only errors and confirmed ones, and leaves out the excepted
+					// messages (9000 and over).
 					aStatueCondition = "C01002 < 9000";
 				}
 				else
