@@ -325,7 +325,7 @@ namespace lorrevia.com.UCS.Common
         /// <returns>ini file name</returns>
         private static string doDecodeINIFile(BRGCommon.CryptoP2 inCryptoP2, string inFolderPath, string inExcludeFileFolderPath, string inEncodeString)
         {
-            BRGCommon.BSTRX bSTRX = new BRGCommon.BSTRX(inCryptoP2.Decode(inEncodeString), BRGCommon.BSTRX.StringStyle.Standard);
+            BRGCommon.BSTRX bSTRX = new BRGCommon.BSTRX(inCryptoP2.Decode(inEncodeString), BRGCommon.BSTRX.StringStyle.Plain);
             // An empty item list has no file name, so it is rejected before indexing.
             if (bSTRX.Items.Length < 1)
             {

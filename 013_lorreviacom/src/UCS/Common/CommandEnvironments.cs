@@ -31,7 +31,7 @@ namespace lorrevia.com.UCS.Common
         return;
       }
 
-      if (NTService.GetNTService(BRGEnvironments_Service.UCSWatchSRV).Status != BRGEnvironments_ServiceStatus.Running)
+      if (NTService.GetNTService(BRGEnvironments_Service.UCSWatchSRV).Status != NTService.NTServiceStatus.Running)
       {
         // 起動中ではない
         throw new UserException(inResource.GetMessage(c_C998));

@@ -49,7 +49,7 @@ namespace lorrevia.com.UCS.Common
             {
                 tmpOwnerCD = tmpEXEArguments[c_OwnerCD];
             }
-            if (Code_OwnerCD.Check_All(tmpOwnerCD, out tmpOwnerCD) != CheckResultCode.Normal)
+            if (Code_OwnerCD.Check_All(tmpOwnerCD, out tmpOwnerCD) != Code_OwnerCD.CheckResultCode.OK)
             {
                 throw new ErrorException(this.Exec1.MyResource.GetMessage(c_C893));
             }
@@ -64,7 +64,7 @@ namespace lorrevia.com.UCS.Common
                 // 形式
 
                 String tmpCode;
-                if (Code_NodeCD.Check(this.NodeCD, out tmpCode) != CheckResultCode.Normal)
+                if (Code_NodeCD.Check(this.NodeCD, out tmpCode) != Code_NodeCD.CheckResultCode.OK)
                 {
                     throw new ErrorException(this.Exec1.MyResource.GetMessage(c_C894));
                 }
@@ -74,7 +74,7 @@ namespace lorrevia.com.UCS.Common
             // NotificationCD
 
             string tmpNotificationCD;
-            if (Code_MessageCD_SendxxxEx.Check(tmpEXEArguments[c_NotificationCD], out tmpNotificationCD) != CheckResultCode.Normal)
+            if (Code_MessageCD_SendxxxEx.Check(tmpEXEArguments[c_NotificationCD], out tmpNotificationCD) != Code_MessageCD_SendxxxEx.CheckResultCode.OK)
             {
                 throw new ErrorException(this.Exec1.MyResource.GetMessage(c_C892));
             }

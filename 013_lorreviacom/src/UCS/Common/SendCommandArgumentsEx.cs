@@ -78,7 +78,7 @@ namespace lorrevia.com.UCS.Common {
 			string setNotificationCD;
 			// The code must match exactly; a partial match is rejected the same as a bad
 			// character, with the same C892 message.
-			if (Code_MessageCD_SendxxxEx.Check(exeArgs[SendCommandArgumentsEx.c_NotificationCD], out setNotificationCD) != CheckResult.Match) {
+			if (Code_MessageCD_SendxxxEx.Check(exeArgs[SendCommandArgumentsEx.c_NotificationCD], out setNotificationCD) != Code_MessageCD_SendxxxEx.CheckResultCode.OK) {
 				throw new ErrorException(Exec1.MyResource.GetMessage(SendCommandArgumentsEx.c_C892));
 			}
 			NotificationCD = setNotificationCD;

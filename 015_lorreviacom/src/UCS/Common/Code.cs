@@ -35,6 +35,14 @@ namespace lorrevia.com.UCS.Common
 		/// <summary>
 		/// 自動でリダイレクト
 		/// </summary>
-		Auto = 300
+		Auto = 300,
+		/// <summary>
+		/// Redirects switched off (name used by the watch service)
+		/// </summary>
+		Disabled = NoRedirect,
+		/// <summary>
+		/// Redirects followed automatically (name used by the watch service)
+		/// </summary>
+		Enabled = Auto
 	}
 }

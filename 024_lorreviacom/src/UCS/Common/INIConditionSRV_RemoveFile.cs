@@ -84,7 +84,7 @@ namespace lorrevia.com.UCS.Common
         {
             // The path is taken from INISystem at construction time. Reload takes it again, so a
             // changed folder is picked up only by Reload.
-            m_INIFile = new INIFile(INISystem.INIFileFolderPath, c_FileName);
+            m_INIFile = new INIFile(INISystem.INIFileFolderPath, c_FileName, false, false);
             doLoad();
         }
         #endregion
@@ -147,7 +147,7 @@ namespace lorrevia.com.UCS.Common
         {
             // A new INIFile replaces the old one. Values and change flags come from the newly read
             // file, and unsaved edits are dropped.
-            m_INIFile = new INIFile(INISystem.INIFileFolderPath, c_FileName);
+            m_INIFile = new INIFile(INISystem.INIFileFolderPath, c_FileName, false, false);
             doLoad();
         }
 

@@ -186,7 +186,7 @@ namespace lorrevia.com.UCS.Common
         {
             // Replaces the INIFile with one built from the current INISystem folder, then re-reads
             // every value.
-            s_INIFile = new INIFile(INISystem.INIFileFolderPath, c_FileName);
+            s_INIFile = new INIFile(INISystem.INIFileFolderPath, c_FileName, false, false);
             doLoad();
         }
 

@@ -178,7 +178,7 @@ namespace lorrevia.com.UCS.Common
         {
             // A new INIFile from the current folder replaces the old one. In-memory values are
             // overwritten by doLoad.
-            s_INIFile = new INIFile(INISystem.INIFileFolderPath, c_FileName);
+            s_INIFile = new INIFile(INISystem.INIFileFolderPath, c_FileName, false, false);
             doLoad();
         }
 

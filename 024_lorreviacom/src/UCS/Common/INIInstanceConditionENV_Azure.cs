@@ -195,7 +195,7 @@ namespace lorrevia.com.UCS.Common
         public static void Reload()
         {
             // Replaces the INIFile with one from the current folder path and re-reads all values.
-            s_INIFile = new INIFile(INISystem.INIFileFolderPath, c_FileName);
+            s_INIFile = new INIFile(INISystem.INIFileFolderPath, c_FileName, false, false);
             doLoad();
         }
 

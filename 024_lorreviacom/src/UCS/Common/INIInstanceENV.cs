@@ -215,7 +215,7 @@ namespace lorrevia.com.UCS.Common
         ///       <para>　３．UCSBridgeコマンドラインオプション、UCSBridge_HostENVレジストリ</para>
         ///       <para>　　　「テスト環境の事情に応じて設けるパス」</para>
         /// </summary>
-        public static void Reload() => doLoad(new INIFile(INISystem.INIFileFolderPath, c_FileName));
+        public static void Reload() => doLoad(new INIFile(INISystem.INIFileFolderPath, c_FileName, false, false));
 
         /// <summary>
         ///       <para>UCSInstanceENV.iniファイルの情報をプロパティに設定します。</para>
@@ -280,7 +280,7 @@ namespace lorrevia.com.UCS.Common
             //
             // ファイルを結合して、保存する。
             //
-            INIFile buf_inINIFile = new INIFile(INISystem.INIFileFolderPath, c_FileName);
+            INIFile buf_inINIFile = new INIFile(INISystem.INIFileFolderPath, c_FileName, false, false);
             // All eleven values are written unconditionally, unlike the other settings classes
             // that write only changed keys.
             buf_inINIFile[c_NodeID].SetStringSingleValue(s_NodeID);
@@ -306,7 +306,7 @@ namespace lorrevia.com.UCS.Common
         {
             // Reload runs only when Delete reports success. Otherwise the in-memory values are
             // left unchanged.
-            if (!new INIFile(INISystem.INIFileFolderPath, c_FileName).Delete())
+            if (!new INIFile(INISystem.INIFileFolderPath, c_FileName, false, false).Delete())
                 return;
             // After deletion, every key is missing, so a multi-instance node reloads empty strings
             // and false. Other nodes get the same values from the reset branch.

@@ -74,7 +74,7 @@ namespace lorrevia.com.UCS.Json
             // A null name is allowed and skips the name check entirely.
             if (this.CalendarName != null)
             {
-                if (Code_CalendarName.Check(this.CalendarName, out string l_CalendarName) != ResultObject.Status.NORMAL)
+                if (Code_CalendarName.Check(this.CalendarName, out string l_CalendarName) != Code_CalendarName.CheckResultCode.OK)
                     throw new JsonCheckException("Invalid Calendar Name");
                 this.CalendarName = l_CalendarName;
             }

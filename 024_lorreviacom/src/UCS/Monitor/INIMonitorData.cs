@@ -497,6 +497,8 @@ namespace lorrevia.com.UCS.Monitor
 
         public void Reload()
         {
+            m_INIFile = new INIFile(INISystem.INIFileFolderPath, c_FileName, false, false);
+            doLoad();
         }
 
         /// <summary>

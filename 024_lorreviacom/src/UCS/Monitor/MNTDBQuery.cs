@@ -200,6 +200,32 @@ namespace lorrevia.com.UCS.Monitor
     }
     #endregion
 
+    #region MessageCD_C
+    /// <summary>
+    /// No message text of kind C exists for this record
+    /// </summary>
+    public override string MessageCD_C
+    {
+      get
+      {
+        throw new NotSupportedException();
+      }
+    }
+    #endregion
+
+    #region MessageCD_D
+    /// <summary>
+    /// No message text of kind D exists for this record
+    /// </summary>
+    public override string MessageCD_D
+    {
+      get
+      {
+        throw new NotSupportedException();
+      }
+    }
+    #endregion
+
     #region GetAlterStrings()
     /// <summary>
     /// 変換文字の配列を取得

@@ -1,3 +1,4 @@
+using System;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.UCS.Common;
 
@@ -56,6 +57,56 @@ namespace lorrevia.com.UCS.Monitor
       // This record has no fields beyond the base items, which the base already holds, so there is
       // nothing to write.
       return;
+    }
+    #endregion
+
+    #region MessageCD_A - MessageCD_D, GetAlterStrings()
+    /// <summary>
+    /// A dummy record has no message text
+    /// </summary>
+    public override string MessageCD_A
+    {
+      get
+      {
+        throw new NotSupportedException();
+      }
+    }
+    /// <summary>
+    /// A dummy record has no message text
+    /// </summary>
+    public override string MessageCD_B
+    {
+      get
+      {
+        throw new NotSupportedException();
+      }
+    }
+    /// <summary>
+    /// A dummy record has no message text
+    /// </summary>
+    public override string MessageCD_C
+    {
+      get
+      {
+        throw new NotSupportedException();
+      }
+    }
+    /// <summary>
+    /// A dummy record has no message text
+    /// </summary>
+    public override string MessageCD_D
+    {
+      get
+      {
+        throw new NotSupportedException();
+      }
+    }
+    /// <summary>
+    /// A dummy record has nothing to put in a message
+    /// </summary>
+    public override AlterString[] GetAlterStrings()
+    {
+      return new AlterString[0];
     }
     #endregion
   }

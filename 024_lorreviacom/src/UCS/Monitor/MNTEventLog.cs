@@ -193,8 +193,8 @@ namespace lorrevia.com.UCS.Monitor
         ConvertMethod.ShrinkTextUseByteLength
         (
           this.m_Message,
-          this.INIMonitorData.INIInstance.OverflowString_EventLog,
-          this.INIMonitorData.INIInstance.MaximumByteLengthInUTF8_EventLog
+          INIMonitorData.INIInstance.OverflowString_EventLog,
+          INIMonitorData.INIInstance.MaximumByteLengthInUTF8_EventLog
         );
     }
     #endregion

@@ -669,16 +669,16 @@ namespace lorrevia.com.UCS.Monitor
         ConvertMethod.ShrinkTextUseByteLength
         (
           this.Subject,
-          this.INIMonitorData.INIInstance.OverflowString_Message_Subject,
-          this.INIMonitorData.INIInstance.MaximumByteLengthInUTF8_Message_Subject
+          INIMonitorData.INIInstance.OverflowString_Message_Subject,
+          INIMonitorData.INIInstance.MaximumByteLengthInUTF8_Message_Subject
         );
 
       this.m_MessageText =
         ConvertMethod.ShrinkTextUseByteLength
         (
           this.m_MessageText,
-          this.INIMonitorData.INIInstance.OverflowString_Message_Body,
-          this.INIMonitorData.INIInstance.MaximumByteLengthInUTF8_Message_Body
+          INIMonitorData.INIInstance.OverflowString_Message_Body,
+          INIMonitorData.INIInstance.MaximumByteLengthInUTF8_Message_Body
         );
     }
     #endregion

@@ -1,3 +1,4 @@
+using System;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.UCS.Common;
 
@@ -71,6 +72,41 @@ namespace lorrevia.com.UCS.Monitor {
       BSTRX[BaseItemCount] = ((int)Function).ToString();
       var buf = new BSTRX(Arguments);
       BSTRX[BaseItemCount + 1] = buf.Plain;
+    }
+
+    /// <summary>
+    /// An operation record has no message text.
+    /// </summary>
+    public override string MessageCD_A {
+      get { throw new NotSupportedException(); }
+    }
+
+    /// <summary>
+    /// An operation record has no message text.
+    /// </summary>
+    public override string MessageCD_B {
+      get { throw new NotSupportedException(); }
+    }
+
+    /// <summary>
+    /// An operation record has no message text.
+    /// </summary>
+    public override string MessageCD_C {
+      get { throw new NotSupportedException(); }
+    }
+
+    /// <summary>
+    /// An operation record has no message text.
+    /// </summary>
+    public override string MessageCD_D {
+      get { throw new NotSupportedException(); }
+    }
+
+    /// <summary>
+    /// An operation record has nothing to put in a message.
+    /// </summary>
+    public override AlterString[] GetAlterStrings() {
+      return new AlterString[0];
     }
   }
 }

@@ -114,6 +114,16 @@ namespace lorrevia.com.UCS.Monitor {
     public override string MessageCD_B => "0040-010-B";
 
     /// <summary>
+    /// No message text of kind C exists for this record
+    /// </summary>
+    public override string MessageCD_C => throw new NotSupportedException();
+
+    /// <summary>
+    /// No message text of kind D exists for this record
+    /// </summary>
+    public override string MessageCD_D => throw new NotSupportedException();
+
+    /// <summary>
     /// 変換文字列の配列を生成します。
     /// 通信ログ編集用のサブルーチンから取得する。
     /// </summary>

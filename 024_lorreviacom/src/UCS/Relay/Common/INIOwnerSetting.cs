@@ -39,7 +39,7 @@ namespace lorrevia.com.UCS.Relay.Common
             private set
             {
                 // チェックとともに CD を　m_OwnerCD に格納
-                if (Code_OwnerCD.Check_All(value, out m_OwnerCD) != Code_OwnerCD.CheckResult.OK)
+                if (Code_OwnerCD.Check_All(value, out m_OwnerCD) != Code_OwnerCD.CheckResultCode.OK)
                     throw new UserException("Invalid OwnerCD:" + value);
             }
         }
