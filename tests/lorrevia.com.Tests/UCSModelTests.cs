@@ -189,6 +189,23 @@ namespace lorrevia.com.Tests
         }
 
         [Fact]
+        public void LeadingReady_OnlyWhileTheStandbyFileIsInThePool()
+        {
+            string l_ReadyFile = Path.Combine(s_UCSRootFolder, "Pool", "UTC20240101000000_" + Guid.NewGuid().ToString("N").ToUpper() + ".ucsstandbycnt_ready");
+            Assert.False(lorrevia.com.UCS.Leading.INILeadingReady.Ready);
+
+            File.WriteAllText(l_ReadyFile, string.Empty);
+            try
+            {
+                Assert.True(lorrevia.com.UCS.Leading.INILeadingReady.Ready);
+            }
+            finally
+            {
+                File.Delete(l_ReadyFile);
+            }
+        }
+
+        [Fact]
         public void MultiInstanceNode_WithoutInstanceSettings_TakesMessages_AndRefusesMeasurements()
         {
             INIAgentENV.IsMultiInstanceNode = true;
