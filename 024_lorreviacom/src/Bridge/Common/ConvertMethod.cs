@@ -17,8 +17,9 @@ namespace lorrevia.com.Bridge.Common
         /// <summary>
         /// Removes the control characters CheckMethod.Include_ControlChar rejects (U+0000 to
         /// U+001F and U+007F, line breaks included). Nothing is trimmed. Null gives "".
+        /// Also an extension method: MNTAzureInstance calls it as text.CleanupString().
         /// </summary>
-        public static string CleanupString(string inString)
+        public static string CleanupString(this string inString)
         {
             return doRemoveControlChars(inString, false);
         }
@@ -209,8 +210,9 @@ namespace lorrevia.com.Bridge.Common
         /// <summary>
         /// Replaces each key of inDictionary by its value, one key after the other in the
         /// dictionary's order (so a value may be changed again by a later key).
+        /// Also an extension method: MessageConstantObject calls it as text.StringReplace(...).
         /// </summary>
-        public static string StringReplace(string inString, Dictionary<string, string> inDictionary, bool inIgnoreCase)
+        public static string StringReplace(this string inString, Dictionary<string, string> inDictionary, bool inIgnoreCase)
         {
             string l_Result = inString;
             foreach (KeyValuePair<string, string> l_Pair in inDictionary)
