@@ -2,7 +2,7 @@ namespace lorrevia.com.UCS.Common
 {
     /// <summary>
     /// Kind of machine the agent runs on; stored as a number in UCSDownload.ini (item 13)
-    /// and in UCSAgentENV.ini.
+    /// and in UCSAgentENV.ini. The numbers follow the central NodeTypeCode.
     /// </summary>
     public enum AgentNodeTypeCode : int
     {
@@ -13,28 +13,29 @@ namespace lorrevia.com.UCS.Common
         /// <summary>
         /// Azure cloud service role
         /// </summary>
-        Azure = 200,
+        Azure = 110,
         /// <summary>
         /// Azure virtual machine
         /// </summary>
-        AzureVM = 210,
+        AzureVM = 120,
         /// <summary>
         /// Windows on Amazon EC2 (multi-instance)
         /// </summary>
-        WindowsAmazon = 300,
+        WindowsAmazon = 130,
         /// <summary>
         /// Amazon EC2 virtual machine
         /// </summary>
-        AWSEC2 = 310,
+        AWSEC2 = 140,
         /// <summary>
         /// Intelligence agent for Azure SQL databases
         /// </summary>
-        UCS_AZURE_SQL_DATABASES_INTELLIGENCE_AGENT = 900,
+        UCS_AZURE_SQL_DATABASES_INTELLIGENCE_AGENT = 300,
     }
 
     /// <summary>
     /// Node type the agent is sold as; stored as a number in UCSDownload.ini (item 17).
-    /// The old numbers 190 and 290 are read as Windows and Linux.
+    /// The numbers are those of the central SalesNodeTypeCode; the old numbers 190 and 290 are
+    /// read as Windows and Linux.
     /// </summary>
     public enum AgentSalesNodeTypeCode : int
     {
@@ -43,17 +44,17 @@ namespace lorrevia.com.UCS.Common
         /// </summary>
         Windows = 100,
         /// <summary>
-        /// Windows on Amazon
-        /// </summary>
-        WindowsOnAmazon = 110,
-        /// <summary>
         /// Windows on an Azure cloud service role
         /// </summary>
-        WindowsOnAzureRole = 120,
+        WindowsOnAzureRole = 110,
         /// <summary>
         /// Windows on an Azure virtual machine
         /// </summary>
-        WindowsOnAzureVM = 130,
+        WindowsOnAzureVM = 120,
+        /// <summary>
+        /// Windows on Amazon
+        /// </summary>
+        WindowsOnAmazon = 130,
         /// <summary>
         /// Linux server
         /// </summary>

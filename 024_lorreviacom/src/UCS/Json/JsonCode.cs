@@ -1,7 +1,8 @@
 namespace lorrevia.com.UCS.Json
 {
     /// <summary>
-    /// Kind of a watched resource in the REST contract.
+    /// Kind of a watched resource in the REST contract; the numbers of the central
+    /// MonitorTypeCode / ErrorConditionTypeCode / StatisticsMonitorTypeCode.
     /// </summary>
     public enum MonitorTypeCode : int
     {
@@ -75,7 +76,8 @@ namespace lorrevia.com.UCS.Json
     }
 
     /// <summary>
-    /// Cloud a node runs on; the numbers of JsonAgentInfo.CloudTypeCode.
+    /// Cloud a node runs on; the numbers of JsonAgentInfo.CloudTypeCode and of the central
+    /// CloudTypeCode (None = Other).
     /// </summary>
     public enum CloudTypeCode : int
     {
@@ -107,7 +109,7 @@ namespace lorrevia.com.UCS.Json
     }
 
     /// <summary>
-    /// Status of a node, instance or resource.
+    /// Status of a node, instance or resource; the numbers of the central MonitorStatusTypeCode.
     /// </summary>
     public enum StatusCode : int
     {
@@ -128,28 +130,30 @@ namespace lorrevia.com.UCS.Json
     }
 
     /// <summary>
-    /// Billing of an owner in the REST contract (mapped to the database copy by JsonCommon).
+    /// Billing of an owner in the REST contract (mapped to the database copy by JsonCommon;
+    /// Online is the database's SDE, the numbers are the same).
     /// </summary>
     public enum BillingTypeCode : int
     {
-        Admin = 100,
-        Internal = 200,
-        Online = 300,
-        Sales = 400,
+        Sales = 100,
+        Online = 200,
+        Internal = 300,
+        Admin = 900,
     }
 
     /// <summary>
-    /// Role of a user; the first four have the numbers of JsonLogin_API.LoginUserRoleTypeCode.
+    /// Role of a user; the numbers of the database copy (BCL.DB.UserRoleTypeCode) and of
+    /// JsonLogin_API.LoginUserRoleTypeCode.
     /// </summary>
     public enum UserRoleTypeCode : int
     {
+        FullController = 100,
+        Controller = 200,
         EnterpriseAdmin = 1000,
         NodeAdmin = 1050,
         ServiceAdmin = 1100,
         User = 1200,
-        FullController = 2000,
-        Controller = 2100,
-        Sales = 2200,
+        Sales = 2000,
     }
 
     /// <summary>
