@@ -14,12 +14,10 @@ using System.Web.UI.HtmlControls;
 using System.Web.SessionState;
 
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Bridge.WS;
 using lorrevia.com.Bridge.DB;
 using lorrevia.com.Bridge.Json;
 
 using lorrevia.com.UCS.Central;
-using lorrevia.com.UCS.WS;
 
 namespace lorrevia.com.UCS.Json
 {

@@ -16,7 +16,6 @@ using System.Web.SessionState;
 using lorrevia.com.Bridge.Json;
 
 using lorrevia.com.UCS.Central;
-using lorrevia.com.UCS.WS;
 
 namespace lorrevia.com.UCS.Json
 {

@@ -15,7 +15,6 @@ using System.Web.SessionState;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.Json;
 
-using lorrevia.com.UCS.WS;
 
 namespace lorrevia.com.UCS.Json
 {
