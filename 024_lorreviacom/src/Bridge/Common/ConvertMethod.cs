@@ -346,9 +346,9 @@ namespace lorrevia.com.Bridge.Common
         #region Escape
         /// <summary>
         /// Makes text one line: backslash becomes "\\", CR "\r" and LF "\n". Escape2NewLine
-        /// reverses it exactly.
+        /// reverses it exactly. Also an extension method (CSVMessageRecord calls text.NewLine2Escape()).
         /// </summary>
-        public static string NewLine2Escape(string inString)
+        public static string NewLine2Escape(this string inString)
         {
             StringBuilder l_Builder = new StringBuilder(inString.Length);
             foreach (char l_Char in inString)
@@ -363,8 +363,9 @@ namespace lorrevia.com.Bridge.Common
 
         /// <summary>
         /// Reverses NewLine2Escape. A backslash before any other character is kept as it is.
+        /// Also an extension method (CSVMessageRecord calls text.Escape2NewLine()).
         /// </summary>
-        public static string Escape2NewLine(string inString)
+        public static string Escape2NewLine(this string inString)
         {
             StringBuilder l_Builder = new StringBuilder(inString.Length);
             for (int l_Index = 0; l_Index < inString.Length; l_Index++)
