@@ -70,12 +70,12 @@ namespace lorrevia.com.UCS.Common
             return string.Compare(tmp1.CPUName, tmp2.CPUName, true);
         }
         /// <summary>
-        /// Bad when the average busy rate is above BusyMaxPercent over a record covering at least
-        /// LimitMinutes; a shorter record cannot show that the load lasted, so it stays good.
+        /// Bad when the average busy rate of the record is above BusyMaxPercent, e.g. 91 against
+        /// 90; how long the load must last (LimitMinutes) is judged where the records are
+        /// gathered, not per record.
         /// </summary>
         public static bool CheckErrorConditionIsGood(TBLErrorCondition_CPUBusy inTBLErrorCondition_CPUBusy, MNTCPUBusy inMNTCPUBusy)
         {
-            if (inMNTCPUBusy.WatchMilliSeconds < inTBLErrorCondition_CPUBusy.LimitMinutes * 60000.0) { return true; }
             if (inMNTCPUBusy.BusyPercent_Average > inTBLErrorCondition_CPUBusy.BusyMaxPercent) { return false; }
             return true;
         }

@@ -56,12 +56,12 @@ namespace lorrevia.com.UCS.Common
         }
         /// <summary>
         /// Bad when the conditional rules are on and one of them holds for the record's average,
-        /// minimum and maximum; with UseLimit, only over a record covering at least LimitMinutes.
+        /// minimum and maximum; how long it must last (UseLimit, LimitMinutes) is judged where the
+        /// records are gathered, not per record.
         /// </summary>
         public static bool CheckErrorConditionIsGood(TBLErrorCondition_Custom inTBLErrorCondition_Custom, MNTCustomBase inMNTCustomBase)
         {
             if (inTBLErrorCondition_Custom.UseConditional == false) { return true; }
-            if (inTBLErrorCondition_Custom.UseLimit == true && inMNTCustomBase.WatchMilliSeconds < inTBLErrorCondition_Custom.LimitMinutes * 60000.0) { return true; }
             if (inTBLErrorCondition_Custom.CheckCondition(inMNTCustomBase.CustomValue_Average, inMNTCustomBase.CustomValue_Minimum, inMNTCustomBase.CustomValue_Maximum) == true) { return false; }
             return true;
         }
