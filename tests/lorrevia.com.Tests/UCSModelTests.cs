@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.Json;
+using lorrevia.com.UCS.Central;
 using lorrevia.com.UCS.Common;
 using lorrevia.com.UCS.Json;
 using lorrevia.com.UCS.Monitor;
@@ -186,6 +187,25 @@ namespace lorrevia.com.Tests
             Assert.Equal("[A001][WEB01] Service Cron is Stopped", l_Message.Subject);
             Assert.Contains("Service status: Stopped", l_Message.Body);
             Assert.Equal("Name resolution of h1 succeeded after retrying: 10.0.0.1 (try 2).", new UCSDNSRecoveryResource("UCSDNSRecovery").GetMessage(1300, "h1", "10.0.0.1", "2"));
+        }
+
+        [Fact]
+        public void ErrorCondition_NamingTheCPU_WinsOverTheGeneralOne_AndJudgesTheAverage()
+        {
+            var l_General = new TBLErrorCondition_CPUBusy { CPUName = string.Empty, BusyMaxPercent = 90 };
+            var l_Named = new TBLErrorCondition_CPUBusy { CPUName = "0", BusyMaxPercent = 50 };
+            var l_Conditions = new TBLErrorCondition_CPUBusy[] { l_General, l_Named };
+            Array.Sort(l_Conditions, ErrorCondition_CPUBusy.Compare);
+            UTCDateTime l_Now = UTCDateTime.NowDateTime;
+            l_Now.AddMinutes(1);
+            UTCDateTime l_Start = UTCDateTime.NowDateTime;
+            var l_CPU0 = new MNTCPUBusy(WatcherTypeCode.UCSWindowsWatcher, l_Start, "0", 70f, l_Now);
+            var l_CPU1 = new MNTCPUBusy(WatcherTypeCode.UCSWindowsWatcher, l_Start, "1", 70f, l_Now);
+
+            Assert.Same(l_Named, ErrorCondition_CPUBusy.GetErrorCondition(l_Conditions, l_Now, l_CPU0));
+            Assert.Same(l_General, ErrorCondition_CPUBusy.GetErrorCondition(l_Conditions, l_Now, l_CPU1));
+            Assert.False(ErrorCondition_CPUBusy.CheckErrorConditionIsGood(l_Named, l_CPU0));
+            Assert.True(ErrorCondition_CPUBusy.CheckErrorConditionIsGood(l_General, l_CPU1));
         }
 
         [Fact]
