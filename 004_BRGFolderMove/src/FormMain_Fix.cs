@@ -259,7 +259,7 @@ namespace BRGFolderMove
             // in a single message.
             foreach (NTService service in BRGEnvironments_Service.GetBridgeService())
             {
-                if (service.Status != NTService.NTServiceStatus.STOPPED)
+                if (service.Status != NTService.NTServiceStatus.Stopped)
                     textServiceName.Append(System.Environment.NewLine + "・" + service.ServiceName);
             }
 

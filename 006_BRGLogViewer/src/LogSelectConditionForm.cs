@@ -219,13 +219,13 @@ namespace BRGLogViewer
 
 				// The designer's item order (---, Information, Warning, Error, Critical, Debug,
 				// Unknown) must stay in step with the FormDef.LOG_TYPE values compared here.
-				if (this.comboLogType.SelectedIndex == (int)FormDef.LOG_TYPE.ALL)				{ this.m_LogTypeNumber = (int)LogRecTypeCode.All;					}
+				if (this.comboLogType.SelectedIndex == (int)FormDef.LOG_TYPE.ALL)				{ this.m_LogTypeNumber = -1;										}
 				else if(this.comboLogType.SelectedIndex == (int)FormDef.LOG_TYPE.INFORMATION)	{ this.m_LogTypeNumber = (int)LogRecTypeCode.Information;			}
 				else if(this.comboLogType.SelectedIndex == (int)FormDef.LOG_TYPE.WARNING)		{ this.m_LogTypeNumber = (int)LogRecTypeCode.Warning;				}
 				else if(this.comboLogType.SelectedIndex == (int)FormDef.LOG_TYPE.ERROR)			{ this.m_LogTypeNumber = (int)LogRecTypeCode.Error;					}
 				else if(this.comboLogType.SelectedIndex == (int)FormDef.LOG_TYPE.CRITICAL)		{ this.m_LogTypeNumber = (int)LogRecTypeCode.Critical;				}
-				else if (this.comboLogType.SelectedIndex == (int)FormDef.LOG_TYPE.DEBUG)		    { this.m_LogTypeNumber = (int)LogRecTypeCode.BugInformation;	    }
-				else																			{ this.m_LogTypeNumber = (int)LogRecTypeCode.UnknowInformation;		}
+				else if (this.comboLogType.SelectedIndex == (int)FormDef.LOG_TYPE.DEBUG)		    { this.m_LogTypeNumber = (int)LogRecTypeCode.Debug;				    }
+				else																			{ this.m_LogTypeNumber = (int)LogRecTypeCode.Unknown;				}
 
 				// The text is read as local time and stored as UTC; unchecked bounds fall back to
 				// the min and max times.
@@ -401,7 +401,7 @@ namespace BRGLogViewer
 				// The summary reads the check boxes and the text box directly, plus the values
 				// stored at OK. Items are joined by "/", for example Error with owner "A,B" gives
 				// "Select:Error/Owner[A,B]".
-				if (m_LogTypeNumber != (int)LogRecTypeCode.All)																	{ lBuilder.Append((LogRecTypeCode)m_LogTypeNumber);									}
+				if (m_LogTypeNumber != -1)																	{ lBuilder.Append((LogRecTypeCode)m_LogTypeNumber);									}
 				if (checkFromTime.Checked == true)																				{ if (lBuilder.Length != 0) { lBuilder.Append("/"); } lBuilder.Append("From Time[" + m_FromTime.ToDisplayLocalDateTime() + "]");	}
 				if (checkToTime.Checked == true)																				{ if (lBuilder.Length != 0) { lBuilder.Append("/"); } lBuilder.Append("To Time[" + m_ToTime.ToDisplayLocalDateTime() + "]");		}
 				if (m_SubModuleCSV.Length != 0)																					{ if (lBuilder.Length != 0) { lBuilder.Append("/"); } lBuilder.Append("Sub Module[" + m_SubModuleString + "]");						}
@@ -427,7 +427,8 @@ namespace BRGLogViewer
 		/// <returns>判断結果bool。</returns>
 		public bool LogSelect(BRGLogRecord inBRGLogRecord)
 		{
-			if (m_LogTypeNumber != (int)LogRecTypeCode.All && m_LogTypeNumber != GetLogTypeNumber(inBRGLogRecord)) { return false; }
+			// A type number of -1 (doAllClear, or "---" chosen) selects every type.
+			if (m_LogTypeNumber != -1 && m_LogTypeNumber != GetLogTypeNumber(inBRGLogRecord)) { return false; }
 
 			// Both bounds are inclusive: a record stamped exactly at From or To passes. Record
 			// times are compared in UTC.
@@ -493,12 +494,12 @@ namespace BRGLogViewer
 		/// <returns>int（LogRecTypeCodeをint化したもの）。</returns>
 		private int GetLogTypeNumber(BRGLogRecord inBRGLogRecord)
 		{
-			// Several record types fold into Information, and StateLogError into Error. Any type
-			// not listed becomes UnknowInformation, which the Unknown choice selects.
+			// Several record types fold into Information, and FailureAudit into Error. Any type
+			// not listed becomes Unknown, which the Unknown choice selects.
 			if (inBRGLogRecord.LogRecType == LogRecTypeCode.Information ||
-				inBRGLogRecord.LogRecType == LogRecTypeCode.DbLogInformation||
-				inBRGLogRecord.LogRecType == LogRecTypeCode.StateLogInformation||
-				inBRGLogRecord.LogRecType == LogRecTypeCode.PollingStateLogInformation)
+				inBRGLogRecord.LogRecType == LogRecTypeCode.Verbose||
+				inBRGLogRecord.LogRecType == LogRecTypeCode.LogAlways||
+				inBRGLogRecord.LogRecType == LogRecTypeCode.SuccessAudit)
 			{
 				return (int)LogRecTypeCode.Information;
 			}
@@ -507,7 +508,7 @@ namespace BRGLogViewer
 				return (int)LogRecTypeCode.Warning;
 			}
 			else if(inBRGLogRecord.LogRecType == LogRecTypeCode.Error||
-					inBRGLogRecord.LogRecType == LogRecTypeCode.StateLogError)
+					inBRGLogRecord.LogRecType == LogRecTypeCode.FailureAudit)
 			{
 				return (int)LogRecTypeCode.Error;
 			}
@@ -515,12 +516,12 @@ namespace BRGLogViewer
 			{
 				return (int)LogRecTypeCode.Critical;
 			}
-			else if ((int)inBRGLogRecord.LogRecType == (int)LogRecTypeCode.BugInformation)
+			else if ((int)inBRGLogRecord.LogRecType == (int)LogRecTypeCode.Debug)
 			{
-				return (int)LogRecTypeCode.BugInformation;
+				return (int)LogRecTypeCode.Debug;
 			}
 
-			return (int)LogRecTypeCode.UnknowInformation;
+			return (int)LogRecTypeCode.Unknown;
 		}
 
 		#endregion

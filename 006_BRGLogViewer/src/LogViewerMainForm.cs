@@ -76,7 +76,7 @@ namespace BRGLogViewer
 				m_1stFormTitle = Text;
 
 				//--- Resource Refreshを固定値から読み出す
-				using (RegReader aReader = new RegReader(RegBase.RegTypeCode.Application, m_ApplicationCD, m_ModuleCD))
+				using (RegReader aReader = new RegReader(RegBase.RegTypeCode.User, m_ApplicationCD, m_ModuleCD))
 				{
 					// Only the exact string "true" turns the refresh on. A missing value defaults
 					// to "false".
@@ -155,13 +155,13 @@ namespace BRGLogViewer
 			string aLogFolderPath = BRGEnvironments.INIEnvironments.LogFolderPath;
 			// The replacement at the next step depends on this trailing separator; without it,
 			// "%LogFolder%Error" would join the folder and file names with nothing between them.
-			if (!aLogFolderPath.EndsWith("\\"))
+			if (!aLogFolderPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
 			{
-				aLogFolderPath = aLogFolderPath + "\\";
+				aLogFolderPath = aLogFolderPath + Path.DirectorySeparatorChar;
 			}
 
 			// 環境変数のようなイレギュラーな文字列を排除すること
-			string aArgument = ConvertMethod.StringReplace(aCommandLines[1], @"%LogFolder%\", @"%LogFolder%", true);
+			string aArgument = ConvertMethod.StringReplace(aCommandLines[1], "%LogFolder%" + Path.DirectorySeparatorChar, @"%LogFolder%", true);
 			aArgument = ConvertMethod.StringReplace(aArgument, @"%LogFolder%", aLogFolderPath, true);
 
 			FileInfo aFileInfo = new FileInfo(aArgument);
@@ -256,7 +256,7 @@ namespace BRGLogViewer
 			}
 
 			openFileDialog1.FileName = string.Empty;
-			openFileDialog1.Filter = INIResource.ReplaceResourceString("App Bridge Log File (*.brglog)|*.brglog|App Bridge EventLog File (*.brgeventlog)|*.brgeventlog|All files (*.*)|*.*");
+			openFileDialog1.Filter = INIResource.ReplaceResourceString("App Bridge Log File (*.brglog)|*.brglog;*.BRGlog|App Bridge EventLog File (*.brgeventlog)|*.brgeventlog;*.BRGEventlog|All files (*.*)|*.*");
 			openFileDialog1.FilterIndex = 1;
 			openFileDialog1.RestoreDirectory = true;
 			openFileDialog1.Title = "Select Log File";
@@ -503,9 +503,9 @@ namespace BRGLogViewer
 		private int GetImageIndex(BRGLogRecord inBRGLogRecord)
 		{
 			if (inBRGLogRecord.LogRecType == LogRecTypeCode.Information ||
-				 inBRGLogRecord.LogRecType == LogRecTypeCode.FatalInformation ||
-				 inBRGLogRecord.LogRecType == LogRecTypeCode.Notice ||
-				 inBRGLogRecord.LogRecType == LogRecTypeCode.WorkInformation)
+				 inBRGLogRecord.LogRecType == LogRecTypeCode.Verbose ||
+				 inBRGLogRecord.LogRecType == LogRecTypeCode.LogAlways ||
+				 inBRGLogRecord.LogRecType == LogRecTypeCode.SuccessAudit)
 			{
 				return 0;
 			}
@@ -516,12 +516,12 @@ namespace BRGLogViewer
 			}
 
 			if (inBRGLogRecord.LogRecType == LogRecTypeCode.Error ||
-				inBRGLogRecord.LogRecType == LogRecTypeCode.WorkWarning)
+				inBRGLogRecord.LogRecType == LogRecTypeCode.FailureAudit)
 			{
 				return 2;
 			}
 
-			if (inBRGLogRecord.LogRecType == LogRecTypeCode.FatalError)
+			if (inBRGLogRecord.LogRecType == LogRecTypeCode.Critical)
 			{
 				return 3;
 			}
@@ -646,9 +646,9 @@ namespace BRGLogViewer
 				saveFileDialog1.CheckPathExists = true;
 				saveFileDialog1.CreatePrompt = false;
 
-				// The export keeps the source log type, so a non-STD log is always saved as
+				// The export keeps the source log type, so an event log extract is always saved as
 				// brgeventlog.
-				if (m_BRGLogReader.BRGLogHeader.LogType == BRGLogHeader.LogTypeCode.STD)
+				if (m_BRGLogReader.BRGLogHeader.LogType == BRGLogHeader.LogTypeCode.BridgeLog)
 				{
 					saveFileDialog1.DefaultExt = "brglog";
 					saveFileDialog1.Filter = INIResource.ReplaceResourceString("App Bridge Log File (*.brglog)|*.brglog");
@@ -1012,7 +1012,7 @@ namespace BRGLogViewer
 			{
 				//--- Environmen値へ保存する
 
-				using (RegWriter aWriter = new RegWriter(RegBase.RegTypeCode.Application, m_ApplicationCD, m_ModuleCD))
+				using (RegWriter aWriter = new RegWriter(RegBase.RegTypeCode.User, m_ApplicationCD, m_ModuleCD))
 				{
 					if (menuResourceRefresh.Checked)
 					{

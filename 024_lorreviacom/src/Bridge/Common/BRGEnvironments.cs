@@ -518,6 +518,8 @@ namespace lorrevia.com.Bridge.Common
         {
             using (new WaitMutex(c_RootFolderMutexString, c_MutexSleepIntervalMilliSeconds))
             {
+                // Mono ignores Machine environment variables: on Unix the path goes to the registry value doGetRootFolderPath reads.
+                if (Environment.OSVersion.Platform == PlatformID.Unix) using (RegWriter WorkRegWriter = new RegWriter(RegBase.RegTypeCode.Machine, BridgeSystemCD)) WorkRegWriter.SaveString(c_RootFolderPath, s_RootFolderPath);
                 //環境変数に保存する
                 Environment.SetEnvironmentVariable(c_DraviriaAgentFolderPath, s_RootFolderPath, EnvironmentVariableTarget.Machine);
 
