@@ -41,17 +41,22 @@ namespace UCSEventTester
         {
             // ログの種類のリストを作る
 
-            m_EventLogs = EventLog.GetEventLogs();
+            // m_EventLogs keeps only the logs of the combo, in its order, so that the combo index
+            // picks the right log whatever order GetEventLogs returns them in.
+            List<EventLog> l_ComboEventLogs = new List<EventLog>();
 
             comboEventLogType.Items.Clear();
             comboEventLogType.SelectedIndex = -1;
 
             // Only the Application log is added to the combo, whatever other logs GetEventLogs
             // returns.
-            foreach (EventLog l_EventLog in m_EventLogs)
+            foreach (EventLog l_EventLog in EventLog.GetEventLogs())
             {
                 if (l_EventLog.Log.ToLower() == "application")
                 {
+                    // Set before the selection changes: the change handler reads m_EventLogs.
+                    l_ComboEventLogs.Add(l_EventLog);
+                    m_EventLogs = l_ComboEventLogs.ToArray();
                     int n = comboEventLogType.Items.Add(l_EventLog.LogDisplayName);
                     // The saved log name is compared without regard to case, so "application" and
                     // "Application" both restore the selection.
@@ -1054,7 +1059,7 @@ namespace UCSEventTester
         /// </summary>
         public UserRegistry(lorrevia.com.UCS.Resource.UCSResource inUCSResource)
         {
-            using (RegReader l_RegReader = new RegReader(RegBase.RegTypeCode.Local, c_MyModuleName))
+            using (RegReader l_RegReader = new RegReader(RegBase.RegTypeCode.User, c_MyModuleName))
             {
                 m_EventType = l_RegReader.GetBase64ExtensionString(c_EventType, "Application");
                 m_EventIDFrom = l_RegReader.GetInt(c_EventIDFrom, 100);
@@ -1074,7 +1079,7 @@ namespace UCSEventTester
         {
             // Every field is written on each save, including values that CheckData stored before a
             // failed check.
-            using (RegWriter l_RegWriter = new RegWriter(RegBase.RegTypeCode.Local, c_MyModuleName))
+            using (RegWriter l_RegWriter = new RegWriter(RegBase.RegTypeCode.User, c_MyModuleName))
             {
                 l_RegWriter.SaveBase64ExtensionString(c_EventType, m_EventType);
                 l_RegWriter.SaveInt(c_EventIDFrom, m_EventIDFrom);
