@@ -80,7 +80,7 @@ namespace BRGDataCollector
 			//----------------------------
 			// ヘッダレコード書き込み
 			//----------------------------
-			m_TextWriter.Write((new BRGLogHeader(BRGLogHeader.LogTypeCode.Manager, "BRGCommon", "BRGDataCollector", UTCDateTime.NowDateTime)).EncodeString);
+			m_TextWriter.Write((new BRGLogHeader(BRGLogHeader.LogTypeCode.EventLog, "BRGCommon", "BRGDataCollector", UTCDateTime.NowDateTime)).EncodeString);
 		}
 
 		#endregion
