@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using lorrevia.com.Bridge.Common;
 using System.Windows.Forms;
 using System.IO;
@@ -560,7 +561,8 @@ namespace BRGLogViewer
 			}
 
 			//既に開いているプロパティを特定
-			foreach (LogRecordPropertyViewForm aChildForm in OwnedForms)
+			// Mono's ShowDialog(owner) also makes the dialogs owned forms: only the property forms count.
+			foreach (LogRecordPropertyViewForm aChildForm in OwnedForms.OfType<LogRecordPropertyViewForm>())
 			{
 				// Matching is by reference, so after a page reload an old property form no longer
 				// matches any new item.
@@ -598,7 +600,8 @@ namespace BRGLogViewer
 
 		private void CloseAllChildForms()
 		{
-			foreach (Form aForm in OwnedForms)
+			// Mono's ShowDialog(owner) also makes the dialogs owned forms: only the property forms count.
+			foreach (Form aForm in OwnedForms.OfType<LogRecordPropertyViewForm>())
 			{
 				aForm.Close();
 			}

@@ -100,6 +100,7 @@ namespace lorrevia.com.Tests
             {
                 using (BRGLogViewer.LogViewerMainForm l_Form = new BRGLogViewer.LogViewerMainForm(BRGEnvironments.BridgeSystemCD, l_Resource))
                 {
+                    FormDriver.Show(l_Form);
                     FormDriver.Call(l_Form, "LoadBRGLogRecords", l_LogPath);
                     Assert.Equal(2500, l_Form.listView1.Items.Count);
 
@@ -129,8 +130,9 @@ namespace lorrevia.com.Tests
                 }
             });
 
-            // Only page 1 of the whole file warns that more records exist.
-            Assert.Equal(new[] { l_Resource.GetMessage(1000) }, l_Driver.Messages);
+            // On show the viewer reads the test host's command line (1501: not one path); only
+            // page 1 of the whole file warns that more records exist.
+            Assert.Equal(new[] { l_Resource.GetMessage(1501), l_Resource.GetMessage(1000) }, l_Driver.Messages);
             string[] l_CSVLines = File.ReadAllLines(l_CSVPath).Where(inLine => inLine.Length != 0).ToArray();
             Assert.Equal(3, l_CSVLines.Length);
             Assert.StartsWith("Entry Type,Time,", l_CSVLines[0].TrimStart('\uFEFF'));
