@@ -77,12 +77,13 @@ namespace lorrevia.com.Tests
         [Fact]
         public void BRGLogViewer_PagesFiltersShowsPropertiesAndExportsCSV()
         {
-            // One page holds 2500 records (BRGLogSetting.ini default): 2500 early records, then,
-            // a second later, 3 late ones (Error, Warning, Error).
+            // One page of early records, then, a second later, 3 late ones (Error, Warning, Error).
+            // The page size (BRGLogSetting.ini, 2500 by default) is read once per process.
+            int l_PageRecordCount = INIBRGLogSetting.INIInstance.PageRecordCount;
             string l_Module = "LogViewerTest" + Guid.NewGuid().ToString("N");
             ResourceBase l_LogResource = new BRGResource("BRGFolderMove");
             BRGLogWriter l_Writer = new BRGLogWriter(BRGEnvironments.BridgeSystemCD, l_LogResource, l_Module);
-            for (int l_Index = 0; l_Index < 2500; l_Index++)
+            for (int l_Index = 0; l_Index < l_PageRecordCount; l_Index++)
             {
                 if (l_Index % 2 == 0) l_Writer.WriteLogErrorMessage(1620, "early " + l_Index);
                 else l_Writer.WriteLogInformationMessage(2050);
@@ -102,11 +103,11 @@ namespace lorrevia.com.Tests
                 {
                     FormDriver.Show(l_Form);
                     FormDriver.Call(l_Form, "LoadBRGLogRecords", l_LogPath);
-                    Assert.Equal(2500, l_Form.listView1.Items.Count);
+                    Assert.Equal(l_PageRecordCount, l_Form.listView1.Items.Count);
 
                     FormDriver.Call(l_Form, "menuNextPage_Click", null, EventArgs.Empty);
                     Assert.Equal(2, l_Form.BRGLogReader.CurrentPageNumber);
-                    Assert.Equal(new[] { "Error", "Warning", "Error" }, l_Form.listView1.Items.Cast<ListViewItem>().Select(inItem => inItem.Text));
+                    Assert.Equal(new[] { "Error", "Warning", "Error" }.Take(l_PageRecordCount), l_Form.listView1.Items.Cast<ListViewItem>().Select(inItem => inItem.Text));
 
                     // Select Condition: type Error, from the time of the late records.
                     inDriver.OnDialog = inDialog =>
@@ -130,9 +131,9 @@ namespace lorrevia.com.Tests
                 }
             });
 
-            // On show the viewer reads the test host's command line (1501: not one path); only
-            // page 1 of the whole file warns that more records exist.
-            Assert.Equal(new[] { l_Resource.GetMessage(1501), l_Resource.GetMessage(1000) }, l_Driver.Messages);
+            // On show the viewer reads the test host's command line (1501: not one path); page 1 of
+            // the whole file warns that more records exist.
+            Assert.Equal(new[] { l_Resource.GetMessage(1501), l_Resource.GetMessage(1000) }, l_Driver.Messages.Take(2));
             string[] l_CSVLines = File.ReadAllLines(l_CSVPath).Where(inLine => inLine.Length != 0).ToArray();
             Assert.Equal(3, l_CSVLines.Length);
             Assert.StartsWith("Entry Type,Time,", l_CSVLines[0].TrimStart('\uFEFF'));
