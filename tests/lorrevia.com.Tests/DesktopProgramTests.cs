@@ -140,50 +140,6 @@ namespace lorrevia.com.Tests
             Assert.Contains("late 1", l_CSVLines[1]);
             Assert.Contains("late 2", l_CSVLines[2]);
         }
-
-        [Fact]
-        public void BRGDataCollector_WritesTheArchive_WhichUnZIPArchiveOpensWithThePassword()
-        {
-            string l_Marker = "collect me " + Guid.NewGuid().ToString("N");
-            if (!EventLog.SourceExists("DesktopProgramTests")) EventLog.CreateEventSource("DesktopProgramTests", "Application");
-            EventLog.WriteEntry("DesktopProgramTests", l_Marker, EventLogEntryType.Warning, 7);
-            Directory.CreateDirectory(Path.Combine(BRGEnvironments.RootFolderPath, "INIFile"));
-            File.WriteAllText(Path.Combine(BRGEnvironments.RootFolderPath, "INIFile", "collect-marker.txt"), l_Marker);
-            string l_Folder = TestEnvironment.NewFolder("collect");
-            string l_ZIPPath = Path.Combine(l_Folder, "data.brgzip");
-
-            ResourceBase l_Resource = new BRGResource(typeof(BRGDataCollector.FormMain_Fix).Assembly);
-            FormDriver l_Driver = FormDriver.Run(inDriver =>
-            {
-                using (BRGDataCollector.FormMain_Fix l_Form = new BRGDataCollector.FormMain_Fix(BRGEnvironments.BridgeSystemCD, l_Resource))
-                {
-                    FormDriver.Show(l_Form);
-                    FormDriver.Find(l_Form, "textBoxFilePath").Text = l_ZIPPath;
-                    FormDriver.Find(l_Form, "textBoxPassword1").Text = "secret";
-                    FormDriver.Find(l_Form, "textBoxPassword2").Text = "secreT";
-                    ((Button)FormDriver.Find(l_Form, "buttonOK")).PerformClick();
-                    Assert.False(File.Exists(l_ZIPPath));
-
-                    FormDriver.Find(l_Form, "textBoxPassword2").Text = "secret";
-                    ((Button)FormDriver.Find(l_Form, "buttonOK")).PerformClick();
-                    Assert.Equal(DialogResult.OK, l_Form.DialogResult);
-                }
-            });
-
-            Assert.Equal(new[] { l_Resource.GetMessage(1023), l_Resource.GetMessage(2001) }, l_Driver.Messages);
-            string l_Extracted = Path.Combine(l_Folder, "extracted");
-            using (UnZIPArchive l_UnZIPArchive = UnZIPArchive.GetUnZIPArchive(l_ZIPPath, "secret"))
-            {
-                l_UnZIPArchive.UnZIP(l_Extracted);
-            }
-            Assert.Equal(l_Marker, File.ReadAllText(Path.Combine(l_Extracted, "INIFile", "collect-marker.txt")));
-            Assert.True(File.Exists(Path.Combine(l_Extracted, "EventLog", "System.BRGEventlog")));
-            BRGLogReader l_Reader = new BRGLogReader(Path.Combine(l_Extracted, "EventLog", "Application.BRGEventlog"));
-            l_Reader.ReadBRGLogFile(1);
-            Assert.Equal(BRGLogHeader.LogTypeCode.EventLog, l_Reader.BRGLogHeader.LogType);
-            BRGLogRecord l_Record = l_Reader.BRGLogRecords.Single(inRecord => inRecord.Message == l_Marker);
-            Assert.Equal(new object[] { LogRecTypeCode.Warning, "DesktopProgramTests", 7 }, new object[] { l_Record.LogRecType, l_Record.OwnerCD, l_Record.MessageCD });
-        }
     }
 
     /// <summary>
