@@ -278,9 +278,16 @@ namespace lorrevia.com.Tests
                     {
                         foreach (string l_Path in Directory.GetFiles(inLogFolder))
                         {
-                            BRGLogReader l_Reader = new BRGLogReader(l_Path);
-                            l_Reader.ReadBRGLogFile(1);
-                            if (l_Reader.BRGLogRecords.Length != 0) return l_Reader.BRGLogRecords[0];
+                            try
+                            {
+                                BRGLogReader l_Reader = new BRGLogReader(l_Path);
+                                l_Reader.ReadBRGLogFile(1);
+                                if (l_Reader.BRGLogRecords.Length != 0) return l_Reader.BRGLogRecords[0];
+                            }
+                            catch (UserException)
+                            {
+                                // The program is still writing the file's header.
+                            }
                         }
                     }
                     Thread.Sleep(100);
