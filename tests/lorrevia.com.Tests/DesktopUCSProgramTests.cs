@@ -60,7 +60,7 @@ namespace lorrevia.com.Tests
             BRGLogReader l_Reader = new BRGLogReader(Path.Combine(l_Extracted, "EventLog", "Application.BRGEventlog"));
             l_Reader.ReadBRGLogFile(1);
             Assert.Equal(BRGLogHeader.LogTypeCode.EventLog, l_Reader.BRGLogHeader.LogType);
-            BRGLogRecord l_Record = l_Reader.BRGLogRecords.Single(inRecord => inRecord.Message == l_Marker);
+            BRGLogRecord l_Record = Enumerable.Range(1, l_Reader.LastPageNumber).SelectMany(inPage => { l_Reader.ReadBRGLogFile(inPage); return l_Reader.BRGLogRecords; }).Single(inRecord => inRecord.Message == l_Marker);
             Assert.Equal(new object[] { LogRecTypeCode.Warning, "DesktopProgramTests", 7 }, new object[] { l_Record.LogRecType, l_Record.OwnerCD, l_Record.MessageCD });
         }
 
