@@ -99,8 +99,8 @@ namespace ChangeNotification
         /// <summary>
         /// Reads -w, -m and -p. A missing or empty -w means true, and a missing or empty -m or -p
         /// takes the value of -w. Values go through bool.TryParse, so "true" and "False" are
-        /// accepted in any case and any other text throws. For example, "-w:false" alone turns all
-        /// three off, while "-w:false -m:true" throws C830.
+        /// accepted in any case and any other text throws. For example, "-w false" alone turns all
+        /// three off, while "-w false -m true" throws C830.
         /// </summary>
         public Exec1Arguments(Exec1 inExec1)
         {

@@ -151,7 +151,7 @@ namespace SendCustom0
             string thisResult;
             // The returned value comes from the checker's output, not the raw argument, so it may
             // differ from what was typed.
-            if (Code_CustomOrderName.Check(inCustomOrderName, out thisResult) != Code_CustomOrderName.ErrorCode.Normal)
+            if (Code_CustomOrderName.Check(inCustomOrderName, out thisResult) != Code_CustomOrderName.CheckResultCode.OK)
             {
                 // 33:コマンド引数（%s1%）に指定された文字列が不正です
                 throw new ErrorException(Exec1.MyResource.GetMessage(c_C861, inKeyword));
@@ -179,7 +179,7 @@ namespace SendCustom0
             {
                 // 値をチェック
                 string thisResult;
-                if (Code_CustomKeyString.Check(inCustomKeyString, out thisResult) != Code_CustomKeyString.ErrorCode.Normal)
+                if (Code_CustomKeyString.Check(inCustomKeyString, out thisResult) != Code_CustomKeyString.CheckResultCode.OK)
                 {
                     // 33:コマンド引数（%s1%）に指定された文字列が不正です
                     throw new ErrorException(Exec1.MyResource.GetMessage(c_C861, inKeyword));
@@ -205,7 +205,7 @@ namespace SendCustom0
             {
                 // 値をチェック
                 string thisResult;
-                if (Code_CustomValueString.Check(inCustomValueString, out thisResult) != Code_CustomValueString.ErrorCode.Normal)
+                if (Code_CustomValueString.Check(inCustomValueString, out thisResult) != Code_CustomValueString.CheckResultCode.OK)
                 {
                     // 33:コマンド引数（%s1%）に指定された文字列が不正です
                     throw new ErrorException(Exec1.MyResource.GetMessage(c_C861, inKeyword));
@@ -275,7 +275,7 @@ namespace SendCustom0
                 }
 
                 string thisResult;
-                if (Code_CustomWatchCD.Check(inCustomWatchCD, out thisResult) != Code_CustomWatchCD.ErrorCode.Normal)
+                if (Code_CustomWatchCD.Check(inCustomWatchCD, out thisResult) != Code_CustomWatchCD.CheckResultCode.OK)
                 {
                     // 33:コマンド引数（%s1%）に指定された文字列が不正です
                     throw new ErrorException(Exec1.MyResource.GetMessage(c_C861, inKeyword));
@@ -421,7 +421,7 @@ namespace SendCustom0
             else
             {
                 string thisOutString;
-                if (Code_CustomKey.Check(inCustomKey, out thisOutString) != Code_CustomKey.ErrorCode.Normal)
+                if (Code_CustomKey.Check(inCustomKey, out thisOutString) != Code_CustomKey.CheckResultCode.OK)
                 {
                     // 33:コマンド引数（%s1%）に指定された文字列が不正です
                     throw new ErrorException(Exec1.MyResource.GetMessage(c_C861, inKeyword));

@@ -4,9 +4,9 @@ using lorrevia.com.Bridge.Common.Resource;
 namespace lorrevia.com.Bridge.Common
 {
     /// <summary>
-    /// Base of the console programs: messages from the program's resource go to the console and
-    /// to the BRG log. Errors and warnings are written to the error output, so standard output
-    /// keeps only what the program prints itself.
+    /// Base of the console programs: messages from the program's resource go to the BRG log, and
+    /// to the console when the program asks for it. Errors and warnings are written to the error
+    /// output, so standard output keeps only what the program prints itself.
     /// </summary>
     public abstract class ConsoleBase
     {
@@ -29,7 +29,9 @@ namespace lorrevia.com.Bridge.Common
         }
 
         /// <param name="inWriteConsoleInformation">information messages are shown on the console too</param>
-        /// <param name="inWriteConsoleWarning">warning messages are shown on the console too</param>
+        /// <param name="inWriteConsoleWarning">warning, error and exception messages are shown on the console too
+        /// (the 3-argument form leaves them to the program: the send commands print them themselves, and
+        /// GetAgentInfo's error output must hold only its error JSON)</param>
         public ConsoleBase(string inSystemCD, ResourceBase inResource, bool inWriteEventLog, bool inWriteConsoleInformation, bool inWriteConsoleWarning)
         {
             SystemCD = inSystemCD;
@@ -69,7 +71,7 @@ namespace lorrevia.com.Bridge.Common
 
         public void WriteErrorMessage(int inMessageCD, params string[] inMessageValues)
         {
-            ConsoleCommon.WriteLine_Error(MyResource.GetMessage(inMessageCD, inMessageValues), ConsoleColor.Red);
+            if (m_WriteConsoleWarning) ConsoleCommon.WriteLine_Error(MyResource.GetMessage(inMessageCD, inMessageValues), ConsoleColor.Red);
             BRGLogWriter.WriteLogErrorMessage(inMessageCD, inMessageValues);
         }
 
@@ -87,7 +89,7 @@ namespace lorrevia.com.Bridge.Common
 
         public void WriteExceptionMessage(Exception inException)
         {
-            doWriteExceptionMessage(BRGLogWriter, inException);
+            doWriteExceptionMessage(BRGLogWriter, inException, m_WriteConsoleWarning);
         }
 
         /// <summary>
@@ -97,13 +99,13 @@ namespace lorrevia.com.Bridge.Common
         {
             BRGLogWriter l_BRGLogWriter = new BRGLogWriter(inSystemCD, inResource);
             l_BRGLogWriter.UseWriteEventLog = inWriteEventLog;
-            doWriteExceptionMessage(l_BRGLogWriter, inException);
+            doWriteExceptionMessage(l_BRGLogWriter, inException, true);
         }
 
-        private static void doWriteExceptionMessage(BRGLogWriter inBRGLogWriter, Exception inException)
+        private static void doWriteExceptionMessage(BRGLogWriter inBRGLogWriter, Exception inException, bool inWriteConsole)
         {
             string l_Message = UserException.GetExceptionMessage(inException);
-            ConsoleCommon.WriteLine_Error(l_Message, ConsoleColor.Red);
+            if (inWriteConsole) ConsoleCommon.WriteLine_Error(l_Message, ConsoleColor.Red);
             inBRGLogWriter.WriteLogErrorMessage(new BRGResource(c_BRGConsole), c_ExceptionMessageCD, l_Message);
         }
     }
