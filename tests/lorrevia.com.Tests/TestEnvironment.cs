@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using Microsoft.Win32;
@@ -45,9 +46,10 @@ namespace lorrevia.com.Tests
         }
 
         /// <summary>
-        /// Runs a program of bin/ under mono with this test machine's environment.
+        /// Runs a program of bin/ under mono with this test machine's environment
+        /// (plus inEnvironment's variables, when given).
         /// </summary>
-        public static int Run(string inExePath, string inArguments, string inInput, out string outStdout, out string outStderr)
+        public static int Run(string inExePath, string inArguments, string inInput, out string outStdout, out string outStderr, IDictionary<string, string> inEnvironment = null)
         {
             ProcessStartInfo l_Info = new ProcessStartInfo("mono", "\"" + Path.Combine(RepoFolder, "bin", inExePath) + "\" " + inArguments)
             {
@@ -56,6 +58,10 @@ namespace lorrevia.com.Tests
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
             };
+            if (inEnvironment != null)
+            {
+                foreach (KeyValuePair<string, string> l_Variable in inEnvironment) l_Info.EnvironmentVariables[l_Variable.Key] = l_Variable.Value;
+            }
             using (Process l_Process = Process.Start(l_Info))
             {
                 l_Process.StandardInput.Write(inInput);
