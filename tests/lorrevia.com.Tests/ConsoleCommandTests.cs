@@ -68,7 +68,7 @@ namespace lorrevia.com.Tests
 
             MNTCustom0[] l_Records = l_Machine.ReadQueue("A001").Cast<MNTCustom0>().OrderBy(l_Record => l_Record.CustomWatchCD.Length == 0).ToArray();
             Assert.Equal(2, l_Records.Length);
-            Assert.Equal("cpu_temp", l_Records[0].CustomWatchCD);
+            Assert.Equal("CPU_TEMP", l_Records[0].CustomWatchCD);
             Assert.Equal(MNTCustomBase.CustomStatusCode.Unknown, l_Records[0].CustomStatus);
             Assert.Equal(42.5f, l_Records[0].CustomValue_Average);
             Assert.Equal(40f, l_Records[0].CustomValue_Minimum);
