@@ -40,6 +40,16 @@ namespace lorrevia.com.Bridge.Common
         /// ブリッジ共通 システムコードを取得する
         /// </summary>
         public static string BridgeSystemCD { get { return c_BridgeSystemCD; } }
+
+        /// <summary>
+        /// UCS system code
+        /// </summary>
+        private const string c_UCSSystemCD = "UCS";
+
+        /// <summary>
+        /// UCS system code
+        /// </summary>
+        public static string UCSSystemCD { get { return c_UCSSystemCD; } }
         #endregion
 
         #region システムオーナー管理コードリストを取得する
@@ -518,6 +528,8 @@ namespace lorrevia.com.Bridge.Common
         {
             using (new WaitMutex(c_RootFolderMutexString, c_MutexSleepIntervalMilliSeconds))
             {
+                // Mono ignores Machine environment variables: on Unix the path goes to the registry value doGetRootFolderPath reads.
+                if (Environment.OSVersion.Platform == PlatformID.Unix) using (RegWriter WorkRegWriter = new RegWriter(RegBase.RegTypeCode.Machine, BridgeSystemCD)) WorkRegWriter.SaveString(c_RootFolderPath, s_RootFolderPath);
                 //環境変数に保存する
                 Environment.SetEnvironmentVariable(c_DraviriaAgentFolderPath, s_RootFolderPath, EnvironmentVariableTarget.Machine);
 
