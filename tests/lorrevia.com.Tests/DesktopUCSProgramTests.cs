@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Diagnostics;
 using System.Linq;
@@ -58,9 +59,14 @@ namespace lorrevia.com.Tests
             Assert.Equal(l_Marker, File.ReadAllText(Path.Combine(l_Extracted, "INIFile", "collect-marker.txt")));
             Assert.True(File.Exists(Path.Combine(l_Extracted, "EventLog", "System.BRGEventlog")));
             BRGLogReader l_Reader = new BRGLogReader(Path.Combine(l_Extracted, "EventLog", "Application.BRGEventlog"));
-            l_Reader.ReadBRGLogFile(1);
+            List<BRGLogRecord> l_Records = new List<BRGLogRecord>();
+            for (int l_Page = 1; l_Page == 1 || !l_Reader.EOF; l_Page++)
+            {
+                l_Reader.ReadBRGLogFile(l_Page);
+                l_Records.AddRange(l_Reader.BRGLogRecords);
+            }
             Assert.Equal(BRGLogHeader.LogTypeCode.EventLog, l_Reader.BRGLogHeader.LogType);
-            BRGLogRecord l_Record = Enumerable.Range(1, l_Reader.LastPageNumber).SelectMany(inPage => { l_Reader.ReadBRGLogFile(inPage); return l_Reader.BRGLogRecords; }).Single(inRecord => inRecord.Message == l_Marker);
+            BRGLogRecord l_Record = l_Records.Single(inRecord => inRecord.Message == l_Marker);
             Assert.Equal(new object[] { LogRecTypeCode.Warning, "DesktopProgramTests", 7 }, new object[] { l_Record.LogRecType, l_Record.OwnerCD, l_Record.MessageCD });
         }
 
