@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Security.Cryptography;
 
 namespace lorrevia.com.Bridge.Common {
     public class DecodeException : UserException {
@@ -36,6 +38,34 @@ namespace lorrevia.com.Bridge.Common {
         protected void SetMethod(EncodeMethod inOriginalEncodeMethod, DecodeMethod inOriginalDecodeMethod) {
             this.m_OriginalEncodeMethod = inOriginalEncodeMethod;
             this.m_OriginalDecodeMethod = inOriginalDecodeMethod;
+        }
+
+        /// <summary>
+        /// Rijndael CBC with a 256-bit key, the transform of the non-FIPS CryptoP1 (128-bit block) and CryptoP2 (256-bit block).
+        /// A decode that fails (bad password or broken data) throws DecodeException.
+        /// </summary>
+        protected static byte[] TransformRijndael(byte[] inBytes, bool inEncode, int inBlockSize, bool inPadding, byte[] inKey, byte[] inIV) {
+            try {
+                using (RijndaelManaged l_Rijndael = new RijndaelManaged()) {
+                    l_Rijndael.KeySize = 256;
+                    l_Rijndael.BlockSize = inBlockSize;
+                    l_Rijndael.Mode = CipherMode.CBC;
+                    l_Rijndael.Padding = inPadding ? PaddingMode.PKCS7 : PaddingMode.None;
+                    l_Rijndael.Key = inKey;
+                    l_Rijndael.IV = inIV;
+                    using (ICryptoTransform l_Transform = inEncode ? l_Rijndael.CreateEncryptor() : l_Rijndael.CreateDecryptor())
+                    using (MemoryStream l_Memory = new MemoryStream()) {
+                        using (CryptoStream l_Crypto = new CryptoStream(l_Memory, l_Transform, CryptoStreamMode.Write)) {
+                            l_Crypto.Write(inBytes, 0, inBytes.Length);
+                            l_Crypto.FlushFinalBlock();
+                        }
+                        return l_Memory.ToArray();
+                    }
+                }
+            }
+            catch (CryptographicException) when (!inEncode) {
+                throw new DecodeException();
+            }
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -95,43 +94,12 @@ namespace lorrevia.com.Bridge.Common
 
         private byte[] doEncode(byte[] inBytes)
         {
-            return doTransform(inBytes, true);
+            return TransformRijndael(inBytes, true, 128, m_Padding, m_PassHash, m_IVHash);
         }
 
         private byte[] doDecode(byte[] inBytes)
         {
-            return doTransform(inBytes, false);
-        }
-
-        private byte[] doTransform(byte[] inBytes, bool inEncode)
-        {
-            try
-            {
-                using (RijndaelManaged l_Rijndael = new RijndaelManaged())
-                {
-                    l_Rijndael.KeySize = 256;
-                    l_Rijndael.BlockSize = 128;
-                    l_Rijndael.Mode = CipherMode.CBC;
-                    l_Rijndael.Padding = m_Padding ? PaddingMode.PKCS7 : PaddingMode.None;
-                    l_Rijndael.Key = m_PassHash;
-                    l_Rijndael.IV = m_IVHash;
-                    using (ICryptoTransform l_Transform = inEncode ? l_Rijndael.CreateEncryptor() : l_Rijndael.CreateDecryptor())
-                    using (MemoryStream l_Memory = new MemoryStream())
-                    {
-                        using (CryptoStream l_Crypto = new CryptoStream(l_Memory, l_Transform, CryptoStreamMode.Write))
-                        {
-                            l_Crypto.Write(inBytes, 0, inBytes.Length);
-                            l_Crypto.FlushFinalBlock();
-                        }
-                        return l_Memory.ToArray();
-                    }
-                }
-            }
-            catch (CryptographicException) when (!inEncode)
-            {
-                // A bad password or broken data.
-                throw new DecodeException();
-            }
+            return TransformRijndael(inBytes, false, 128, m_Padding, m_PassHash, m_IVHash);
         }
     }
 }
