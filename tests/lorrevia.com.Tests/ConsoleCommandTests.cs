@@ -49,13 +49,7 @@ namespace lorrevia.com.Tests
         [Fact]
         public void SendInfoEx_EmptySubject_IsAUsageError()
         {
-            Machine l_Machine = new Machine(c_AgentENV);
-
-            int l_Exit = l_Machine.Run("SendInfoEx.exe", "-s \"\" -m Hello", out _, out string l_Err);
-
-            Assert.Equal(12, l_Exit);
-            Assert.Contains("The subject (-s) holds nothing", l_Err);
-            Assert.Empty(l_Machine.ReadQueue("A001"));
+            AssertUsageError("SendInfoEx.exe", "-s \"\" -m Hello", "The subject (-s) holds nothing");
         }
 
         [Fact]
@@ -80,13 +74,7 @@ namespace lorrevia.com.Tests
         [Fact]
         public void SendCustom0_MinimumAboveAverage_IsRefused()
         {
-            Machine l_Machine = new Machine(c_AgentENV);
-
-            int l_Exit = l_Machine.Run("SendCustom0.exe", "-on Order1 -cd cpu_temp -v 5 -vmin 6", out _, out string l_Err);
-
-            Assert.Equal(12, l_Exit);
-            Assert.Contains("-vmin cannot be used", l_Err);
-            Assert.Empty(l_Machine.ReadQueue("A001"));
+            AssertUsageError("SendCustom0.exe", "-on Order1 -cd cpu_temp -v 5 -vmin 6", "-vmin cannot be used");
         }
 
         [Fact]
@@ -104,12 +92,20 @@ namespace lorrevia.com.Tests
         [Fact]
         public void ChangeNotification_WriteOffWithMailOn_IsRefused()
         {
+            AssertUsageError("ChangeNotification.exe", "-w false -m true", "With -w false, -m can only be false.");
+        }
+
+        /// <summary>
+        /// The program refuses its arguments: usage exit code 12, the message on the error output, nothing queued.
+        /// </summary>
+        private static void AssertUsageError(string inProgram, string inArguments, string inMessage)
+        {
             Machine l_Machine = new Machine(c_AgentENV);
 
-            int l_Exit = l_Machine.Run("ChangeNotification.exe", "-w false -m true", out _, out string l_Err);
+            int l_Exit = l_Machine.Run(inProgram, inArguments, out _, out string l_Err);
 
             Assert.Equal(12, l_Exit);
-            Assert.Contains("With -w false, -m can only be false.", l_Err);
+            Assert.Contains(inMessage, l_Err);
             Assert.Empty(l_Machine.ReadQueue("A001"));
         }
 
