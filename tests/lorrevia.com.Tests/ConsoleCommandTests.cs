@@ -180,16 +180,10 @@ namespace lorrevia.com.Tests
             public Machine(string inAgentENV)
             {
                 string l_Base = TestEnvironment.NewFolder("console");
-                string l_Key = Path.Combine(l_Base, "registry", "LocalMachine", "software", "bridge", "commonvalues");
-                Directory.CreateDirectory(l_Key);
-                File.WriteAllText(Path.Combine(l_Key, "values.xml"),
-                    "<values>\n<value name=\"RootFolderPath\"\ntype=\"string\">" + Path.Combine(l_Base, "root") + "</value>\n</values>\n");
+                m_Environment = TestEnvironment.NewMachine(l_Base);
                 INIFolder = Path.Combine(l_Base, "root", "INIFile", "UCS");
-                Directory.CreateDirectory(INIFolder);
                 m_UCSRoot = Path.Combine(l_Base, "ucs");
-                File.WriteAllText(Path.Combine(INIFolder, "UCSSystem.ini"), "[UCSRootFolderPath]\n" + m_UCSRoot + "\n");
                 File.WriteAllText(Path.Combine(INIFolder, "UCSAgentENV.ini"), inAgentENV);
-                m_Environment = new Dictionary<string, string> { { "MONO_REGISTRY_PATH", Path.Combine(l_Base, "registry") } };
             }
 
             public int Run(string inExePath, string inArguments, out string outStdout, out string outStderr)

@@ -25,7 +25,15 @@ namespace lorrevia.com.Tests
             "  public static void Main() { ServiceBase.Run(new ServiceBase[] { new TestService(\"LorTest\"), new TestService(\"LorTestDep\") }); }\n" +
             "}\n";
 
-        public ServiceFolderFixture()
+        public ServiceFolderFixture() : this(c_ServiceSource,
+            "LorTest", "DisplayName=Lorrevia Test Service\nStartMode=Auto\nStartName=.\\lorsvc\n",
+            "LorTestDep", "DisplayName=Lorrevia Test Dependant\nDependsOn=LorTest\n")
+        {
+        }
+
+        /// <param name="inServiceSource">C# source of the ServiceBase exe that runs every defined service</param>
+        /// <param name="inDefinitions">pairs of service name and definition lines (the Program line is added)</param>
+        protected ServiceFolderFixture(string inServiceSource, params string[] inDefinitions)
         {
             TestEnvironment.Ensure();
             Folder = TestEnvironment.NewFolder("services");
@@ -33,17 +41,25 @@ namespace lorrevia.com.Tests
             Directory.CreateDirectory(l_Definitions);
             ProgramPath = Path.Combine(Folder, "TestService.exe");
 
-            File.WriteAllText(Path.Combine(Folder, "TestService.cs"), c_ServiceSource);
+            File.WriteAllText(Path.Combine(Folder, "TestService.cs"), inServiceSource);
             using (Process l_Compiler = Process.Start("mcs", "-r:System.ServiceProcess.dll -out:" + ProgramPath + " " + Path.Combine(Folder, "TestService.cs")))
             {
                 l_Compiler.WaitForExit();
             }
 
-            File.WriteAllText(Path.Combine(l_Definitions, "LorTest.ini"),
-                "DisplayName=Lorrevia Test Service\nProgram=" + ProgramPath + "\nStartMode=Auto\nStartName=.\\lorsvc\n");
-            File.WriteAllText(Path.Combine(l_Definitions, "LorTestDep.ini"),
-                "DisplayName=Lorrevia Test Dependant\nProgram=" + ProgramPath + "\nDependsOn=LorTest\n");
-            Environment.SetEnvironmentVariable("LORREVIA_SERVICES", l_Definitions);
+            for (int i = 0; i < inDefinitions.Length; i += 2)
+            {
+                File.WriteAllText(Path.Combine(l_Definitions, inDefinitions[i] + ".ini"), "Program=" + ProgramPath + "\n" + inDefinitions[i + 1]);
+            }
+            UseServices();
+        }
+
+        /// <summary>
+        /// Points the service-manager stand-in of this process, and of the programs it starts, at these services.
+        /// </summary>
+        public void UseServices()
+        {
+            Environment.SetEnvironmentVariable("LORREVIA_SERVICES", Path.Combine(Folder, "services"));
             Environment.SetEnvironmentVariable("LORREVIA_SERVICES_RUN", Path.Combine(Folder, "run"));
         }
 

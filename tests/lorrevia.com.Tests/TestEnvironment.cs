@@ -46,12 +46,31 @@ namespace lorrevia.com.Tests
         }
 
         /// <summary>
-        /// Runs a program of bin/ under mono with this test machine's environment
-        /// (plus inEnvironment's variables, when given).
+        /// A machine of its own for the programs a test starts: a Mono registry whose RootFolderPath is
+        /// inBase/root, and UCSSystem.ini in its UCS INI folder pointing the UCS root at inBase/ucs.
+        /// Returns the variables to run the programs with.
         /// </summary>
-        public static int Run(string inExePath, string inArguments, string inInput, out string outStdout, out string outStderr, IDictionary<string, string> inEnvironment = null)
+        public static Dictionary<string, string> NewMachine(string inBase)
         {
-            ProcessStartInfo l_Info = new ProcessStartInfo("mono", "\"" + Path.Combine(RepoFolder, "bin", inExePath) + "\" " + inArguments)
+            string l_Key = Path.Combine(inBase, "registry", "LocalMachine", "software", "bridge", "commonvalues");
+            Directory.CreateDirectory(l_Key);
+            File.WriteAllText(Path.Combine(l_Key, "values.xml"),
+                "<values>\n<value name=\"RootFolderPath\"\ntype=\"string\">" + Path.Combine(inBase, "root") + "</value>\n</values>\n");
+            string l_INIFolder = Path.Combine(inBase, "root", "INIFile", "UCS");
+            Directory.CreateDirectory(l_INIFolder);
+            File.WriteAllText(Path.Combine(l_INIFolder, "UCSSystem.ini"), "[UCSRootFolderPath]\n" + Path.Combine(inBase, "ucs") + "\n");
+            return new Dictionary<string, string> { { "MONO_REGISTRY_PATH", Path.Combine(inBase, "registry") } };
+        }
+
+        /// <summary>
+        /// Runs a program of bin/ under mono with this test machine's environment
+        /// (plus inEnvironment's variables, when given). Console.ReadKey takes no redirected input:
+        /// with inTerminal the program runs in a terminal of `script`, which types inInput into it.
+        /// </summary>
+        public static int Run(string inExePath, string inArguments, string inInput, out string outStdout, out string outStderr, IDictionary<string, string> inEnvironment = null, bool inTerminal = false)
+        {
+            string l_Command = "\"" + Path.Combine(RepoFolder, "bin", inExePath) + "\" " + inArguments;
+            ProcessStartInfo l_Info = new ProcessStartInfo(inTerminal ? "script" : "mono", inTerminal ? "-qec \"mono " + l_Command.Replace("\"", "\\\"") + "\" /dev/null" : l_Command)
             {
                 UseShellExecute = false,
                 RedirectStandardInput = true,

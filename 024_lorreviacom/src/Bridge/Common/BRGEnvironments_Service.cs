@@ -141,7 +141,7 @@ namespace lorrevia.com.Bridge.Common
             List<NTService> WorkNTService = new List<NTService>();
 
             //製品リーディングサービスを登録する
-            NTService WorkService = new NTService(UCSLeadingSRV);
+            NTService WorkService = NTService.GetNTService(UCSLeadingSRV);
             if (WorkService != null) WorkNTService.Add(WorkService);
 
             //その他の依存しているサービスの無い場合には登録する
