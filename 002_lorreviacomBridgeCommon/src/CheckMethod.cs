@@ -28,6 +28,9 @@ namespace lorrevia.com.Bridge.Common
             AllIP = 200,
             PublicIPOnly = 300,
             PrivateIPOnly = 400,
+            // Names the endpoint watch (017 EndpointBase) uses for the same checks
+            LocalAndOutside = AllIP,
+            OutsideOnly = PublicIPOnly,
         }
 
         public enum CheckURLResult

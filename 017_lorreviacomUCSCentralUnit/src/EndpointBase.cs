@@ -1,7 +1,7 @@
 namespace lorrevia.com.UCS.CentralUnit
 {
     using lorrevia.com.Bridge.Common;
-    using lorrevia.com.Bridge.Common.CheckMethod;
+    using static lorrevia.com.Bridge.Common.CheckMethod;
     using lorrevia.com.UCS.Central;
     using lorrevia.com.UCS.Common;
     using lorrevia.com.UCS.Monitor;

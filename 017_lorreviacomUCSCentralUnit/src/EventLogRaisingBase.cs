@@ -6,9 +6,9 @@ using System.Diagnostics;
 using System.Diagnostics.Eventing.Reader;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.Owner;
-using lorrevia.com.Bridge.WebProxy;
 using lorrevia.com.Bridge.LogCommon;
 using lorrevia.com.UCS.Common;
+using UCSCommon = lorrevia.com.UCS.Common;
 using lorrevia.com.UCS.Monitor;
 using lorrevia.com.UCS.Central;
 using lorrevia.com.UCS.Resource;
@@ -236,7 +236,7 @@ namespace lorrevia.com.UCS.CentralUnit
             // --- MNTErrorCondition(ローカル記録)作成確認 ---
             if (ErrorCondition_EventLog.CheckEventLogMonitorStatus(
                 UCSCommon.INIDefineUp.TBLErrorConditions_Node_EventLog, UCSCommon.INIDefineUp.TBLErrorConditions_Owner_EventLog,
-                mntEventLog.OccurredTime, mntEventLog) != (int)MCStatusMsgCode.ExistError)
+                mntEventLog.OccurredTime, mntEventLog) != MonitorStatusTypeCode.Trouble)
             {
                 // Only entries that match an error condition are recorded.
                 WriteFilterLog("Error Condition Unmatch", inEventLogData);
@@ -437,7 +437,7 @@ namespace lorrevia.com.UCS.CentralUnit
                 do
                 {
                     // Checks once a second so stopping is noticed within about a second.
-                    System.Threading.Thread.Sleep(UCSDefine.C_MilliSec_1000);
+                    System.Threading.Thread.Sleep(1000);
                     if (!StartedRaising) // 処理を止めたら終了する
                     {
                         WriteInformationMessage(392);    // 監視終了

@@ -133,7 +133,7 @@ namespace lorrevia.com.UCS.CentralUnit
         protected virtual void SetResponseWatchType()
         {
             // DNS 監視
-            DNSRecoveryType = INIDNSRecovery.GetInstance().RecoveryType;
+            DNSRecoveryType = (DNSRecoveryTypeCode)INIDNSRecovery.GetInstance().RecoveryType;
 
             // HTTP 監視
             INIHTTPCheck iniHTTPCheck = INIHTTPCheck.GetInstance();

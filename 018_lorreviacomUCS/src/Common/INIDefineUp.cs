@@ -101,6 +101,26 @@ namespace lorrevia.com.UCS.Common
         /// EventLog exceptions of the owner
         /// </summary>
         public static TBLErrorExcept_EventLog[] TBLErrorExcepts_Owner_EventLog { get { return s_TBLErrorExcepts_Owner_EventLog; } }
+        private static TBLErrorCondition_TextLog[] s_TBLErrorConditions_Node_TextLog;
+        /// <summary>
+        /// TextLog conditions of the node (the text log watch, WatchCacheBase)
+        /// </summary>
+        public static TBLErrorCondition_TextLog[] TBLErrorConditions_Node_TextLog { get { return s_TBLErrorConditions_Node_TextLog; } }
+        private static TBLErrorCondition_TextLog[] s_TBLErrorConditions_Owner_TextLog;
+        /// <summary>
+        /// TextLog conditions of the owner
+        /// </summary>
+        public static TBLErrorCondition_TextLog[] TBLErrorConditions_Owner_TextLog { get { return s_TBLErrorConditions_Owner_TextLog; } }
+        private static TBLErrorExcept_TextLog[] s_TBLErrorExcepts_Node_TextLog;
+        /// <summary>
+        /// TextLog exceptions of the node
+        /// </summary>
+        public static TBLErrorExcept_TextLog[] TBLErrorExcepts_Node_TextLog { get { return s_TBLErrorExcepts_Node_TextLog; } }
+        private static TBLErrorExcept_TextLog[] s_TBLErrorExcepts_Owner_TextLog;
+        /// <summary>
+        /// TextLog exceptions of the owner
+        /// </summary>
+        public static TBLErrorExcept_TextLog[] TBLErrorExcepts_Owner_TextLog { get { return s_TBLErrorExcepts_Owner_TextLog; } }
 
         static INIDefineUp()
         {
@@ -129,6 +149,10 @@ namespace lorrevia.com.UCS.Common
             s_TBLErrorConditions_Owner_PhysicalMemory = doGetList(l_INIFile, "ErrorConditions_Owner_PhysicalMemory", l_EncodeString => new TBLErrorCondition_PhysicalMemory(l_EncodeString)).ToArray();
             s_TBLErrorConditions_Owner_VirtualMemory = doGetList(l_INIFile, "ErrorConditions_Owner_VirtualMemory", l_EncodeString => new TBLErrorCondition_VirtualMemory(l_EncodeString)).ToArray();
             s_TBLErrorExcepts_Owner_EventLog = doGetList(l_INIFile, "ErrorExcepts_Owner_EventLog", l_EncodeString => new TBLErrorExcept_EventLog(l_EncodeString)).ToArray();
+            s_TBLErrorConditions_Node_TextLog = doGetList(l_INIFile, "ErrorConditions_Node_TextLog", l_EncodeString => new TBLErrorCondition_TextLog(l_EncodeString)).ToArray();
+            s_TBLErrorConditions_Owner_TextLog = doGetList(l_INIFile, "ErrorConditions_Owner_TextLog", l_EncodeString => new TBLErrorCondition_TextLog(l_EncodeString)).ToArray();
+            s_TBLErrorExcepts_Node_TextLog = doGetList(l_INIFile, "ErrorExcepts_Node_TextLog", l_EncodeString => new TBLErrorExcept_TextLog(l_EncodeString)).ToArray();
+            s_TBLErrorExcepts_Owner_TextLog = doGetList(l_INIFile, "ErrorExcepts_Owner_TextLog", l_EncodeString => new TBLErrorExcept_TextLog(l_EncodeString)).ToArray();
         }
 
         private static List<T> doGetList<T>(INIFile inINIFile, string inKeyword, Func<string, T> inCreate)

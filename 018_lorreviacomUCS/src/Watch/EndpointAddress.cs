@@ -106,6 +106,35 @@ namespace lorrevia.com.UCS.Watch
 
     #endregion
 
+    #region Check settings
+
+    /// <summary>
+    /// DNS回復方法 (endpoint refreshers, 017)
+    /// </summary>
+    public lorrevia.com.UCS.Common.DNSRecoveryTypeCode DNSRecoveryType { get; set; }
+
+    /// <summary>
+    /// FQDNのIP確認方法
+    /// </summary>
+    public lorrevia.com.Bridge.Common.CheckMethod.CheckFQDNTypeCode CheckFQDNType { get; set; }
+
+    /// <summary>
+    /// HTTPのリダイレクト方法
+    /// </summary>
+    public lorrevia.com.UCS.Common.HttpAutoRedirectTypeCode HttpAutoRedirectType { get; set; }
+
+    /// <summary>
+    /// HTTPの最大リダイレクト数
+    /// </summary>
+    public int MaximumAutoRedirections { get; set; }
+
+    /// <summary>
+    /// 許可するサーバーポート
+    /// </summary>
+    public lorrevia.com.Bridge.Common.CheckServerPort CheckServerPort { get; set; }
+
+    #endregion
+
     /// <summary>
     /// コンストラクタ（HTTPエントリポイント用）
     /// </summary>

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using lorrevia.com.Bridge.Common;
+using lorrevia.com.UCS.Common;
 
 namespace lorrevia.com.UCS.Watch
 {
@@ -77,6 +79,54 @@ namespace lorrevia.com.UCS.Watch
                                lorrevia.com.UCS.Monitor.TCPPortInfo inTCPPortInfo)
         {
             m_EndpointAddressList.Add(new EndpointAddress(this, inNodeID, inForDisplayEndpoint, inTCPPortInfo));
+        }
+
+        /// <summary>
+        /// With the check settings the endpoint refreshers (017) chose for the owner.
+        /// </summary>
+        public EndpointOwner(string inOwnerID, string inOwnerCD,
+                             string inNodeID, string inForDisplayEndpoint,
+                             string inForUseEndpoint, bool inUseHTTPUserAgent,
+                             DNSRecoveryTypeCode inDNSRecoveryType, CheckMethod.CheckFQDNTypeCode inCheckFQDNType,
+                             HttpAutoRedirectTypeCode inHttpAutoRedirectType, int inMaximumAutoRedirections,
+                             CheckServerPort inCheckServerPort)
+            : this(inOwnerID, inOwnerCD)
+        {
+            AddAddress(inNodeID, inForDisplayEndpoint, inForUseEndpoint, inUseHTTPUserAgent, inDNSRecoveryType, inCheckFQDNType, inHttpAutoRedirectType, inMaximumAutoRedirections, inCheckServerPort);
+        }
+
+        public void AddAddress(string inNodeID, string inForDisplayEndpoint,
+                               string inForUseEndpoint, bool inUseHTTPUserAgent,
+                               DNSRecoveryTypeCode inDNSRecoveryType, CheckMethod.CheckFQDNTypeCode inCheckFQDNType,
+                               HttpAutoRedirectTypeCode inHttpAutoRedirectType, int inMaximumAutoRedirections,
+                               CheckServerPort inCheckServerPort)
+        {
+            EndpointAddress localEndpointAddress = new EndpointAddress(this, inNodeID, inForDisplayEndpoint, inForUseEndpoint, inUseHTTPUserAgent);
+            localEndpointAddress.DNSRecoveryType = inDNSRecoveryType;
+            localEndpointAddress.CheckFQDNType = inCheckFQDNType;
+            localEndpointAddress.HttpAutoRedirectType = inHttpAutoRedirectType;
+            localEndpointAddress.MaximumAutoRedirections = inMaximumAutoRedirections;
+            localEndpointAddress.CheckServerPort = inCheckServerPort;
+            m_EndpointAddressList.Add(localEndpointAddress);
+        }
+
+        public EndpointOwner(string inOwnerID, string inOwnerCD,
+                             string inNodeID, string inForDisplayEndpoint,
+                             lorrevia.com.UCS.Monitor.TCPPortInfo inTCPPortInfo,
+                             DNSRecoveryTypeCode inDNSRecoveryType, CheckMethod.CheckFQDNTypeCode inCheckFQDNType)
+            : this(inOwnerID, inOwnerCD)
+        {
+            AddAddress(inNodeID, inForDisplayEndpoint, inTCPPortInfo, inDNSRecoveryType, inCheckFQDNType);
+        }
+
+        public void AddAddress(string inNodeID, string inForDisplayEndpoint,
+                               lorrevia.com.UCS.Monitor.TCPPortInfo inTCPPortInfo,
+                               DNSRecoveryTypeCode inDNSRecoveryType, CheckMethod.CheckFQDNTypeCode inCheckFQDNType)
+        {
+            EndpointAddress localEndpointAddress = new EndpointAddress(this, inNodeID, inForDisplayEndpoint, inTCPPortInfo);
+            localEndpointAddress.DNSRecoveryType = inDNSRecoveryType;
+            localEndpointAddress.CheckFQDNType = inCheckFQDNType;
+            m_EndpointAddressList.Add(localEndpointAddress);
         }
     }
 }

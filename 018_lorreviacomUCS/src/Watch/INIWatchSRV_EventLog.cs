@@ -237,6 +237,26 @@ namespace lorrevia.com.UCS.Watch
 
     #endregion
 
+    #region RestartWatchService
+
+    /// <summary>
+    /// RestartWatchServiceを示す文字列定数
+    /// </summary>
+    private const string c_RestartWatchService = "RestartWatchService";
+    /// <summary>
+    /// RestartWatchService
+    /// </summary>
+    private static bool s_RestartWatchService = true;
+    /// <summary>
+    /// 新しいAPIでイベントログを読めない場合にサービスを中断して再起動させるか (the old API always does)
+    /// </summary>
+    public static bool RestartWatchService
+    {
+      get { return s_RestartWatchService; }
+    }
+
+    #endregion
+
     #region WatchEventRaisings
 
     /// <summary>
@@ -558,6 +578,7 @@ namespace lorrevia.com.UCS.Watch
       s_SelectEventLog_TargetComputerName = s_INIFile[c_SelectEventLog_TargetComputerName].GetStringSingleValue(string.Empty);
 
       s_EnforceOldEventLogWatch = s_INIFile[c_EnforceOldEventLogWatch].GetBoolSingleValue(false);
+      s_RestartWatchService = s_INIFile[c_RestartWatchService].GetBoolSingleValue(true);
 
       // Assigned straight to the fields, bypassing the setters, so loading never marks anything
       // dirty.

@@ -46,6 +46,21 @@ namespace lorrevia.com.UCS.Watch
             UCSSQLServerWatch = 80,
 
             UCSPerformanceMonitorWatch = 90,
+
+            // Names the watch service (017 UCSWatchSRVBase, WorkerInstance) uses for the same types
+            Ping = UCSPingWatch,
+            Http = UCSHttpWatch,
+            TCPPort = UCSTCPPortWatch,
+            Service = UCSServiceWatch,
+            Process = UCSProcessWatch,
+            DiskSpace = UCSDiskSpaceWatch,
+            Disk = UCSDiskBusyWatch,
+            CPU = UCSCPUBusyWatch,
+            Memory = UCSMemoryWatch,
+            Network = UCSNetworkBusyWatch,
+            TextLog = UCSTextLogWatch,
+            SQLServer = UCSSQLServerWatch,
+            PerformanceMonitor = UCSPerformanceMonitorWatch,
         }
         #endregion
 

@@ -117,18 +117,36 @@ namespace lorrevia.com.UCS.Watch
         {
             // Reading the category from the system throws if no category by this name exists; the
             // exception is not caught here.
-            PerformanceCounterCategory aPerformanceCounterCategory
-                = new PerformanceCounterCategory(inCategoryName);
+            // Linux (Mono): the /proc categories of ProcCounter list their own instances; Mono's
+            // CategoryType is always Unknown, so a category with instances counts as multi-instance.
+            string[] aInstanceNames;
+            PerformanceCounterCategoryType aCategoryType;
+            if (ProcCounter.Serves(inCategoryName))
+            {
+                aInstanceNames = ProcCounter.GetInstanceNames(inCategoryName);
+                aCategoryType = aInstanceNames.Length == 0 ? PerformanceCounterCategoryType.SingleInstance : PerformanceCounterCategoryType.MultiInstance;
+            }
+            else
+            {
+                PerformanceCounterCategory aPerformanceCounterCategory
+                    = new PerformanceCounterCategory(inCategoryName);
+                aCategoryType = aPerformanceCounterCategory.CategoryType;
+                aInstanceNames = aCategoryType == PerformanceCounterCategoryType.SingleInstance ? new string[0] : aPerformanceCounterCategory.GetInstanceNames();
+                if (aCategoryType == PerformanceCounterCategoryType.Unknown)
+                {
+                    aCategoryType = aInstanceNames.Length == 0 ? PerformanceCounterCategoryType.SingleInstance : PerformanceCounterCategoryType.MultiInstance;
+                }
+            }
             InstanceMonitor[] aInstanceMonitors;
-            if (aPerformanceCounterCategory.CategoryType == PerformanceCounterCategoryType.SingleInstance)
+            if (aCategoryType == PerformanceCounterCategoryType.SingleInstance)
             {
                 aInstanceMonitors = new InstanceMonitor[1];
                 aInstanceMonitors[0] = new InstanceMonitor(inTaskCD, inTaskSubCD, inCategoryName, string.Empty, inCounterNames);
             }
-            else if (aPerformanceCounterCategory.CategoryType == PerformanceCounterCategoryType.MultiInstance)
+            else if (aCategoryType == PerformanceCounterCategoryType.MultiInstance)
             {
                 aInstanceMonitors = doGetInstanceMonitors(inTaskCD, inTaskSubCD,
-                    inCategoryName, aPerformanceCounterCategory.GetInstanceNames(), inCounterNames,
+                    inCategoryName, aInstanceNames, inCounterNames,
                     inExceptInstanceName);
             }
             else

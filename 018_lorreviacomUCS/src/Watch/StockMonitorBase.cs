@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using lorrevia.com.UCS.Monitor;
-using lorrevia.com.UCS.System;
 using lorrevia.com.Bridge.Memorandum;
 using lorrevia.com.UCS.Central;
 using lorrevia.com.Bridge.Common;

@@ -10,6 +10,16 @@ using lorrevia.com.Bridge.Common;
 namespace lorrevia.com.UCS.Watch
 {
     /// <summary>
+    /// アクションワーカー: one dequeued object handled on a pool thread
+    /// </summary>
+    public delegate void ActionWorker(object inState, ThreadWorker inThreadWorker);
+
+    /// <summary>
+    /// エクセプションワーカー: the exception the action worker threw for one object
+    /// </summary>
+    public delegate void ExceptionWorker(Exception inException, object inState, ThreadWorker inThreadWorker);
+
+    /// <summary>
     /// スレッドプールクラス
     /// </summary>
     public class ThreadPool : DisposeBase
@@ -175,6 +185,12 @@ namespace lorrevia.com.UCS.Watch
             // インスタンス生成
             this.m_ObjectQueue = new Queue<object>();
             this.m_ThreadWorkerList = new List<ThreadWorker>();
+        }
+
+        // 起動 (WTCTCPPort passes its arguments by these names)
+        public ThreadPool(WTCBase inState, EndpointAddress[] inEndpointAddresses, ActionWorker inActionWorker, ExceptionWorker inExceptionWorker, int inMaxInstanceCountPerThread, int inMaxNodeThreadCount)
+            : this(inState, (object[])inEndpointAddresses, inActionWorker, inExceptionWorker, inMaxInstanceCountPerThread, inMaxNodeThreadCount)
+        {
         }
 
         /// <summary>

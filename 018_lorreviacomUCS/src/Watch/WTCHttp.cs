@@ -405,7 +405,7 @@ namespace lorrevia.com.UCS.Watch
                     if (localRoundTripSuccess == true)
                     {
                         localSuccessCount++;
-                        long localRoundTrip = localHttpCheck.RoundTripTime;
+                        long localRoundTrip = (long)localHttpCheck.RoundTripTime;
 
                         localTotalRoundTrip += localRoundTrip;
 

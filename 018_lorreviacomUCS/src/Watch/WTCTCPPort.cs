@@ -182,8 +182,6 @@ namespace lorrevia.com.UCS.Watch
 		/// <returns>戻り値 0:正常</returns>
 		public override int Watch()
 		{
-			LogType				aLogType;
-
 			// The start message is logged only on the first call. Finally uses the cleared flag to
 			// log the end message only if a watch actually ran.
 			if(m_1stWatch == true)

@@ -17,6 +17,8 @@ namespace lorrevia.com.Bridge.Common
 		public enum EntryTypeCode
 		{
 			Unknown = 0,
+			// Name the event-log watch (017 EventLogRaisingType2) reads for an unknown level
+			InValid = Unknown,
 			Information = 10,
 			Warning = 20,
 			Error = 30,

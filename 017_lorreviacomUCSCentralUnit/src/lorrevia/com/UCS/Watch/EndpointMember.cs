@@ -1,6 +1,6 @@
 namespace lorrevia.com.UCS.Watch
 {
-    using lorrevia.com.Bridge.Common.CheckMethod;
+    using static lorrevia.com.Bridge.Common.CheckMethod;
     using lorrevia.com.UCS.Common;
     using lorrevia.com.UCS.WebGate;
 
