@@ -1,15 +1,8 @@
 using System.Threading;
+using lorrevia.com.UCS.Common;
 
 namespace lorrevia.com.Bridge.Common
 {
-    /// <summary>State of the master service as a slave sees it.</summary>
-    public enum MasterStatusTypeCode : int
-    {
-        NotMasterStart = 100,
-        MasterStop = 200,
-        MasterPause = 300,
-    }
-
     /// <summary>
     /// Master/slave operation: a slave stands by while its master answers, and works (after one message)
     /// while the master does not.
