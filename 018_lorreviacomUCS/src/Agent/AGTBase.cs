@@ -99,7 +99,11 @@ namespace lorrevia.com.UCS.Agent
             Complete		= 10,
             Retry			= 20,
             SaveException	= 30,
-            Ignore			= 40
+            Ignore			= 40,
+            // QueueWorker reads the results under these names: the same values as above.
+            Success					= Complete,
+            IllegalMonitorFile		= SaveException,
+            NotParsableMonitorFile	= Ignore
         }
 
         /// <summary>

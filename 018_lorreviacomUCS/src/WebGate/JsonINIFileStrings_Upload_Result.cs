@@ -1,0 +1,50 @@
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Json;
+
+using lorrevia.com.Bridge.Json;
+
+namespace lorrevia.com.UCS.WebGate
+{
+    /// <summary>
+    /// INIファイルのアップロード結果情報クラスです
+    /// </summary>
+    /// <remarks>Written from UCSWebProxy, its only caller. Zero and false are legal
+    /// answers here, so the members keep their default values in the JSON.</remarks>
+    [DataContract]
+    public class JsonINIFileStrings_Upload_Result : JsonBase
+    {
+        /// <summary>
+        /// INIファイルのアップロード番号を取得設定します
+        /// </summary>
+        [DataMember(IsRequired = true)]
+        public int INIFileUploadNumber { get; set; }
+
+        #region JSON文字列作成
+        /// <summary>
+        /// ＪＳＯＮ文字列から情報クラスを作成します
+        /// </summary>
+        public static JsonINIFileStrings_Upload_Result GetObject(string inJsonString)
+        {
+            return Deserialize<JsonINIFileStrings_Upload_Result>(inJsonString);
+        }
+
+        /// <summary>
+        /// 情報クラスのＪＳＯＮ文字列を取得します
+        /// </summary>
+        public static string GetJsonString(JsonINIFileStrings_Upload_Result inJsonINIFileStrings_Upload_Result)
+        {
+            return Serialize<JsonINIFileStrings_Upload_Result>(inJsonINIFileStrings_Upload_Result);
+        }
+        #endregion
+
+        #region 動作メソッド
+        /// <summary>
+        /// 情報クラスのＪＳＯＮ文字列を取得します
+        /// </summary>
+        public override string GetJsonString()
+        {
+            return GetJsonString(this);
+        }
+        #endregion
+    }
+}
