@@ -158,7 +158,8 @@ namespace lorrevia.com.Bridge.Mail
 
                         // After a good greeting, QUIT is sent so the server ends the session
                         // politely. A 221 reply confirms the server handled the command.
-                        SendData(networkStream, "Quit" + Environment.NewLine);
+                        // SMTP lines end in CRLF; Environment.NewLine is only "\n" on Mono/Linux.
+                        SendData(networkStream, "Quit" + "\r\n");
 
                         string r2 = ReceiveData(networkStream);
                         if (!r2.StartsWith("221"))
