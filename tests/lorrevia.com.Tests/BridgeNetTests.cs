@@ -19,19 +19,10 @@ namespace lorrevia.com.Tests
             TestEnvironment.Ensure();
         }
 
-        private static int doGetFreePort()
-        {
-            TcpListener l_Listener = new TcpListener(IPAddress.Loopback, 0);
-            l_Listener.Start();
-            int l_Port = ((IPEndPoint)l_Listener.LocalEndpoint).Port;
-            l_Listener.Stop();
-            return l_Port;
-        }
-
         [Fact]
         public void RestClientMapsStatusCodes()
         {
-            int l_Port = doGetFreePort();
+            int l_Port = TestEnvironment.GetFreePort();
             string l_ErrorJson = JsonErrorInfo.GetJsonString(new JsonErrorInfo("E100", "NodeCD", "bad node"));
             string[] l_MessageIDs = new string[3];
             using (HttpListener l_Listener = new HttpListener())
@@ -149,7 +140,7 @@ namespace lorrevia.com.Tests
         [Fact]
         public void SMTPCheckReportsClosedPort()
         {
-            SMTPCheck l_SMTPCheck = new SMTPCheck("127.0.0.1", doGetFreePort());
+            SMTPCheck l_SMTPCheck = new SMTPCheck("127.0.0.1", TestEnvironment.GetFreePort());
             Assert.False(l_SMTPCheck.Check());
             Assert.StartsWith("The SMTP server 127.0.0.1:", l_SMTPCheck.ResultMessage);
             Assert.Contains("could not be checked", l_SMTPCheck.ResultMessage);

@@ -26,15 +26,6 @@ namespace lorrevia.com.Tests
             TestEnvironment.Ensure();
         }
 
-        private static int doGetFreePort()
-        {
-            TcpListener l_Listener = new TcpListener(IPAddress.Loopback, 0);
-            l_Listener.Start();
-            int l_Port = ((IPEndPoint)l_Listener.LocalEndpoint).Port;
-            l_Listener.Stop();
-            return l_Port;
-        }
-
         /// <summary>Writes a settings file of a system's INI folder (Bridge root/INIFile/SystemCD).</summary>
         private static void doWriteINI(string inSystemCD, string inFileName, string inText)
         {
@@ -107,7 +98,7 @@ namespace lorrevia.com.Tests
         [Fact]
         public void MailReachesPythonSMTPServerAndUnreachableServerThrows()
         {
-            int l_Port = doGetFreePort();
+            int l_Port = TestEnvironment.GetFreePort();
             ProcessStartInfo l_Info = new ProcessStartInfo("python3", "-W ignore -u -m smtpd -n -c DebuggingServer 127.0.0.1:" + l_Port)
             {
                 UseShellExecute = false,
@@ -166,7 +157,7 @@ namespace lorrevia.com.Tests
         public void LB4CallRetriesUntilTheServerIsUp()
         {
             doSetRetries();
-            int l_Port = doGetFreePort();
+            int l_Port = TestEnvironment.GetFreePort();
             int l_Attempts = 0;
             string l_Auth = null;
             using (HttpListener l_Listener = new HttpListener())
@@ -202,7 +193,7 @@ namespace lorrevia.com.Tests
         {
             doSetRetries();
             int l_Attempts = 0;
-            using (LB4APIControl l_LB4APIControl = new LB4APIControl("127.0.0.1", doGetFreePort(), @"A001\#agent", "pw"))
+            using (LB4APIControl l_LB4APIControl = new LB4APIControl("127.0.0.1", TestEnvironment.GetFreePort(), @"A001\#agent", "pw"))
             {
                 LB4APIControlException l_Exception = Assert.Throws<LB4APIControlException>(() => l_LB4APIControl.CallAPI_RetryControl(inUCSRestClient =>
                 {

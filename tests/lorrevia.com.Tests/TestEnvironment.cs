@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using Microsoft.Win32;
 using Xunit;
 
@@ -36,6 +38,16 @@ namespace lorrevia.com.Tests
         /// </summary>
         public static void Ensure()
         {
+        }
+
+        /// <summary>A TCP port of 127.0.0.1 nothing listens on (free when asked).</summary>
+        public static int GetFreePort()
+        {
+            TcpListener l_Listener = new TcpListener(IPAddress.Loopback, 0);
+            l_Listener.Start();
+            int l_Port = ((IPEndPoint)l_Listener.LocalEndpoint).Port;
+            l_Listener.Stop();
+            return l_Port;
         }
 
         public static string NewFolder(string inName)
