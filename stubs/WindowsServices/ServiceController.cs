@@ -223,7 +223,8 @@ namespace WindowsServices
         {
             if (!LinuxProcess.Exists(inPID)) return false;
             string l_CommandLine = LinuxProcess.GetCommandLine(inPID);
-            return l_CommandLine != null && l_CommandLine.Contains(c_MonoService);
+            // The command line reads empty while the process execs (sh, the mono-service script, mono): still the service.
+            return l_CommandLine == null || l_CommandLine.Contains(c_MonoService);
         }
 
         /// <summary>
