@@ -502,7 +502,7 @@ namespace lorrevia.com.UCS.CentralUnit
                     // ## Windows2008 EventLog 新API 対応 ##
                     foreach (INIWatchEventRaising iniWatchEventRaising in INIWatchSRV_EventLog.INIWatchEventRaisings)
                     {
-                        eventLogRaisingList.Add(new EventLogRaisingType2(this, m_INIWatchSRV, iniWatchEventRaising));
+                        eventLogRaisingList.Add(doNewEventLogRaisingType2(iniWatchEventRaising));
                     }
                 }
                 else
@@ -531,6 +531,16 @@ namespace lorrevia.com.UCS.CentralUnit
         }
 
         /// <summary>
+        /// Linux (Mono): EventLogRaisingType2 holds Eventing.Reader types Mono lacks, so a method that
+        /// creates it cannot even be compiled there; it is created only here, on the new-API path.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private EventLogRaisingBase doNewEventLogRaisingType2(INIWatchEventRaising inINIWatchEventRaising)
+        {
+            return new EventLogRaisingType2(this, m_INIWatchSRV, inINIWatchEventRaising);
+        }
+
+        /// <summary>
         /// イベントログ監視実行
         /// </summary>
         private void EventLogStart()
@@ -552,7 +562,7 @@ namespace lorrevia.com.UCS.CentralUnit
                     foreach (INIWatchEventRaising iniWatchEventRaising in tmpINIWatchEventRaisingList.ToArray())
                     {
                         // インスタンス生成
-                        tmpNotCheckEventLogRaisingObject.Add(new EventLogRaisingType2(this, m_INIWatchSRV, iniWatchEventRaising));
+                        tmpNotCheckEventLogRaisingObject.Add(doNewEventLogRaisingType2(iniWatchEventRaising));
                         // Reassigned on every pass; after the loop it holds all created objects,
                         // and it stays null if WatchEventRaisings is empty, which the null check
                         // below allows for.

@@ -9,7 +9,7 @@ namespace lorrevia.com.UCS.Watch
     /// Linux (Mono): the Windows performance counters the watch tasks read, taken from /proc and /sys.
     /// Mono has no Memory, PhysicalDisk or full Network Interface category (unknown ones read 0), so on
     /// Unix CounterMonitor and InstanceMonitor ask this class first for these four categories:
-    /// Processor (/proc/stat), Memory (/proc/meminfo), PhysicalDisk (/proc/diskstats of the disks in
+    /// Processor (/proc/stat), Memory (/proc/meminfo: MemAvailable, MemTotal + SwapTotal, Committed_AS), PhysicalDisk (/proc/diskstats of the disks in
     /// /sys/block with a device), Network Interface (/proc/net/dev, /sys/class/net/&lt;if&gt;/speed).
     /// Rate counters, like Windows ones, read 0 on the first sample and then the rate since the last.
     /// </summary>
@@ -117,7 +117,13 @@ namespace lorrevia.com.UCS.Watch
                 {
                     localMemInfo[localFields[0].TrimEnd(':')] = double.Parse(localFields[1]) * 1024.0;
                 }
-                return (float)localMemInfo[new string[] { "MemAvailable", "CommitLimit", "Committed_AS" }[localIndex]];
+                // Commit Limit is, as on Windows, physical memory plus paging space (the kernel's
+                // CommitLimit is only enforced under strict overcommit and is often below Committed_AS)
+                if (localIndex == 1)
+                {
+                    return (float)(localMemInfo["MemTotal"] + localMemInfo["SwapTotal"]);
+                }
+                return (float)localMemInfo[localIndex == 0 ? "MemAvailable" : "Committed_AS"];
             }
             if (m_CategoryName == c_NetworkInterface && localIndex == 0)
             {
