@@ -1,7 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using lorrevia.com.Bridge.Common;
 using Xunit;
@@ -166,6 +169,71 @@ namespace lorrevia.com.Tests
         private string[] readEvents()
         {
             return File.Exists(m_Fixture.EventLogPath) ? File.ReadAllLines(m_Fixture.EventLogPath) : new string[0];
+        }
+    }
+
+    /// <summary>
+    /// EventLogWatch1 (issue 14) started from bin/ in a terminal (it waits for a key) on a machine of its own.
+    /// </summary>
+    public class EventLogWatchTests
+    {
+        public EventLogWatchTests()
+        {
+            TestEnvironment.Ensure();
+        }
+
+        [Fact]
+        public void EventLogWatch1_CreatesItsSettings_ListsTheLogs_AndShowsANewEntry()
+        {
+            string l_Base = TestEnvironment.NewFolder("eventlogwatch");
+            StringBuilder l_Out = new StringBuilder();
+            using (Process l_Watcher = TestEnvironment.Start("EventLogWatch1.exe", string.Empty, TestEnvironment.NewMachine(l_Base), true))
+            {
+                try
+                {
+                    l_Watcher.OutputDataReceived += (inSender, inLine) => { lock (l_Out) l_Out.AppendLine(inLine.Data); };
+                    l_Watcher.BeginOutputReadLine();
+                    waitFor(l_Out, "Please Enter Any Key...");
+                    EventLog.WriteEntry("LorWatchTest", "Disk D: is nearly full", EventLogEntryType.Warning, 4321);
+                    waitFor(l_Out, "<<----");
+                    l_Watcher.StandardInput.Write("x");
+                    l_Watcher.StandardInput.Flush();
+                    Assert.True(l_Watcher.WaitForExit(30000));
+                    Assert.Equal(0, l_Watcher.ExitCode);
+                }
+                finally
+                {
+                    if (!l_Watcher.HasExited) l_Watcher.Kill();
+                }
+            }
+
+            Assert.True(File.Exists(Path.Combine(l_Base, "root", "INIFile", "UCS", "UCSWatchSRV_EventLog.ini")));
+            string[] l_Lines = readLines(l_Out);
+            Assert.Contains(" Application(Error,Critical)", l_Lines);
+            Assert.Contains(" System(Error,Critical)", l_Lines);
+            string[] l_Entry = l_Lines.SkipWhile(l_Line => l_Line != "LogName:Application").Take(7).ToArray();
+            Assert.Equal(new[] { "LogName:Application", "MachineName:" + Environment.MachineName, "Source:LorWatchTest",
+                "EntryType:Warning", "MessageCD:4321", "Message", "Disk D: is nearly full" }, l_Entry);
+        }
+
+        private static void waitFor(StringBuilder inOut, string inText)
+        {
+            Stopwatch l_Waited = Stopwatch.StartNew();
+            while (!readLines(inOut).Any(l_Line => l_Line.Contains(inText)))
+            {
+                Assert.True(l_Waited.Elapsed.TotalSeconds < 30, "No \"" + inText + "\" in:\n" + inOut);
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>
+        /// The terminal's output as lines, without its colour and mode sequences.
+        /// </summary>
+        private static string[] readLines(StringBuilder inOut)
+        {
+            string l_Text;
+            lock (inOut) l_Text = inOut.ToString();
+            return Regex.Replace(l_Text, "\x1b(\\[[0-9;?]*[A-Za-z]|[=>])", string.Empty).Split('\n').Select(l_Line => l_Line.TrimEnd('\r')).ToArray();
         }
     }
 }

@@ -81,6 +81,23 @@ namespace lorrevia.com.Tests
         /// </summary>
         public static int Run(string inExePath, string inArguments, string inInput, out string outStdout, out string outStderr, IDictionary<string, string> inEnvironment = null, bool inTerminal = false)
         {
+            using (Process l_Process = Start(inExePath, inArguments, inEnvironment, inTerminal))
+            {
+                l_Process.StandardInput.Write(inInput);
+                l_Process.StandardInput.Close();
+                var l_Stderr = l_Process.StandardError.ReadToEndAsync();
+                outStdout = l_Process.StandardOutput.ReadToEnd();
+                outStderr = l_Stderr.Result;
+                l_Process.WaitForExit();
+                return l_Process.ExitCode;
+            }
+        }
+
+        /// <summary>
+        /// Starts a program of bin/ as Run does, with its input and outputs redirected, and leaves it running.
+        /// </summary>
+        public static Process Start(string inExePath, string inArguments, IDictionary<string, string> inEnvironment = null, bool inTerminal = false)
+        {
             string l_Command = "\"" + Path.Combine(RepoFolder, "bin", inExePath) + "\" " + inArguments;
             ProcessStartInfo l_Info = new ProcessStartInfo(inTerminal ? "script" : "mono", inTerminal ? "-qec \"mono " + l_Command.Replace("\"", "\\\"") + "\" /dev/null" : l_Command)
             {
@@ -93,16 +110,7 @@ namespace lorrevia.com.Tests
             {
                 foreach (KeyValuePair<string, string> l_Variable in inEnvironment) l_Info.EnvironmentVariables[l_Variable.Key] = l_Variable.Value;
             }
-            using (Process l_Process = Process.Start(l_Info))
-            {
-                l_Process.StandardInput.Write(inInput);
-                l_Process.StandardInput.Close();
-                var l_Stderr = l_Process.StandardError.ReadToEndAsync();
-                outStdout = l_Process.StandardOutput.ReadToEnd();
-                outStderr = l_Stderr.Result;
-                l_Process.WaitForExit();
-                return l_Process.ExitCode;
-            }
+            return Process.Start(l_Info);
         }
 
         private static string doFindRepo()

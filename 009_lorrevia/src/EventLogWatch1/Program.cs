@@ -174,10 +174,20 @@ namespace EventLogWatch1
         {
             if (INIWatchSRV_EventLog.UseNewEventLogAPI)
             {
-                return new EventLogRaising2(inLogName);
+                return doNewEventLogRaising2(inLogName);
             }
 
             return new EventLogRaising1(inLogName);
+        }
+
+        /// <summary>
+        /// Linux (Mono): EventLogRaising2 holds Eventing.Reader types Mono lacks, so a method that
+        /// creates it cannot even be compiled there; it is created only here, on the new-API path.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static EventLogRaisingBase doNewEventLogRaising2(string inLogName)
+        {
+            return new EventLogRaising2(inLogName);
         }
         #endregion
     }
