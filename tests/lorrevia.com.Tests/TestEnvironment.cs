@@ -40,6 +40,38 @@ namespace lorrevia.com.Tests
         {
         }
 
+        /// <summary>
+        /// UCS root folder of the test machine (the registry value HKLM\Software\Bridge\UCS\UCSRootFolderPath).
+        /// </summary>
+        public static readonly string UCSRootFolder = Path.Combine(BaseFolder, "ucs");
+
+        /// <summary>
+        /// Owner of this node in the agent settings EnsureUCS writes.
+        /// </summary>
+        public const string OwnerCD = "A001";
+
+        private static bool s_UCSReady;
+
+        /// <summary>
+        /// Call first in a test class that uses the UCS classes in this process: points the UCS root
+        /// at UCSRootFolder and writes this node's agent settings (UCSAgentENV.ini) once.
+        /// </summary>
+        public static void EnsureUCS()
+        {
+            if (s_UCSReady) return;
+            using (RegistryKey l_Key = Registry.LocalMachine.CreateSubKey(@"Software\Bridge\UCS"))
+            {
+                l_Key.SetValue("UCSRootFolderPath", UCSRootFolder);
+            }
+            lorrevia.com.UCS.Common.INIAgentENV.OwnerID = "OWNERID-" + OwnerCD;
+            lorrevia.com.UCS.Common.INIAgentENV.OwnerCD = OwnerCD;
+            lorrevia.com.UCS.Common.INIAgentENV.NodeID = "NODEID-01";
+            lorrevia.com.UCS.Common.INIAgentENV.WebServicePassword = "node-password";
+            lorrevia.com.UCS.Common.INIAgentENV.WebGate = new lorrevia.com.UCS.Common.INIAgentENV_WebGate("webgate.example", 443);
+            lorrevia.com.UCS.Common.INIAgentENV.Save();
+            s_UCSReady = true;
+        }
+
         /// <summary>A TCP port of 127.0.0.1 nothing listens on (free when asked).</summary>
         public static int GetFreePort()
         {

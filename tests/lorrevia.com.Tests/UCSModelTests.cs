@@ -21,23 +21,13 @@ namespace lorrevia.com.Tests
     /// </summary>
     public class UCSModelTests
     {
-        private const string c_OwnerCD = "A001";
+        private const string c_OwnerCD = TestEnvironment.OwnerCD;
         private static readonly string s_UCSRootFolder;
 
         static UCSModelTests()
         {
-            TestEnvironment.Ensure();
-            s_UCSRootFolder = Path.Combine(TestEnvironment.BaseFolder, "ucs");
-            using (RegistryKey l_Key = Registry.LocalMachine.CreateSubKey(@"Software\Bridge\UCS"))
-            {
-                l_Key.SetValue("UCSRootFolderPath", s_UCSRootFolder);
-            }
-            INIAgentENV.OwnerID = "OWNERID-A001";
-            INIAgentENV.OwnerCD = c_OwnerCD;
-            INIAgentENV.NodeID = "NODEID-01";
-            INIAgentENV.WebServicePassword = "node-password";
-            INIAgentENV.WebGate = new INIAgentENV_WebGate("webgate.example", 443);
-            INIAgentENV.Save();
+            TestEnvironment.EnsureUCS();
+            s_UCSRootFolder = TestEnvironment.UCSRootFolder;
         }
 
         [Fact]
