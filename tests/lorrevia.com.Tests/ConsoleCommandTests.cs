@@ -24,7 +24,7 @@ namespace lorrevia.com.Tests
         [Fact]
         public void SendInfoEx_WritesAnInformationRecordOfTheNode()
         {
-            Machine l_Machine = new Machine(c_AgentENV);
+            TestMachine l_Machine = new TestMachine(c_AgentENV);
 
             Assert.Equal(0, l_Machine.Run("SendInfoEx.exe", "-s \"Disk check\" -m \"All disks fine\"", out _, out _));
 
@@ -39,7 +39,7 @@ namespace lorrevia.com.Tests
         [Fact]
         public void SendInfoEx_OwnerLevel_HasNoNodeID()
         {
-            Machine l_Machine = new Machine(c_AgentENV);
+            TestMachine l_Machine = new TestMachine(c_AgentENV);
 
             Assert.Equal(0, l_Machine.Run("SendInfoEx.exe", "-s Note -m Hello -l owner", out _, out _));
 
@@ -55,7 +55,7 @@ namespace lorrevia.com.Tests
         [Fact]
         public void SendCustom0_WritesAValueRecordAndAStatusRecord()
         {
-            Machine l_Machine = new Machine(c_AgentENV);
+            TestMachine l_Machine = new TestMachine(c_AgentENV);
 
             Assert.Equal(0, l_Machine.Run("SendCustom0.exe", "-on Order1 -cd cpu_temp -v 42.5 -vmin 40 -vmax 45", out _, out _));
             Assert.Equal(0, l_Machine.Run("SendCustom0.exe", "-on Order1 -s Warning", out _, out _));
@@ -80,7 +80,7 @@ namespace lorrevia.com.Tests
         [Fact]
         public void ChangeNotification_WriteOff_TurnsMessageMailAndPhoneOff()
         {
-            Machine l_Machine = new Machine(c_AgentENV);
+            TestMachine l_Machine = new TestMachine(c_AgentENV);
 
             Assert.Equal(0, l_Machine.Run("ChangeNotification.exe", "-w false", out _, out _));
 
@@ -100,7 +100,7 @@ namespace lorrevia.com.Tests
         /// </summary>
         private static void AssertUsageError(string inProgram, string inArguments, string inMessage)
         {
-            Machine l_Machine = new Machine(c_AgentENV);
+            TestMachine l_Machine = new TestMachine(c_AgentENV);
 
             int l_Exit = l_Machine.Run(inProgram, inArguments, out _, out string l_Err);
 
@@ -112,7 +112,7 @@ namespace lorrevia.com.Tests
         [Fact]
         public void CallLimit_RefusesTheCallAfterTheLimit()
         {
-            Machine l_Machine = new Machine(c_AgentENV);
+            TestMachine l_Machine = new TestMachine(c_AgentENV);
             File.WriteAllText(Path.Combine(l_Machine.INIFolder, "UCSSendCommand.ini"), "[ChangeNotificationMaximumCount]\n1\n");
 
             Assert.Equal(0, l_Machine.Run("ChangeNotification.exe", "", out _, out _));
@@ -126,7 +126,7 @@ namespace lorrevia.com.Tests
         [Fact]
         public void GetAgentInfo_PrintsTheAgentJson()
         {
-            Machine l_Machine = new Machine(c_AgentENV);
+            TestMachine l_Machine = new TestMachine(c_AgentENV);
 
             Assert.Equal(0, l_Machine.Run("GetAgentInfo.exe", "", out string l_Out, out string l_Err));
 
@@ -137,7 +137,7 @@ namespace lorrevia.com.Tests
         [Fact]
         public void GetAgentInfo_WithoutOwnerID_PrintsTheC900ErrorJson()
         {
-            Machine l_Machine = new Machine(string.Empty);
+            TestMachine l_Machine = new TestMachine(string.Empty);
 
             int l_Exit = l_Machine.Run("GetAgentInfo.exe", "", out string l_Out, out string l_Err);
 
@@ -149,7 +149,7 @@ namespace lorrevia.com.Tests
         [Fact]
         public void UCSGetAzureENV_PrintsTheRoleEnvironmentOfTheStandIn()
         {
-            Machine l_Machine = new Machine(c_AgentENV);
+            TestMachine l_Machine = new TestMachine(c_AgentENV);
             string l_Settings = Path.Combine(TestEnvironment.RepoFolder, "bin", "RoleEnvironment.ini");
 
             Assert.Equal(1, l_Machine.Run("UCSGetAzureENV.exe", "", out string l_NoRole, out _));
@@ -165,49 +165,6 @@ namespace lorrevia.com.Tests
             finally
             {
                 File.Delete(l_Settings);
-            }
-        }
-
-        /// <summary>
-        /// A test machine of one test.
-        /// </summary>
-        private sealed class Machine
-        {
-            public readonly string INIFolder;
-            private readonly string m_UCSRoot;
-            private readonly Dictionary<string, string> m_Environment;
-
-            public Machine(string inAgentENV)
-            {
-                string l_Base = TestEnvironment.NewFolder("console");
-                string l_Key = Path.Combine(l_Base, "registry", "LocalMachine", "software", "bridge", "commonvalues");
-                Directory.CreateDirectory(l_Key);
-                File.WriteAllText(Path.Combine(l_Key, "values.xml"),
-                    "<values>\n<value name=\"RootFolderPath\"\ntype=\"string\">" + Path.Combine(l_Base, "root") + "</value>\n</values>\n");
-                INIFolder = Path.Combine(l_Base, "root", "INIFile", "UCS");
-                Directory.CreateDirectory(INIFolder);
-                m_UCSRoot = Path.Combine(l_Base, "ucs");
-                File.WriteAllText(Path.Combine(INIFolder, "UCSSystem.ini"), "[UCSRootFolderPath]\n" + m_UCSRoot + "\n");
-                File.WriteAllText(Path.Combine(INIFolder, "UCSAgentENV.ini"), inAgentENV);
-                m_Environment = new Dictionary<string, string> { { "MONO_REGISTRY_PATH", Path.Combine(l_Base, "registry") } };
-            }
-
-            public int Run(string inExePath, string inArguments, out string outStdout, out string outStderr)
-            {
-                return TestEnvironment.Run(inExePath, inArguments, string.Empty, out outStdout, out outStderr, m_Environment);
-            }
-
-            /// <summary>
-            /// Every record in the owner's queue folder.
-            /// </summary>
-            public MNTBase[] ReadQueue(string inOwnerCD)
-            {
-                DirectoryInfo l_Queue = new DirectoryInfo(Path.Combine(m_UCSRoot, "Pool", inOwnerCD, "Queue"));
-                if (l_Queue.Exists == false)
-                {
-                    return new MNTBase[0];
-                }
-                return l_Queue.GetFiles().SelectMany(l_File => MNTBase.GetUCSMonitorFile(l_File.FullName)).ToArray();
             }
         }
     }
