@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.UCS.Agent;
@@ -39,11 +37,12 @@ namespace lorrevia.com.Tests
         {
             using (AgentMachine l_Agent = new AgentMachine("[EnableWebAgent]\nTrue\n"))
             {
-                Assert.Equal(0, l_Agent.Machine.Run("SendInfoEx.exe", "-s \"Disk check\" -m \"All disks fine\"", out _, out _));
-                Assert.Equal(0, l_Agent.Machine.Run("SendCustom0.exe", "-on Order1 -cd cpu_temp -v 42.5", out _, out _));
-                Assert.Equal(0, l_Agent.Machine.Run("ChangeNotification.exe", "-w false", out _, out _));
-                string[] l_RecIDs = l_Agent.Machine.ReadQueue("A001").Select(l_Record => l_Record.RecID).OrderBy(l_ID => l_ID).ToArray();
+                Assert.Equal(0, l_Agent.Run("SendInfoEx.exe", "-s \"Disk check\" -m \"All disks fine\""));
+                Assert.Equal(0, l_Agent.Run("SendCustom0.exe", "-on Order1 -cd cpu_temp -v 42.5"));
+                Assert.Equal(0, l_Agent.Run("ChangeNotification.exe", "-w false"));
                 string[] l_Files = l_Agent.GetFiles("Queue");
+                string[] l_RecIDs = l_Files.SelectMany(l_File => MNTBase.GetUCSMonitorFile(Path.Combine(l_Agent.PoolFolder, "A001", "Queue", l_File)))
+                    .Select(l_Record => l_Record.RecID).OrderBy(l_ID => l_ID).ToArray();
                 Assert.Equal(3, l_RecIDs.Length);
 
                 l_Agent.StartWebGate();
@@ -61,7 +60,7 @@ namespace lorrevia.com.Tests
         {
             using (AgentMachine l_Agent = new AgentMachine("[EnableWebAgent]\nTrue\n" + c_FastRetry))
             {
-                Assert.Equal(0, l_Agent.Machine.Run("SendInfoEx.exe", "-s Note -m Hello", out _, out _));
+                Assert.Equal(0, l_Agent.Run("SendInfoEx.exe", "-s Note -m Hello"));
                 string l_File = Assert.Single(l_Agent.GetFiles("Queue"));
                 l_Agent.StartAgent();
 
@@ -195,36 +194,61 @@ namespace lorrevia.com.Tests
         /// </summary>
         private sealed class AgentMachine : IDisposable
         {
-            public readonly TestMachine Machine;
-            private readonly int m_Port;
+            private readonly string m_Folder = TestEnvironment.NewFolder("agent");
+            private readonly Dictionary<string, string> m_Environment;
+            private readonly int m_Port = TestEnvironment.GetFreePort();
             private readonly List<Process> m_Processes = new List<Process>();
 
             public AgentMachine(string inAgentSRV)
             {
-                TcpListener l_Listener = new TcpListener(IPAddress.Loopback, 0);
-                l_Listener.Start();
-                m_Port = ((IPEndPoint)l_Listener.LocalEndpoint).Port;
-                l_Listener.Stop();
-                Machine = new TestMachine("[FileVersion]\n010800\n[OwnerID]\nOWNER-0001\n[OwnerCD]\nA001\n[NodeID]\nNODE-0001\n[UseCustomWatch]\nTrue\n"
+                m_Environment = TestEnvironment.NewMachine(m_Folder);
+                string l_INIFolder = Path.Combine(m_Folder, "root", "INIFile", "UCS");
+                File.WriteAllText(Path.Combine(l_INIFolder, "UCSAgentENV.ini"), "[FileVersion]\n010800\n[OwnerID]\nOWNER-0001\n[OwnerCD]\nA001\n[NodeID]\nNODE-0001\n[UseCustomWatch]\nTrue\n"
                     + "[WebGate]\n127.0.0.1," + m_Port + "\n[WebServicePassword]\n" + new CryptoP2(INIAgentENV.c_FileName).Encode(c_Password) + "\n");
-                File.WriteAllText(Path.Combine(Machine.INIFolder, "UCSAgentSRV.ini"), inAgentSRV);
-                File.WriteAllText(Path.Combine(Machine.INIFolder, "UCSAgentENV_WebService.ini"), "[WebServiceRetryCount]\n0\n");
+                File.WriteAllText(Path.Combine(l_INIFolder, "UCSAgentSRV.ini"), inAgentSRV);
+                File.WriteAllText(Path.Combine(l_INIFolder, "UCSAgentENV_WebService.ini"), "[WebServiceRetryCount]\n0\n");
                 WriteWebGateSettings(c_Password);
+            }
+
+            public string PoolFolder
+            {
+                get { return Path.Combine(m_Folder, "ucs", "Pool"); }
+            }
+
+            public int Run(string inExePath, string inArguments)
+            {
+                return TestEnvironment.Run(inExePath, inArguments, string.Empty, out _, out _, m_Environment);
+            }
+
+            /// <summary>
+            /// Starts a program of bin/ without waiting, under mono or as a service under mono-service; its
+            /// output goes to &lt;machine&gt;/&lt;exe&gt;.out.
+            /// </summary>
+            private void Start(string inExePath, string inArguments, bool inAsService)
+            {
+                string l_ExePath = Path.Combine(TestEnvironment.RepoFolder, "bin", inExePath);
+                string l_Command = inAsService ? "mono-service --no-daemon -l:'" + Path.Combine(m_Folder, inExePath + ".lock") + "' -d:'" + Path.GetDirectoryName(l_ExePath) + "' " : "mono ";
+                ProcessStartInfo l_Info = new ProcessStartInfo("/bin/sh", "-c \"exec " + l_Command + "'" + l_ExePath + "' " + inArguments + " >>'" + Path.Combine(m_Folder, inExePath + ".out") + "' 2>&1\"")
+                {
+                    UseShellExecute = false,
+                };
+                foreach (KeyValuePair<string, string> l_Variable in m_Environment) l_Info.EnvironmentVariables[l_Variable.Key] = l_Variable.Value;
+                m_Processes.Add(Process.Start(l_Info));
             }
 
             private string WebGateSettings
             {
-                get { return Path.Combine(Machine.Folder, "webgate.ini"); }
+                get { return Path.Combine(m_Folder, "webgate.ini"); }
             }
 
             public string WebGateOutput
             {
-                get { return Path.Combine(Machine.Folder, "WebGate.exe.out"); }
+                get { return Path.Combine(m_Folder, "WebGate.exe.out"); }
             }
 
             public string StoreFile
             {
-                get { return Path.Combine(Machine.Folder, "store", "OWNER-0001", "NODE-0001.ucsmonitor"); }
+                get { return Path.Combine(m_Folder, "store", "OWNER-0001", "NODE-0001.ucsmonitor"); }
             }
 
             public void WriteWebGateSettings(string inPassword)
@@ -234,7 +258,7 @@ namespace lorrevia.com.Tests
 
             public void StartWebGate()
             {
-                m_Processes.Add(Machine.Start("WebGate.exe", "'" + WebGateSettings + "'", false));
+                Start("WebGate.exe", "'" + WebGateSettings + "'", false);
                 WaitFor(() => File.Exists(WebGateOutput) && File.ReadAllText(WebGateOutput).Contains("listening"), "WebGate listens");
             }
 
@@ -243,10 +267,9 @@ namespace lorrevia.com.Tests
             /// </summary>
             public void StartAgent()
             {
-                m_Processes.Add(Machine.Start("UCSLeadingSRV.exe", "QuickStart", true));
-                string l_Pool = Path.Combine(Machine.UCSRoot, "Pool");
-                WaitFor(() => Directory.Exists(l_Pool) && Directory.GetFiles(l_Pool, "*.ucsstandbycnt_ready").Length == 1, "the standby file");
-                m_Processes.Add(Machine.Start("UCSAgentSRV.exe", "QuickStart", true));
+                Start("UCSLeadingSRV.exe", "QuickStart", true);
+                WaitFor(() => Directory.Exists(PoolFolder) && Directory.GetFiles(PoolFolder, "*.ucsstandbycnt_ready").Length == 1, "the standby file");
+                Start("UCSAgentSRV.exe", "QuickStart", true);
             }
 
             /// <summary>
@@ -254,7 +277,7 @@ namespace lorrevia.com.Tests
             /// </summary>
             public string[] GetFiles(string inFolder)
             {
-                string l_Folder = Path.Combine(Machine.UCSRoot, "Pool", "A001", inFolder);
+                string l_Folder = Path.Combine(PoolFolder, "A001", inFolder);
                 if (!Directory.Exists(l_Folder)) return new string[0];
                 return Directory.GetFiles(l_Folder).Select(Path.GetFileName).OrderBy(l_Name => l_Name).ToArray();
             }
@@ -262,7 +285,7 @@ namespace lorrevia.com.Tests
             public BRGLogRecord[] ReadAgentLog()
             {
                 List<BRGLogRecord> l_Records = new List<BRGLogRecord>();
-                string l_Folder = Path.Combine(Machine.RootFolder, "Log", "UCS", "UCSAgentSRV");
+                string l_Folder = Path.Combine(m_Folder, "root", "Log", "UCS", "UCSAgentSRV");
                 if (!Directory.Exists(l_Folder)) return l_Records.ToArray();
                 foreach (string l_File in Directory.GetFiles(l_Folder, "*.BRGlog").OrderBy(l_Name => l_Name))
                 {
