@@ -1,0 +1,198 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text.RegularExpressions;
+using lorrevia.com.Bridge.Common;
+using lorrevia.com.Bridge.DB;
+using Xunit;
+
+namespace lorrevia.com.Tests
+{
+    /// <summary>
+    /// The SQL Server stand-in (stubs/SqlServer), started from bin/ on a free port of 127.0.0.1 with its own data
+    /// folder, and stopped by its process id.
+    /// </summary>
+    public sealed class SqlServerStandIn : IDisposable
+    {
+        public const string MasterLogin = "sa";
+        public const string MasterPassword = "Master-Pass1";
+
+        private readonly Process m_Process;
+
+        public SqlServerStandIn()
+        {
+            TestEnvironment.Ensure();
+            m_Process = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" -port 0 -data \"{1}\" -login {2}={3}",
+                Path.Combine(TestEnvironment.RepoFolder, "bin", "SqlServerStandIn.exe"), TestEnvironment.NewFolder("sql"), MasterLogin, MasterPassword))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+            });
+            // Port 0: the system picks a free port; the stand-in prints the one it listens on.
+            Match l_Listening = Regex.Match(m_Process.StandardOutput.ReadLine() ?? string.Empty, @"listening on 127\.0\.0\.1:(\d+)");
+            Assert.True(l_Listening.Success, "the stand-in did not start");
+            Port = int.Parse(l_Listening.Groups[1].Value);
+        }
+
+        public int Port { get; private set; }
+
+        public void Dispose()
+        {
+            if (!m_Process.HasExited) m_Process.Kill();
+            m_Process.WaitForExit();
+            m_Process.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// A stand-in with a store database made by StoreDBCreator, for the rules the row classes rest on.
+    /// </summary>
+    public sealed class SqlServerStoreFixture : IDisposable
+    {
+        public readonly SqlServerStandIn Server = new SqlServerStandIn();
+
+        public SqlServerStoreFixture()
+        {
+            INIDBMasterConnect.SQLUserID = SqlServerStandIn.MasterLogin;
+            INIDBMasterConnect.SQLUserPassword = SqlServerStandIn.MasterPassword;
+            INIStoreCentral.StoreDBFQDN = "127.0.0.1";
+            INIStoreCentral.StoreDBPort = Server.Port;
+            INIStoreCentral.StoreDBName = "RuleStore";
+            INIStoreCentral.StoreDBUser = "RuleStoreUser";
+            INIStoreCentral.StoreDBPassword = "Rule-Pass1";
+            StoreDBCreator.CreateDB(TestEnvironment.NewFolder("store"));
+        }
+
+        public void Dispose()
+        {
+            Server.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// The database layer on the SQL Server stand-in: the README example as a program, then the rules the rows
+    /// rest on (update count, rollback on Dispose, page reads).
+    /// </summary>
+    public class SqlServerTests : IClassFixture<SqlServerStoreFixture>
+    {
+        private readonly SqlServerStandIn m_Server;
+
+        public SqlServerTests(SqlServerStoreFixture inFixture)
+        {
+            TestEnvironment.Ensure();
+            m_Server = inFixture.Server;
+        }
+
+        /// <summary>
+        /// README's example in a machine of its own (registry, Bridge root, INI files as README says): store
+        /// database created, INI store values kept in two generations, a row's life with a stale update refused.
+        /// </summary>
+        [Fact]
+        public void Example_StoreDatabaseINIStoreAndARow()
+        {
+            {
+                SqlServerStandIn l_Server = m_Server;
+                string l_Machine = TestEnvironment.NewFolder("example");
+                string l_Key = Path.Combine(l_Machine, "registry", "LocalMachine", "software", "bridge", "commonvalues");
+                Directory.CreateDirectory(l_Key);
+                File.WriteAllText(Path.Combine(l_Key, "values.xml"), "<values>\n<value name=\"RootFolderPath\"\ntype=\"string\">" + Path.Combine(l_Machine, "root") + "</value>\n</values>\n");
+                string l_INI = Path.Combine(l_Machine, "root", "INIFile", "BRIDGECOMMON");
+                Directory.CreateDirectory(l_INI);
+                File.WriteAllText(Path.Combine(l_INI, "BRGCommonDB.ini"),
+                    "[BRGDB_FQDN]\n127.0.0.1\n[BRGDB_Port]\n" + l_Server.Port + "\n[BRGDB_DBName]\nSmallStore\n[BRGDB_User]\nBRGUserSmallStore\n[BRGDB_Password]\nStore-Pass1\n");
+                File.WriteAllText(Path.Combine(l_INI, "BRGDBMasterConnect.ini"), "[SQLUserID]\nsa\n[SQLUserPassword]\n" + SqlServerStandIn.MasterPassword + "\n");
+                string l_Files = Path.Combine(l_Machine, "db");
+                Directory.CreateDirectory(l_Files);
+
+                string l_Stdout;
+                string l_Stderr;
+                int l_Exit = TestEnvironment.Run(Path.Combine("..", "examples", "SqlServerExample", "bin", "SqlServerExample.exe"), "\"" + l_Files + "\"", string.Empty, out l_Stdout, out l_Stderr,
+                    new System.Collections.Generic.Dictionary<string, string> { { "MONO_REGISTRY_PATH", Path.Combine(l_Machine, "registry") } });
+
+                Assert.True(l_Exit == 0, l_Stderr);
+                Assert.Equal(new[]
+                {
+                    "Created database SmallStore",
+                    "Mail_SubjectPrefix: Example:",
+                    "Generations: 2",
+                    "Read: 3,6 count 0",
+                    "Updated: count 1",
+                    "Stale update refused: Update Error : UpCount=0",
+                    "Deleted: True",
+                }, l_Stdout.Trim().Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+                Assert.True(File.Exists(Path.Combine(l_Files, "SmallStore.mdf")));
+            }
+        }
+
+        private static TBLHoliday doInsert(StoreDBConnect inConnection, string inCalendarID, string inMonth)
+        {
+            TBLHoliday l_Holiday = new TBLHoliday { CalendarID = inCalendarID, YYYYMM = inMonth, Days = new[] { 1 } };
+            l_Holiday.Insert(inConnection);
+            return l_Holiday;
+        }
+
+        [Fact]
+        public void StaleUpdate_IsRefusedAndLeavesTheRowAndTheCount()
+        {
+            using (StoreDBConnect l_Connection = new StoreDBConnect("SqlServerTests"))
+            {
+                string l_ID = doInsert(l_Connection, "STALE", "202401").HolidayID;
+                TBLHoliday l_First = TBLHoliday.GetTBLHoliday(l_ID, l_Connection);
+                TBLHoliday l_Second = TBLHoliday.GetTBLHoliday(l_ID, l_Connection);
+                l_First.Days = new[] { 2 };
+                l_First.Update(l_Connection);
+
+                l_Second.Days = new[] { 9 };
+                Assert.Throws<SQLNonQueryException>(() => l_Second.Update(l_Connection));
+
+                Assert.Equal(0, l_Second.UpdateCount);
+                TBLHoliday l_Stored = TBLHoliday.GetTBLHoliday(l_ID, l_Connection);
+                Assert.Equal(new[] { 2 }, l_Stored.Days);
+                Assert.Equal(1, l_Stored.UpdateCount);
+                Assert.Throws<SQLNonQueryException>(() => l_Second.Delete(l_Connection));
+            }
+        }
+
+        /// <summary>
+        /// A transaction left open is rolled back when the connection is disposed, also after an earlier transaction
+        /// on the same connection was committed.
+        /// </summary>
+        [Fact]
+        public void OpenTransaction_IsRolledBackOnDispose()
+        {
+            string l_Committed;
+            string l_Open;
+            using (StoreDBConnect l_Connection = new StoreDBConnect("SqlServerTests"))
+            {
+                l_Connection.BeginTransaction();
+                l_Committed = doInsert(l_Connection, "TXN", "202402").HolidayID;
+                l_Connection.CommitTransaction();
+                l_Connection.BeginTransaction();
+                l_Open = doInsert(l_Connection, "TXN", "202403").HolidayID;
+                Assert.NotNull(TBLHoliday.GetTBLHolidayWithLock(l_Open, l_Connection));
+            }
+            using (StoreDBConnect l_Connection = new StoreDBConnect("SqlServerTests"))
+            {
+                Assert.NotNull(TBLHoliday.GetTBLHoliday(l_Committed, l_Connection));
+                Assert.Null(TBLHoliday.GetTBLHoliday(l_Open, l_Connection));
+            }
+        }
+
+        /// <summary>A page read gives inOffset rows from the start row (1 = the first), fewer at the end.</summary>
+        [Fact]
+        public void PageRead_GivesTheRowsFromTheStartRow()
+        {
+            using (StoreDBConnect l_Connection = new StoreDBConnect("SqlServerTests"))
+            {
+                for (int i = 1; i <= 5; i++) doInsert(l_Connection, "PAGE", "20240" + i);
+                const string c_Select = "Select * From T02T Where T02002 = 'PAGE' Order By T02003";
+
+                TBLHoliday[] l_Page = TBLHoliday.GetTBLHolidaysPage(c_Select, 2, 2, l_Connection);
+                TBLHoliday[] l_Last = TBLHoliday.GetTBLHolidaysPage(c_Select, 4, 3, l_Connection);
+
+                Assert.Equal(new[] { "202402", "202403" }, Array.ConvertAll(l_Page, h => h.YYYYMM));
+                Assert.Equal(new[] { "202404", "202405" }, Array.ConvertAll(l_Last, h => h.YYYYMM));
+            }
+        }
+    }
+}
