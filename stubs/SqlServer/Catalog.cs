@@ -198,6 +198,59 @@ namespace SqlServerStandIn
             }
         }
 
+        /// <summary>
+        /// DBCC SQLPERF(LOGSPACE): per database its log (the write-ahead log file) in MB and the share of it that
+        /// holds the log's current frames (those whose salts match the log header; the rest is reusable).
+        /// </summary>
+        public ResultSet LogSpace()
+        {
+            ResultSet l_Set = new ResultSet();
+            l_Set.Columns.Add(new ResultColumn("Database Name", ColumnKind.NVarChar));
+            l_Set.Columns.Add(new ResultColumn("Log Size (MB)", ColumnKind.Float));
+            l_Set.Columns.Add(new ResultColumn("Log Space Used (%)", ColumnKind.Float));
+            l_Set.Columns.Add(new ResultColumn("Status", ColumnKind.Int));
+            foreach (object[] l_Database in Databases())
+            {
+                byte[] l_Log = doReadShared((string)l_Database[1] + "-wal");
+                long l_Used = 0;
+                if (l_Log.Length >= 32)
+                {
+                    // WAL header: page size at 8, salts at 16; each frame: 24-byte header (salts at 8) and a page.
+                    int l_PageSize = doBigEndian(l_Log, 8);
+                    long l_Frame = 24 + l_PageSize;
+                    for (long l_At = 32; l_At + l_Frame <= l_Log.Length; l_At += l_Frame)
+                    {
+                        if (doBigEndian(l_Log, (int)l_At + 8) != doBigEndian(l_Log, 16) || doBigEndian(l_Log, (int)l_At + 12) != doBigEndian(l_Log, 20)) break;
+                        l_Used += l_Frame;
+                    }
+                }
+                l_Set.Rows.Add(new object[] { l_Database[0], l_Log.Length / 1048576.0, l_Log.Length == 0 ? 0.0 : 100.0 * (l_Used + (l_Used > 0 ? 32 : 0)) / l_Log.Length, 0L });
+            }
+            return l_Set;
+        }
+
+        private static byte[] doReadShared(string inFile)
+        {
+            if (!File.Exists(inFile)) return new byte[0];
+            using (FileStream l_Stream = new FileStream(inFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
+            {
+                byte[] l_Bytes = new byte[l_Stream.Length];
+                int l_Done = 0;
+                while (l_Done < l_Bytes.Length)
+                {
+                    int l_Read = l_Stream.Read(l_Bytes, l_Done, l_Bytes.Length - l_Done);
+                    if (l_Read <= 0) break;
+                    l_Done += l_Read;
+                }
+                return l_Bytes;
+            }
+        }
+
+        private static int doBigEndian(byte[] inBytes, int inAt)
+        {
+            return (inBytes[inAt] << 24) | (inBytes[inAt + 1] << 16) | (inBytes[inAt + 2] << 8) | inBytes[inAt + 3];
+        }
+
         /// <summary>DATABASEPROPERTYEX(name, property) of a database file: Edition, MaxSizeInBytes, Status.</summary>
         public object DatabaseProperty(string inName, string inProperty)
         {

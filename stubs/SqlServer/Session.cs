@@ -199,6 +199,13 @@ namespace SqlServerStandIn
                 m_Catalog.CreateLogin(inStatement[2].Name, inStatement[l_Password + 2].StringValue, l_Default >= 0 ? inStatement[l_Default + 2].Name : null);
                 return null;
             }
+            if (l_First == "DBCC")
+            {
+                if (SqlText.Join(inStatement).ToUpperInvariant().Replace(" ", string.Empty) != "DBCCSQLPERF(LOGSPACE)")
+                    throw new StandInException(2526, "The stand-in takes only DBCC SQLPERF(LOGSPACE).");
+                ResultSet l_LogSpace = m_Catalog.LogSpace();
+                return new Outcome { Rows = l_LogSpace, Count = l_LogSpace.Rows.Count, Command = 0xC1 };
+            }
             // Every login may use every database of the stand-in, so database users and roles need no record.
             if (l_First == "CREATE" && l_Second == "USER") return null;
             if ((l_First == "EXEC" || l_First == "EXECUTE") && inStatement.Count > 1)
