@@ -1,9 +1,14 @@
 using System;
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
+using lorrevia.com.UCS.Common;
+using lorrevia.com.UCS.Monitor;
+using lorrevia.com.UCS.Watch;
 using Xunit;
 
 namespace lorrevia.com.Tests
@@ -35,6 +40,16 @@ namespace lorrevia.com.Tests
         }
 
         public int Port { get; private set; }
+
+        /// <summary>Runs T-SQL as the master login in a database of the stand-in.</summary>
+        public void Execute(string inDatabase, string inSQL)
+        {
+            using (SqlConnection l_Connection = new SqlConnection(string.Format("Data Source=tcp:127.0.0.1,{0};Database={1};User ID={2};Password={3}", Port, inDatabase, MasterLogin, MasterPassword)))
+            {
+                l_Connection.Open();
+                new SqlCommand(inSQL, l_Connection).ExecuteNonQuery();
+            }
+        }
 
         public void Dispose()
         {
@@ -193,6 +208,56 @@ namespace lorrevia.com.Tests
                 Assert.Equal(new[] { "202402", "202403" }, Array.ConvertAll(l_Page, h => h.YYYYMM));
                 Assert.Equal(new[] { "202404", "202405" }, Array.ConvertAll(l_Last, h => h.YYYYMM));
             }
+        }
+    
+        /// <summary>
+        /// The Watch service's SQL Server watch with two connections to the stand-in, run as the service's worker
+        /// runs the task (Initialize, Watch, Finally): the right password gives the database's size record and its
+        /// query's record; the wrong password gives an error record.
+        /// </summary>
+        [Fact]
+        public void SQLServerWatch_WritesSizeAndQueryRecords_AndAnErrorForAWrongPassword()
+        {
+            // The services' machine: UCS root and agent owner (ServiceTests sets them up once).
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ServiceTests).TypeHandle);
+            m_Server.Execute("master", "CREATE DATABASE WatchDB");
+            m_Server.Execute("WatchDB", "CREATE TABLE W (a int) INSERT INTO W VALUES (1) INSERT INTO W VALUES (2) INSERT INTO W VALUES (3)");
+            INISQLServerWatch.INISQLConnectionList.Clear();
+            foreach (string l_Password in new[] { SqlServerStandIn.MasterPassword, "Wrong-Pass" })
+            {
+                INISQLConnection l_Connection = new INISQLConnection(SQLHostTypeCode.Local_SQLServer)
+                {
+                    NodeID = "NODE-SQL",
+                    FQDN = "127.0.0.1",
+                    Port = m_Server.Port,
+                    UserCD = SqlServerStandIn.MasterLogin,
+                    Password = l_Password,
+                    ConnectionString = "Data Source=tcp:%FQDN%,%Port%;Database=%DBName%;User ID=%UserCD%;Password=%Password%;Connection Timeout=%Timeout%;",
+                    SelectDB_Enable = true,
+                    SelectDatabases = new[] { "WatchDB" },
+                };
+                l_Connection.INISQLQueryList.Add(new INISQLQuery { QueryCD = "Q1", QueryString = "select * from W" });
+                INISQLServerWatch.INISQLConnectionList.Add(l_Connection);
+            }
+            INISQLServerWatch.UpdateDBInformations();
+            INISQLServerWatch.Save();
+            INIWatchSRV l_INIWatchSRV = new INIWatchSRV();
+            WTCSQLServer l_Task = new WTCSQLServer(l_INIWatchSRV, WTCSQLServer.Install(l_INIWatchSRV), new UCSWatchSRV.UCSWatchSRV(), INIAgentENV.OwnerCD);
+            string l_Queue = Path.Combine(INISystem.PoolFolderPath, INIAgentENV.OwnerCD, "Queue");
+            if (Directory.Exists(l_Queue)) Directory.Delete(l_Queue, true);
+
+            l_Task.Initialize();
+            Assert.Equal(0, l_Task.Watch());
+            l_Task.Finally();
+
+            Func<MNTBase[]> l_Records = () => new DirectoryInfo(l_Queue).GetFiles().SelectMany(f => MNTBase.GetUCSMonitorFile(f.FullName)).ToArray();
+            MNTDBSpace l_Space = Assert.Single(l_Records().OfType<MNTDBSpace>());
+            Assert.Equal("watchdb", l_Space.DBName);
+            Assert.True(l_Space.AllocateBytes > 0 && l_Space.UsedBytes > 0);
+            MNTDBQuery[] l_Queries = l_Records().OfType<MNTDBQuery>().ToArray();
+            // The watch keeps database names and query codes in lower case.
+            Assert.Contains(l_Queries, q => q.DBName == "watchdb" && q.QueryCD == "q1" && q.ResultCount == 3);
+            Assert.Contains(l_Queries, q => q.DBName == "master" && q.Message.Contains("Login failed for user 'sa'"));
         }
     }
 }
