@@ -211,9 +211,9 @@ namespace lorrevia.com.Tests
         }
     
         /// <summary>
-        /// The Watch service's SQL Server watch with two connections to the stand-in, run as the service's worker
-        /// runs the task (Initialize, Watch, Finally): the right password gives the database's size record and its
-        /// query's record; the wrong password gives an error record.
+        /// The Watch service (started with the Leading stand-in, QuickStart) runs its SQL Server watch with two
+        /// connections to the stand-in: the right password gives the database's size record and its query's
+        /// record; the wrong password gives an error record.
         /// </summary>
         [Fact]
         public void SQLServerWatch_WritesSizeAndQueryRecords_AndAnErrorForAWrongPassword()
@@ -242,15 +242,27 @@ namespace lorrevia.com.Tests
             INISQLServerWatch.UpdateDBInformations();
             INISQLServerWatch.Save();
             INIWatchSRV l_INIWatchSRV = new INIWatchSRV();
-            WTCSQLServer l_Task = new WTCSQLServer(l_INIWatchSRV, WTCSQLServer.Install(l_INIWatchSRV), new UCSWatchSRV.UCSWatchSRV(), INIAgentENV.OwnerCD);
+            WTCSQLServer.Install(l_INIWatchSRV);
+            l_INIWatchSRV.Save();
             string l_Queue = Path.Combine(INISystem.PoolFolderPath, INIAgentENV.OwnerCD, "Queue");
             if (Directory.Exists(l_Queue)) Directory.Delete(l_Queue, true);
-
-            l_Task.Initialize();
-            Assert.Equal(0, l_Task.Watch());
-            l_Task.Finally();
-
             Func<MNTBase[]> l_Records = () => new DirectoryInfo(l_Queue).GetFiles().SelectMany(f => MNTBase.GetUCSMonitorFile(f.FullName)).ToArray();
+            var l_Leading = new UCSLeadingSRV.UCSLeadingSRV();
+            var l_Watch = new UCSWatchSRV.UCSWatchSRV();
+            ServiceTests.Start(l_Leading, "QuickStart");
+            try
+            {
+                ServiceTests.WaitFor(() => lorrevia.com.UCS.Leading.INILeadingReady.Ready);
+                ServiceTests.Start(l_Watch, "QuickStart");
+                ServiceTests.WaitFor(() => Directory.Exists(l_Queue) && l_Records().OfType<MNTDBQuery>().Count() >= 3, 60);
+            }
+            finally
+            {
+                ServiceTests.Stop(l_Watch);
+                ServiceTests.Stop(l_Leading);
+                WTCSQLServer.Uninstall(l_INIWatchSRV);
+                l_INIWatchSRV.Save();
+            }
             MNTDBSpace l_Space = Assert.Single(l_Records().OfType<MNTDBSpace>());
             Assert.Equal("watchdb", l_Space.DBName);
             Assert.True(l_Space.AllocateBytes > 0 && l_Space.UsedBytes > 0);
