@@ -37,17 +37,17 @@ namespace lorrevia.com.Tests
                 .Single(r => r.MessageText == "interop: backup failed");
             Assert.Equal("OWNERID-A001", l_Record.NotificationOwnerID);
 
-            Assert.Throws<UserException>(() => Message.WriteErrorMessage("OWNERID-B002", "B002", "foreign"));
+            Assert.Throws<UserException>(() => Message.WriteErrorMessage("OWNERID-I022", "I022", "foreign"));
             INIAgentENV.IsUniversalOwner = true;
             try
             {
-                Message.WriteErrorMessage("OWNERID-B002", "B002", "foreign");
+                Message.WriteErrorMessage("OWNERID-I022", "I022", "foreign");
             }
             finally
             {
                 INIAgentENV.IsUniversalOwner = false;
             }
-            Assert.NotEmpty(Directory.GetFiles(Path.Combine(INISystem.PoolFolderPath, "B002", UCSEnvironments.PoolQueueFolderName)));
+            Assert.NotEmpty(Directory.GetFiles(Path.Combine(INISystem.PoolFolderPath, "I022", UCSEnvironments.PoolQueueFolderName)));
         }
 
         [Fact]

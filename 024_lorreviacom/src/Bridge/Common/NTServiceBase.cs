@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.ServiceProcess;
 using System.Threading;
 
@@ -161,7 +162,14 @@ namespace lorrevia.com.Bridge.Common
         /// <summary>The service stops itself: under the service host Stop() ends it, elsewhere it calls OnStop.</summary>
         private void doStopMyself()
         {
-            if (!StopRequested) Stop();
+            if (StopRequested) return;
+            // Linux: mono-service ends a service only on SIGTERM (Stop() just calls OnStop), so the service signals itself.
+            if (Environment.OSVersion.Platform == PlatformID.Unix && System.IO.Path.GetFileName(Environment.GetCommandLineArgs()[0]) == "mono-service.exe")
+            {
+                Process.Start("kill", "-TERM " + Process.GetCurrentProcess().Id).WaitForExit();
+                return;
+            }
+            Stop();
         }
 
         private void doStop()
