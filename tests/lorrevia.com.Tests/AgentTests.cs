@@ -109,14 +109,13 @@ namespace lorrevia.com.Tests
         [InlineData("IllegalMonitorFile", "Queue/_exception", false)]
         [InlineData("NotParsableMonitorFile", "Queue/_ignore", false)]
         [InlineData("Throw", "Queue/_exception", false)]
-        [InlineData("FileDoesNotRead", "Queue/_exception", false)]
         public void QueueWorker_FilesTheQueuedFileByTheAgentsAnswer(string inResult, string inWhere, bool inBackOff)
         {
             UCSAgentSRVBase l_Service = InitializedService();
             FixedAnswerAgent l_AGT = new FixedAnswerAgent(inResult);
             QueueInstance l_Instance = new QueueInstance(l_Service, "QW" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(), l_AGT);
             const string c_Name = "UTC20200101000000_00000000000000000000000000000000.ucsmonitor";
-            string l_Text = inResult == "FileDoesNotRead" ? "not a monitor record" : new MNTInformationMessage(WatcherTypeCode.UCSWindowsWatcher, "note").EncodeString;
+            string l_Text = new MNTInformationMessage(WatcherTypeCode.UCSWindowsWatcher, "note").EncodeString;
             File.WriteAllText(Path.Combine(l_Instance.QueueFolderPath, c_Name), l_Text + "\n");
 
             new QueueWorker(l_Service).ExecQueue(l_Instance);

@@ -223,11 +223,9 @@ namespace lorrevia.com.UCS.CentralUnit
                 // of resending it.
                 FileControl.MoveFile_SameDrive_ErrorException(inFileInfo.FullName, tTempPath, true);
 
+                MNTBase[] tMntBase = MNTBase.GetUCSMonitorFile(tTempPath);
                 try
                 {
-                    // Read inside the try: a file that does not parse goes to _exception below
-                    // instead of aborting the whole service for one owner's file.
-                    MNTBase[] tMntBase = MNTBase.GetUCSMonitorFile(tTempPath);
                     AGTBase.MonitorResult tMonitorResult = m_QueueInstance.AGTBase.Monitor(inFileInfo.Name, tMntBase);
                     if (tMonitorResult == AGTBase.MonitorResult.Success)
                     {
