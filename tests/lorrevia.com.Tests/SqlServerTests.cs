@@ -3,6 +3,8 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
@@ -247,22 +249,7 @@ namespace lorrevia.com.Tests
             string l_Queue = Path.Combine(INISystem.PoolFolderPath, INIAgentENV.OwnerCD, "Queue");
             if (Directory.Exists(l_Queue)) Directory.Delete(l_Queue, true);
             Func<MNTBase[]> l_Records = () => new DirectoryInfo(l_Queue).GetFiles().SelectMany(f => MNTBase.GetUCSMonitorFile(f.FullName)).ToArray();
-            var l_Leading = new UCSLeadingSRV.UCSLeadingSRV();
-            var l_Watch = new UCSWatchSRV.UCSWatchSRV();
-            ServiceTests.Start(l_Leading, "QuickStart");
-            try
-            {
-                ServiceTests.WaitFor(() => lorrevia.com.UCS.Leading.INILeadingReady.Ready);
-                ServiceTests.Start(l_Watch, "QuickStart");
-                ServiceTests.WaitFor(() => Directory.Exists(l_Queue) && l_Records().OfType<MNTDBQuery>().Count() >= 3, 60);
-            }
-            finally
-            {
-                ServiceTests.Stop(l_Watch);
-                ServiceTests.Stop(l_Leading);
-                WTCSQLServer.Uninstall(l_INIWatchSRV);
-                l_INIWatchSRV.Save();
-            }
+            doRunWatchService(l_INIWatchSRV, WTCSQLServer.Uninstall, () => Directory.Exists(l_Queue) && l_Records().OfType<MNTDBQuery>().Count() >= 3);
             MNTDBSpace l_Space = Assert.Single(l_Records().OfType<MNTDBSpace>());
             Assert.Equal("watchdb", l_Space.DBName);
             Assert.True(l_Space.AllocateBytes > 0 && l_Space.UsedBytes > 0);
@@ -270,6 +257,91 @@ namespace lorrevia.com.Tests
             // The watch keeps database names and query codes in lower case.
             Assert.Contains(l_Queries, q => q.DBName == "watchdb" && q.QueryCD == "q1" && q.ResultCount == 3);
             Assert.Contains(l_Queries, q => q.DBName == "master" && q.Message.Contains("Login failed for user 'sa'"));
+        }
+
+        /// <summary>
+        /// The Watch service in DB mode (WatchLocationType EachServer) reads the owners of the common database
+        /// whose end has not passed and the TCP-port endpoints of their live nodes from each owner's database,
+        /// and checks them: records for the live owner's two ports, none for the ended owner's. The owner attributes
+        /// (INISystemValues) come from the fixture's store database.
+        /// </summary>
+        [Fact]
+        public void WatchServiceInDBMode_ChecksTheEndpointsOfTheOwnersThatHaveNotEnded()
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ServiceTests).TypeHandle);
+            string l_Scripts = Path.Combine(TestEnvironment.RepoFolder, "024_lorreviacom", "src", "UCS", "Central");
+            m_Server.Execute("master", "CREATE DATABASE UCSCommon");
+            m_Server.Execute("UCSCommon", File.ReadAllText(Path.Combine(l_Scripts, "CreateCommonTBL.sql")));
+            TcpListener[] l_Listeners = { new TcpListener(IPAddress.Loopback, 0), new TcpListener(IPAddress.Loopback, 0) };
+            foreach (TcpListener l_Listener in l_Listeners) l_Listener.Start();
+            int[] l_Ports = l_Listeners.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
+            const string c_Past = "20200101000000000";
+            const string c_Future = "29991231000000000";
+            // B001 is live, B002 ended; each has a live node with an endpoint on each port.
+            foreach (string[] l_Owner in new[] { new[] { "B001", c_Future }, new[] { "B002", c_Past } })
+            {
+                string l_DB = "UCSOwner_" + l_Owner[0];
+                m_Server.Execute("master", "CREATE DATABASE " + l_DB);
+                m_Server.Execute(l_DB, File.ReadAllText(Path.Combine(l_Scripts, "CreateOwnerTBL.sql")));
+                // Z01101: owner name, then the owner database's host, port, name, login and password (TBLOwner.Information).
+                string l_Information = new BSTRX(new[] { l_Owner[0], "127.0.0.1", m_Server.Port.ToString(), l_DB, SqlServerStandIn.MasterLogin, SqlServerStandIn.MasterPassword,
+                    "", "", "", "", "", "False" }).Base64Extension;
+                m_Server.Execute("UCSCommon", string.Format("INSERT INTO Z01T VALUES ('OWNERID-{0}', '{0}', 1, '{1}', NULL, NULL, '{2}', '{3}', '{2}', '{2}', 0)", l_Owner[0], l_Information, c_Past, l_Owner[1]));
+                m_Server.Execute(l_DB, string.Format("INSERT INTO A01T VALUES ('NODEID-{0}', 'node', 1, '', 0, 0, '{1}', '{2}', NULL, '{1}', '{1}', 0)", l_Owner[0], c_Past, c_Future));
+                foreach (int l_Port in l_Ports)
+                {
+                    string l_Endpoint = new BSTRX(new[] { "port " + l_Port, new TCPPortInfo { FQDN = "127.0.0.1", PortType = TCPPortInfo.PortTypeCode.TCP, PortNumber = l_Port }.EncodeString, "False" }).Base64Extension;
+                    m_Server.Execute(l_DB, string.Format("INSERT INTO A03T VALUES ('EP-{0}-{1}', 'NODEID-{0}', 1, {2}, {3}, '{4}', '{5}', '{5}', 0)",
+                        l_Owner[0], l_Port, (int)EndpointTypeCode.TCPPort, (int)WatchLocationTypeCode.EachServer, l_Endpoint, c_Past));
+                }
+            }
+            File.WriteAllText(Path.Combine(INISystem.INIFileFolderPath, "UCSCentralENV.ini"), string.Format("[CommonDBHost]\n127.0.0.1\n[CommonDBPort]\n{0}\n[CommonDBName]\nUCSCommon\n[CommonDBUser]\n{1}\n[CommonDBPassword]\n{2}\n",
+                m_Server.Port, SqlServerStandIn.MasterLogin, SqlServerStandIn.MasterPassword));
+            File.WriteAllText(Path.Combine(INISystem.INIFileFolderPath, INITCPPortWatch.c_FileName), "[WatchLocationType]\n1001\n[CheckCount]\n2\n[RetryIntervalMilliSeconds]\n10\n");
+            INIWatchSRV l_INIWatchSRV = new INIWatchSRV();
+            l_INIWatchSRV.ServiceStartWaitSeconds_Quick = 0;
+            WTCTCPPort.Install(l_INIWatchSRV);
+            l_INIWatchSRV.Save();
+            Func<string, MNTTCPPort[]> l_Records = inOwnerCD =>
+            {
+                string l_Queue = Path.Combine(INISystem.PoolFolderPath, inOwnerCD, UCSEnvironments.PoolQueueFolderName);
+                return Directory.Exists(l_Queue) ? new DirectoryInfo(l_Queue).GetFiles().SelectMany(f => MNTBase.GetUCSMonitorFile(f.FullName)).OfType<MNTTCPPort>().ToArray() : new MNTTCPPort[0];
+            };
+            try
+            {
+                doRunWatchService(l_INIWatchSRV, WTCTCPPort.Uninstall, () => l_Records("B001").Length >= 2);
+            }
+            finally
+            {
+                foreach (TcpListener l_Listener in l_Listeners) l_Listener.Stop();
+            }
+            Assert.Equal(l_Ports.Select(p => "port " + p + " 2/0").OrderBy(t => t),
+                l_Records("B001").Select(r => r.ForDisplayEndpoint + " " + r.SuccessCount + "/" + r.FailCount).OrderBy(t => t));
+            Assert.Empty(l_Records("B002"));
+        }
+
+        /// <summary>
+        /// Runs the Watch service in this process (after the Leading service, both QuickStart) until inDone,
+        /// then stops both and takes the installed task out of the task list again.
+        /// </summary>
+        private static void doRunWatchService(INIWatchSRV inINIWatchSRV, Action<INIWatchSRV> inUninstall, Func<bool> inDone)
+        {
+            var l_Leading = new UCSLeadingSRV.UCSLeadingSRV();
+            var l_Watch = new UCSWatchSRV.UCSWatchSRV();
+            ServiceTests.Start(l_Leading, "QuickStart");
+            try
+            {
+                ServiceTests.WaitFor(() => lorrevia.com.UCS.Leading.INILeadingReady.Ready);
+                ServiceTests.Start(l_Watch, "QuickStart");
+                ServiceTests.WaitFor(inDone, 60);
+            }
+            finally
+            {
+                ServiceTests.Stop(l_Watch);
+                ServiceTests.Stop(l_Leading);
+                inUninstall(inINIWatchSRV);
+                inINIWatchSRV.Save();
+            }
         }
     }
 }
