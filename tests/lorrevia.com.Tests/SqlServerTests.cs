@@ -286,7 +286,7 @@ namespace lorrevia.com.Tests
                 // Z01101: owner name, then the owner database's host, port, name, login and password (TBLOwner.Information).
                 string l_Information = new BSTRX(new[] { l_Owner[0], "127.0.0.1", m_Server.Port.ToString(), l_DB, SqlServerStandIn.MasterLogin, SqlServerStandIn.MasterPassword,
                     "", "", "", "", "", "False" }).Base64Extension;
-                m_Server.Execute("UCSCommon", string.Format("INSERT INTO Z01T VALUES ('OWNERID-{0}', '{0}', 1, '{1}', NULL, NULL, '{2}', '{3}', '{2}', '{2}', 0)", l_Owner[0], l_Information, c_Past, l_Owner[1]));
+                m_Server.Execute("UCSCommon", string.Format("INSERT INTO Z01T VALUES ('{0}', '{1}', 1, '{2}', NULL, NULL, '{3}', '{4}', '{3}', '{3}', 0)", Code_OwnerCD.GetID(l_Owner[0]), l_Owner[0], l_Information, c_Past, l_Owner[1]));
                 m_Server.Execute(l_DB, string.Format("INSERT INTO A01T VALUES ('NODEID-{0}', 'node', 1, '', 0, 0, '{1}', '{2}', NULL, '{1}', '{1}', 0)", l_Owner[0], c_Past, c_Future));
                 foreach (int l_Port in l_Ports)
                 {
@@ -307,12 +307,16 @@ namespace lorrevia.com.Tests
                 string l_Queue = Path.Combine(INISystem.PoolFolderPath, inOwnerCD, UCSEnvironments.PoolQueueFolderName);
                 return Directory.Exists(l_Queue) ? new DirectoryInfo(l_Queue).GetFiles().SelectMany(f => MNTBase.GetUCSMonitorFile(f.FullName)).OfType<MNTTCPPort>().ToArray() : new MNTTCPPort[0];
             };
+            // BRGOwner.ini selects both owners (for this run only: Reload drops the selection again).
+            INIOwner.SelectOwnerCDs = new[] { "B001", "B002" };
+            INIOwner.Enable = true;
             try
             {
                 doRunWatchService(l_INIWatchSRV, WTCTCPPort.Uninstall, () => l_Records("B001").Length >= 2);
             }
             finally
             {
+                INIOwner.Reload();
                 foreach (TcpListener l_Listener in l_Listeners) l_Listener.Stop();
             }
             Assert.Equal(l_Ports.Select(p => "port " + p + " 2/0").OrderBy(t => t),
