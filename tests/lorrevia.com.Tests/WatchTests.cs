@@ -225,7 +225,7 @@ namespace lorrevia.com.Tests
                 INIAgentENV_WebService.MonitorDirectRetryMaximumCount = l_Retries[1];
             }
 
-            BRGLogRecord l_Record = Assert.Single(doReadLog(l_Service), l_Log => l_Log.MessageCD == 3130);
+            BRGLogRecord l_Record = Assert.Single(doReadLog(Path.Combine(new BRGEnvironments(UCSEnvironments.SystemCD).LogFolderPath, l_Service.BRGLogWriter.ModuleName)), l_Log => l_Log.MessageCD == 3130);
             Assert.Equal(new object[] { LogRecTypeCode.Error, "EXIT3", new[] { "3" } }, new object[] { l_Record.LogRecType, l_Record.SubModule, l_Record.MessageValues });
         }
 
@@ -243,7 +243,13 @@ namespace lorrevia.com.Tests
         {
             WTCCPUBusy l_WTC = new WTCCPUBusy(doNewINIWatchSRV(), doNewTask("UCSCPUBusyWatch,CPU Busy,20,40,60,True,0,120"), doNewService(), TestEnvironment.OwnerCD);
             string l_CPU = "stock-" + Guid.NewGuid().ToString("N");
-            Func<float, MNTCPUBusy> l_Sample = l_Percent => new MNTCPUBusy(WatcherTypeCode.UCSWindowsWatcher, UTCDateTime.NowDateTime, l_CPU, l_Percent, UTCDateTime.NowDateTime);
+            // samples of 10 s one after the other (the average of merged samples is weighted by their time)
+            DateTime l_Time = DateTime.UtcNow.AddSeconds(-40);
+            Func<float, MNTCPUBusy> l_Sample = l_Percent =>
+            {
+                l_Time = l_Time.AddSeconds(10);
+                return new MNTCPUBusy(WatcherTypeCode.UCSWindowsWatcher, new UTCDateTime(l_Time.AddSeconds(-10)), l_CPU, l_Percent, new UTCDateTime(l_Time));
+            };
             Func<float[]> l_Written = () => doReadQueue(UTCDateTime.InitialDateTime).OfType<MNTCPUBusy>().Where(l_Record => l_Record.CPUName == l_CPU).Select(l_Record => l_Record.BusyPercent_Average).ToArray();
 
             // The first value is written as it comes; later good values within the interval wait.
@@ -255,6 +261,85 @@ namespace lorrevia.com.Tests
             // Good to bad: the merged good values, then the bad one, at once.
             l_Stock.StockAndWrite(l_Sample(95f));
             Assert.Equal(new[] { 10f, 30f, 95f }, l_Written());
+        }
+
+        [Fact]
+        public void WatchService_UnderTheServiceStandIn_WritesTheRecordsOfItsTasks()
+        {
+            // A machine of its own (registry, Bridge root, UCS root); the event log is this one's.
+            string l_Base = TestEnvironment.NewFolder("watchsrv-machine");
+            string l_Key = Path.Combine(l_Base, "registry", "LocalMachine", "software", "bridge", "commonvalues");
+            Directory.CreateDirectory(l_Key);
+            File.WriteAllText(Path.Combine(l_Key, "values.xml"), "<values>\n<value name=\"RootFolderPath\"\ntype=\"string\">" + Path.Combine(l_Base, "root") + "</value>\n</values>\n");
+            string l_INI = Path.Combine(l_Base, "root", "INIFile", "UCS");
+            string l_Logs = Path.Combine(l_Base, "logs");
+            Directory.CreateDirectory(l_INI);
+            Directory.CreateDirectory(l_Logs);
+            Directory.CreateDirectory(Path.Combine(l_Base, "ucs", "Pool"));
+            File.WriteAllText(Path.Combine(l_Base, "ucs", "Pool", "UTC20240101000000_" + Guid.NewGuid().ToString("N").ToUpper() + ".ucsstandbycnt_ready"), string.Empty);
+            string l_Seconds = new Random().Next(1000, 9999).ToString();
+            Dictionary<string, string> l_Files = new Dictionary<string, string>
+            {
+                { "UCSSystem.ini", "[UCSRootFolderPath]\n" + Path.Combine(l_Base, "ucs") + "\n" },
+                { "UCSAgentENV.ini", "[OwnerID]\nOWNERID-A001\n[OwnerCD]\nA001\n[NodeID]\nNODEID-01\n[FileVersion]\n010001\n" },
+                { "UCSWatchSRV.ini", "[ServiceStartWaitSeconds_Quick]\n0\n[ServiceWatchIntervalSeconds]\n1\n" },
+                { "UCSWatchTasks.ini", "[WatchTasks]\nUCSCPUBusyWatch,CPU Busy,20,40,60,True,0,120\nUCSMemoryWatch,Memory,20,50,60,True,0,120\n" +
+                    "UCSProcessWatch,Process,20,21,60,True,0,120\nUCSTextLogWatch,TextLog,20,70,1,True,0,120\n" },
+                { "UCSCPUBusyWatch.ini", "[WatchIntervalSeconds]\n1\n" },
+                { "UCSMemoryWatch.ini", "[WatchIntervalSeconds]\n1\n" },
+                { "UCSProcessWatch.ini", "[ProcessNames]\nsleep,True," + ConvertMethod.String2Base64_UTF8("sleep " + l_Seconds) + ",True,sleep " + l_Seconds + "$,False\n" },
+                { "UCSTextLogWatch_app.ini", "[FolderPath]\n" + l_Logs + "\n[FileNamePattern]\n^app.*\\.log$\n[TextEncodeType]\nUTF8\n[LineDelimiterType]\nLF\n" },
+                { INIDefineUp.c_FileName, File.ReadAllText(Path.Combine(INISystem.INIFileFolderPath, INIDefineUp.c_FileName)) },
+            };
+            foreach (KeyValuePair<string, string> l_File in l_Files) File.WriteAllText(Path.Combine(l_INI, l_File.Key), l_File.Value);
+            string l_Services = Path.Combine(l_Base, "services");
+            Directory.CreateDirectory(l_Services);
+            File.WriteAllText(Path.Combine(l_Services, "UCSWatchSRV.ini"), "DisplayName=UCS Watch Service\nProgram=" + Path.Combine(TestEnvironment.RepoFolder, "bin", "UCSWatchSRV.exe") + "\n");
+            Environment.SetEnvironmentVariable("LORREVIA_SERVICES", l_Services);
+            Environment.SetEnvironmentVariable("LORREVIA_SERVICES_RUN", Path.Combine(l_Base, "run"));
+            string l_Queue = Path.Combine(l_Base, "ucs", "Pool", "A001", "Queue");
+            Func<MNTBase[]> l_Read = () => Directory.Exists(l_Queue) ? Directory.GetFiles(l_Queue, "*.ucsmonitor").OrderBy(l_File => l_File).SelectMany(l_File => MNTBase.GetUCSMonitorFile(l_File)).ToArray() : new MNTBase[0];
+
+            Process[] l_Sleeps = { Process.Start("sleep", l_Seconds), Process.Start("sleep", l_Seconds) };
+            WindowsServices.ServiceController l_Controller = new WindowsServices.ServiceController("UCS Watch Service");
+            // The service's registry is that of its machine: the stand-in hands on this environment.
+            string l_Registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(l_Base, "registry"));
+            try
+            {
+                l_Controller.Start(new[] { "QuickStart" });
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", l_Registry);
+                // the text log has taken its first look at the folder (lines of files it then knows are not read)
+                string l_Log = Path.Combine(l_Base, "root", "Log", "UCS", "UCSWatchSRV");
+                Func<BRGLogRecord[]> l_FirstLook = () =>
+                {
+                    try { return doReadLog(l_Log).Where(l_Line => l_Line.MessageCD == 2040).ToArray(); }
+                    catch (Exception) { return new BRGLogRecord[0]; } // not there yet, or a line half written
+                };
+                Assert.NotEmpty(doWaitFor(l_FirstLook, 1));
+                File.WriteAllText(Path.Combine(l_Logs, "app1.log"), "ERROR first\n");
+                File.WriteAllText(Path.Combine(l_Logs, "app2.log"), "fine\nERROR second\n");
+                EventLog.WriteEntry("LorWatchService", "ERROR for the service " + l_Seconds, EventLogEntryType.Error, 78);
+                // each kind of record there (a counter writes from its second run on)
+                doWaitFor(() => l_Read().GroupBy(l_Record => l_Record.GetType()).ToArray(), 6);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", l_Registry);
+                foreach (Process l_Sleep in l_Sleeps) l_Sleep.Kill();
+                if (l_Controller.Status == System.ServiceProcess.ServiceControllerStatus.Running) l_Controller.Stop();
+                string l_Lock = Path.Combine(l_Base, "run", "UCSWatchSRV.lock");
+                for (int l_Wait = 0; l_Wait < 100 && File.Exists(l_Lock); l_Wait++) Thread.Sleep(100);
+                if (File.Exists(l_Lock)) Process.GetProcessById(int.Parse(File.ReadAllText(l_Lock).Trim())).Kill();
+            }
+
+            MNTBase[] l_Records = l_Read();
+            Assert.Equal(Environment.ProcessorCount, l_Records.OfType<MNTCPUBusy>().Select(l_CPU => l_CPU.CPUName).Distinct().Count());
+            Assert.NotEmpty(l_Records.OfType<MNTPhysicalMemory>());
+            Assert.NotEmpty(l_Records.OfType<MNTVirtualMemory>());
+            Assert.Equal(2, l_Records.OfType<MNTProcess>().First().ProcessCount);
+            Assert.Equal(new[] { "app1.log: ERROR first", "app2.log: ERROR second" }, l_Records.OfType<MNTTextLog>().Select(l_Line => l_Line.TextFileName + ": " + l_Line.LogText).OrderBy(l_Line => l_Line));
+            Assert.Equal("ERROR for the service " + l_Seconds, Assert.Single(l_Records.OfType<MNTEventLog>()).Message);
         }
 
         /// <summary>
@@ -334,13 +419,12 @@ namespace lorrevia.com.Tests
         }
 
         /// <summary>
-        /// Every record of the service's log of today.
+        /// Every record of the BRG logs in the folder (a module's log folder).
         /// </summary>
-        private static BRGLogRecord[] doReadLog(UCSWatchSRVBase inService)
+        private static BRGLogRecord[] doReadLog(string inFolder)
         {
-            string l_Folder = Path.Combine(new BRGEnvironments(UCSEnvironments.SystemCD).LogFolderPath, inService.BRGLogWriter.ModuleName);
             List<BRGLogRecord> l_Records = new List<BRGLogRecord>();
-            foreach (string l_File in Directory.GetFiles(l_Folder))
+            foreach (string l_File in Directory.GetFiles(inFolder))
             {
                 BRGLogReader l_Reader = new BRGLogReader(l_File);
                 for (int l_Page = 1; ; l_Page++)
