@@ -268,19 +268,15 @@ namespace lorrevia.com.Tests
         {
             // A machine of its own (registry, Bridge root, UCS root); the event log is this one's.
             string l_Base = TestEnvironment.NewFolder("watchsrv-machine");
-            string l_Key = Path.Combine(l_Base, "registry", "LocalMachine", "software", "bridge", "commonvalues");
-            Directory.CreateDirectory(l_Key);
-            File.WriteAllText(Path.Combine(l_Key, "values.xml"), "<values>\n<value name=\"RootFolderPath\"\ntype=\"string\">" + Path.Combine(l_Base, "root") + "</value>\n</values>\n");
+            Dictionary<string, string> l_Machine = TestEnvironment.NewMachine(l_Base);
             string l_INI = Path.Combine(l_Base, "root", "INIFile", "UCS");
             string l_Logs = Path.Combine(l_Base, "logs");
-            Directory.CreateDirectory(l_INI);
             Directory.CreateDirectory(l_Logs);
             Directory.CreateDirectory(Path.Combine(l_Base, "ucs", "Pool"));
             File.WriteAllText(Path.Combine(l_Base, "ucs", "Pool", "UTC20240101000000_" + Guid.NewGuid().ToString("N").ToUpper() + ".ucsstandbycnt_ready"), string.Empty);
             string l_Seconds = new Random().Next(1000, 9999).ToString();
             Dictionary<string, string> l_Files = new Dictionary<string, string>
             {
-                { "UCSSystem.ini", "[UCSRootFolderPath]\n" + Path.Combine(l_Base, "ucs") + "\n" },
                 { "UCSAgentENV.ini", "[OwnerID]\nOWNERID-A001\n[OwnerCD]\nA001\n[NodeID]\nNODEID-01\n[FileVersion]\n010001\n" },
                 { "UCSWatchSRV.ini", "[ServiceStartWaitSeconds_Quick]\n0\n[ServiceWatchIntervalSeconds]\n1\n" },
                 { "UCSWatchTasks.ini", "[WatchTasks]\nUCSCPUBusyWatch,CPU Busy,20,40,60,True,0,120\nUCSMemoryWatch,Memory,20,50,60,True,0,120\n" +
@@ -304,7 +300,7 @@ namespace lorrevia.com.Tests
             WindowsServices.ServiceController l_Controller = new WindowsServices.ServiceController("UCS Watch Service");
             // The service's registry is that of its machine: the stand-in hands on this environment.
             string l_Registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(l_Base, "registry"));
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", l_Machine["MONO_REGISTRY_PATH"]);
             try
             {
                 l_Controller.Start(new[] { "QuickStart" });
