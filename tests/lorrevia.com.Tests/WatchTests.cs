@@ -266,76 +266,95 @@ namespace lorrevia.com.Tests
         [Fact]
         public void WatchService_UnderTheServiceStandIn_WritesTheRecordsOfItsTasks()
         {
-            // A machine of its own (registry, Bridge root, UCS root); the event log is this one's.
-            string l_Base = TestEnvironment.NewFolder("watchsrv-machine");
-            Dictionary<string, string> l_Machine = TestEnvironment.NewMachine(l_Base);
-            string l_INI = Path.Combine(l_Base, "root", "INIFile", "UCS");
-            string l_Logs = Path.Combine(l_Base, "logs");
-            Directory.CreateDirectory(l_Logs);
-            Directory.CreateDirectory(Path.Combine(l_Base, "ucs", "Pool"));
-            File.WriteAllText(Path.Combine(l_Base, "ucs", "Pool", "UTC20240101000000_" + Guid.NewGuid().ToString("N").ToUpper() + ".ucsstandbycnt_ready"), string.Empty);
             string l_Seconds = new Random().Next(1000, 9999).ToString();
-            Dictionary<string, string> l_Files = new Dictionary<string, string>
+            using (WatchMachine l_Machine = new WatchMachine(
+                "UCSCPUBusyWatch,CPU Busy,20,40,60,True,0,120\nUCSMemoryWatch,Memory,20,50,60,True,0,120\n" +
+                "UCSProcessWatch,Process,20,21,60,True,0,120\nUCSTextLogWatch,TextLog,20,70,1,True,0,120\n"))
             {
-                { "UCSAgentENV.ini", "[OwnerID]\nOWNERID-A001\n[OwnerCD]\nA001\n[NodeID]\nNODEID-01\n[FileVersion]\n010001\n" },
-                { "UCSWatchSRV.ini", "[ServiceStartWaitSeconds_Quick]\n0\n[ServiceWatchIntervalSeconds]\n1\n" },
-                { "UCSWatchTasks.ini", "[WatchTasks]\nUCSCPUBusyWatch,CPU Busy,20,40,60,True,0,120\nUCSMemoryWatch,Memory,20,50,60,True,0,120\n" +
-                    "UCSProcessWatch,Process,20,21,60,True,0,120\nUCSTextLogWatch,TextLog,20,70,1,True,0,120\n" },
-                { "UCSCPUBusyWatch.ini", "[WatchIntervalSeconds]\n1\n" },
-                { "UCSMemoryWatch.ini", "[WatchIntervalSeconds]\n1\n" },
-                { "UCSProcessWatch.ini", "[ProcessNames]\nsleep,True," + ConvertMethod.String2Base64_UTF8("sleep " + l_Seconds) + ",True,sleep " + l_Seconds + "$,False\n" },
-                { "UCSTextLogWatch_app.ini", "[FolderPath]\n" + l_Logs + "\n[FileNamePattern]\n^app.*\\.log$\n[TextEncodeType]\nUTF8\n[LineDelimiterType]\nLF\n" },
-                { INIDefineUp.c_FileName, File.ReadAllText(Path.Combine(INISystem.INIFileFolderPath, INIDefineUp.c_FileName)) },
-            };
-            foreach (KeyValuePair<string, string> l_File in l_Files) File.WriteAllText(Path.Combine(l_INI, l_File.Key), l_File.Value);
-            string l_Services = Path.Combine(l_Base, "services");
-            Directory.CreateDirectory(l_Services);
-            File.WriteAllText(Path.Combine(l_Services, "UCSWatchSRV.ini"), "DisplayName=UCS Watch Service\nProgram=" + Path.Combine(TestEnvironment.RepoFolder, "bin", "UCSWatchSRV.exe") + "\n");
-            Environment.SetEnvironmentVariable("LORREVIA_SERVICES", l_Services);
-            Environment.SetEnvironmentVariable("LORREVIA_SERVICES_RUN", Path.Combine(l_Base, "run"));
-            string l_Queue = Path.Combine(l_Base, "ucs", "Pool", "A001", "Queue");
-            Func<MNTBase[]> l_Read = () => Directory.Exists(l_Queue) ? Directory.GetFiles(l_Queue, "*.ucsmonitor").OrderBy(l_File => l_File).SelectMany(l_File => MNTBase.GetUCSMonitorFile(l_File)).ToArray() : new MNTBase[0];
+                string l_Logs = TestEnvironment.NewFolder("watchsrv-logs");
+                l_Machine.WriteINIFile("UCSCPUBusyWatch.ini", "[WatchIntervalSeconds]\n1\n");
+                l_Machine.WriteINIFile("UCSMemoryWatch.ini", "[WatchIntervalSeconds]\n1\n");
+                l_Machine.WriteINIFile("UCSProcessWatch.ini", "[ProcessNames]\nsleep,True," + ConvertMethod.String2Base64_UTF8("sleep " + l_Seconds) + ",True,sleep " + l_Seconds + "$,False\n");
+                l_Machine.WriteINIFile("UCSTextLogWatch_app.ini", "[FolderPath]\n" + l_Logs + "\n[FileNamePattern]\n^app.*\\.log$\n[TextEncodeType]\nUTF8\n[LineDelimiterType]\nLF\n");
+                Process[] l_Sleeps = { Process.Start("sleep", l_Seconds), Process.Start("sleep", l_Seconds) };
+                try
+                {
+                    l_Machine.StartService();
+                    // the text log has taken its first look at the folder (lines of files it then knows are not read)
+                    Assert.NotEmpty(doWaitFor(() => l_Machine.ReadLog().Where(l_Line => l_Line.MessageCD == 2040).ToArray(), 1));
+                    File.WriteAllText(Path.Combine(l_Logs, "app1.log"), "ERROR first\n");
+                    File.WriteAllText(Path.Combine(l_Logs, "app2.log"), "fine\nERROR second\n");
+                    EventLog.WriteEntry("LorWatchService", "ERROR for the service " + l_Seconds, EventLogEntryType.Error, 78);
+                    // each kind of record there (a counter writes from its second run on)
+                    doWaitFor(() => l_Machine.ReadQueue().GroupBy(l_Record => l_Record.GetType()).ToArray(), 6);
+                }
+                finally
+                {
+                    foreach (Process l_Sleep in l_Sleeps) l_Sleep.Kill();
+                    l_Machine.StopService();
+                }
 
-            Process[] l_Sleeps = { Process.Start("sleep", l_Seconds), Process.Start("sleep", l_Seconds) };
-            WindowsServices.ServiceController l_Controller = new WindowsServices.ServiceController("UCS Watch Service");
-            // The service's registry is that of its machine: the stand-in hands on this environment.
-            string l_Registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", l_Machine["MONO_REGISTRY_PATH"]);
+                MNTBase[] l_Records = l_Machine.ReadQueue();
+                Assert.Equal(Environment.ProcessorCount, l_Records.OfType<MNTCPUBusy>().Select(l_CPU => l_CPU.CPUName).Distinct().Count());
+                Assert.NotEmpty(l_Records.OfType<MNTPhysicalMemory>());
+                Assert.NotEmpty(l_Records.OfType<MNTVirtualMemory>());
+                Assert.Equal(2, l_Records.OfType<MNTProcess>().First().ProcessCount);
+                Assert.Equal(new[] { "app1.log: ERROR first", "app2.log: ERROR second" }, l_Records.OfType<MNTTextLog>().Select(l_Line => l_Line.TextFileName + ": " + l_Line.LogText).OrderBy(l_Line => l_Line));
+                Assert.Equal("ERROR for the service " + l_Seconds, Assert.Single(l_Records.OfType<MNTEventLog>()).Message);
+            }
+        }
+
+        [Fact]
+        public void WatchService_ChecksTheEndpointsWebGateLists()
+        {
+            HttpListener l_Site = new HttpListener();
+            int l_SitePort = TestEnvironment.GetFreePort();
+            l_Site.Prefixes.Add("http://127.0.0.1:" + l_SitePort + "/");
+            l_Site.Start();
+            Thread l_Answer = new Thread(() =>
+            {
+                try
+                {
+                    while (true) l_Site.GetContext().Response.Close();
+                }
+                catch (Exception)
+                {
+                }
+            }) { IsBackground = true };
+            l_Answer.Start();
             try
             {
-                l_Controller.Start(new[] { "QuickStart" });
-                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", l_Registry);
-                // the text log has taken its first look at the folder (lines of files it then knows are not read)
-                string l_Log = Path.Combine(l_Base, "root", "Log", "UCS", "UCSWatchSRV");
-                Func<BRGLogRecord[]> l_FirstLook = () =>
+                using (WatchMachine l_Machine = new WatchMachine("UCSPingWatch,Ping,20,10,60,True,0,120\nUCSHttpWatch,Http,20,11,60,True,0,120\n"))
                 {
-                    try { return doReadLog(l_Log).Where(l_Line => l_Line.MessageCD == 2040).ToArray(); }
-                    catch (Exception) { return new BRGLogRecord[0]; } // not there yet, or a line half written
-                };
-                Assert.NotEmpty(doWaitFor(l_FirstLook, 1));
-                File.WriteAllText(Path.Combine(l_Logs, "app1.log"), "ERROR first\n");
-                File.WriteAllText(Path.Combine(l_Logs, "app2.log"), "fine\nERROR second\n");
-                EventLog.WriteEntry("LorWatchService", "ERROR for the service " + l_Seconds, EventLogEntryType.Error, 78);
-                // each kind of record there (a counter writes from its second run on)
-                doWaitFor(() => l_Read().GroupBy(l_Record => l_Record.GetType()).ToArray(), 6);
+                    foreach (string l_Type in new[] { "Ping", "Http" })
+                    {
+                        l_Machine.WriteINIFile("UCS" + l_Type + "Watch.ini", "[WatchLocationType]\n1002\n[CheckCount]\n2\n[RetryIntervalMilliSeconds]\n10\n");
+                    }
+                    l_Machine.StartWebGate(
+                        "Endpoint=OWNER-0001,100,1002,NODE-0001,ping address,127.0.0.1\n" +
+                        "Endpoint=OWNER-0001,100,1002,NODE-0001,ping name,localhost\n" +
+                        "Endpoint=OWNER-0001,200,1002,NODE-0001,site,http://127.0.0.1:" + l_SitePort + "/\n" +
+                        "Endpoint=OWNER-0001,200,1002,NODE-0001,no site,http://127.0.0.1:" + TestEnvironment.GetFreePort() + "/\n");
+                    try
+                    {
+                        l_Machine.StartService();
+                        doWaitFor(() => l_Machine.ReadQueue().Where(l_Record => l_Record is MNTPing || l_Record is MNTHttp).ToArray(), 4);
+                    }
+                    finally
+                    {
+                        l_Machine.StopService();
+                    }
+
+                    MNTBase[] l_Records = l_Machine.ReadQueue();
+                    Assert.Equal(new[] { "ping address 2/0", "ping name 2/0" }, l_Records.OfType<MNTPing>().Select(l_Ping => l_Ping.ForDisplayEndpoint + " " + l_Ping.SuccessCount + "/" + l_Ping.FailCount).OrderBy(l_Text => l_Text));
+                    // the site that is not there is tried in both rounds (RetryCount 1)
+                    Assert.Equal(new[] { "no site 0/4", "site 2/0" }, l_Records.OfType<MNTHttp>().Select(l_Http => l_Http.ForDisplayEndpoint + " " + l_Http.SuccessCount + "/" + l_Http.FailCount).OrderBy(l_Text => l_Text));
+                }
             }
             finally
             {
-                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", l_Registry);
-                foreach (Process l_Sleep in l_Sleeps) l_Sleep.Kill();
-                if (l_Controller.Status == System.ServiceProcess.ServiceControllerStatus.Running) l_Controller.Stop();
-                string l_Lock = Path.Combine(l_Base, "run", "UCSWatchSRV.lock");
-                for (int l_Wait = 0; l_Wait < 100 && File.Exists(l_Lock); l_Wait++) Thread.Sleep(100);
-                if (File.Exists(l_Lock)) Process.GetProcessById(int.Parse(File.ReadAllText(l_Lock).Trim())).Kill();
+                l_Site.Stop();
             }
-
-            MNTBase[] l_Records = l_Read();
-            Assert.Equal(Environment.ProcessorCount, l_Records.OfType<MNTCPUBusy>().Select(l_CPU => l_CPU.CPUName).Distinct().Count());
-            Assert.NotEmpty(l_Records.OfType<MNTPhysicalMemory>());
-            Assert.NotEmpty(l_Records.OfType<MNTVirtualMemory>());
-            Assert.Equal(2, l_Records.OfType<MNTProcess>().First().ProcessCount);
-            Assert.Equal(new[] { "app1.log: ERROR first", "app2.log: ERROR second" }, l_Records.OfType<MNTTextLog>().Select(l_Line => l_Line.TextFileName + ": " + l_Line.LogText).OrderBy(l_Line => l_Line));
-            Assert.Equal("ERROR for the service " + l_Seconds, Assert.Single(l_Records.OfType<MNTEventLog>()).Message);
         }
 
         /// <summary>
@@ -472,6 +491,120 @@ namespace lorrevia.com.Tests
             {
                 m_WTC.Finally();
                 File.Delete(m_INIFilePath);
+            }
+        }
+
+        /// <summary>
+        /// A machine of its own for UCSWatchSRV (registry, Bridge root, UCS root, the Leading service's
+        /// standby file), the agent A001 (OWNER-0001, NODE-0001) whose WebGate is the stand-in on a free
+        /// port, the service defined for the service-manager stand-in; the event log is this process's.
+        /// Disposing stops what the test started, by process id.
+        /// </summary>
+        private sealed class WatchMachine : IDisposable
+        {
+            private const string c_Password = "secret-A001";
+            private readonly string m_Folder = TestEnvironment.NewFolder("watchsrv-machine");
+            private readonly Dictionary<string, string> m_Environment;
+            private readonly int m_WebGatePort = TestEnvironment.GetFreePort();
+            private readonly WindowsServices.ServiceController m_Controller;
+            private Process m_WebGate;
+
+            public WatchMachine(string inWatchTasks)
+            {
+                m_Environment = TestEnvironment.NewMachine(m_Folder);
+                WriteINIFile("UCSAgentENV.ini", "[FileVersion]\n010001\n[OwnerID]\nOWNER-0001\n[OwnerCD]\nA001\n[NodeID]\nNODE-0001\n" +
+                    "[WebGate]\n127.0.0.1," + m_WebGatePort + "\n[WebServicePassword]\n" + new CryptoP2(INIAgentENV.c_FileName).Encode(c_Password) + "\n");
+                WriteINIFile("UCSAgentENV_WebService.ini", "[WebServiceRetryCount]\n0\n");
+                WriteINIFile("UCSWatchSRV.ini", "[ServiceStartWaitSeconds_Quick]\n0\n[ServiceWatchIntervalSeconds]\n1\n");
+                WriteINIFile("UCSWatchTasks.ini", "[WatchTasks]\n" + inWatchTasks);
+                WriteINIFile(INIDefineUp.c_FileName, File.ReadAllText(Path.Combine(INISystem.INIFileFolderPath, INIDefineUp.c_FileName)));
+                Directory.CreateDirectory(Path.Combine(m_Folder, "ucs", "Pool"));
+                File.WriteAllText(Path.Combine(m_Folder, "ucs", "Pool", "UTC20240101000000_" + Guid.NewGuid().ToString("N").ToUpper() + ".ucsstandbycnt_ready"), string.Empty);
+                string l_Services = Path.Combine(m_Folder, "services");
+                Directory.CreateDirectory(l_Services);
+                File.WriteAllText(Path.Combine(l_Services, "UCSWatchSRV.ini"), "DisplayName=UCS Watch Service\nProgram=" + Path.Combine(TestEnvironment.RepoFolder, "bin", "UCSWatchSRV.exe") + "\n");
+                Environment.SetEnvironmentVariable("LORREVIA_SERVICES", l_Services);
+                Environment.SetEnvironmentVariable("LORREVIA_SERVICES_RUN", Path.Combine(m_Folder, "run"));
+                m_Controller = new WindowsServices.ServiceController("UCS Watch Service");
+            }
+
+            public void WriteINIFile(string inName, string inText)
+            {
+                File.WriteAllText(Path.Combine(m_Folder, "root", "INIFile", "UCS", inName), inText);
+            }
+
+            /// <summary>
+            /// The WebGate stand-in knowing the owner and node, with the given endpoint lines.
+            /// </summary>
+            public void StartWebGate(string inEndpoints)
+            {
+                string l_Settings = Path.Combine(m_Folder, "webgate.ini");
+                File.WriteAllText(l_Settings, "Listen=127.0.0.1:" + m_WebGatePort + "\nOwner=A001,OWNER-0001," + c_Password + "\nNode=OWNER-0001,NODE-0001\n" + inEndpoints);
+                ProcessStartInfo l_Info = new ProcessStartInfo("mono", "\"" + Path.Combine(TestEnvironment.RepoFolder, "bin", "WebGate.exe") + "\" \"" + l_Settings + "\"")
+                {
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                };
+                m_WebGate = Process.Start(l_Info);
+                Assert.Contains("listening", m_WebGate.StandardOutput.ReadLine());
+                m_WebGate.StandardOutput.ReadToEndAsync();
+            }
+
+            /// <summary>
+            /// Starts the service through the stand-in, which hands on this process's environment:
+            /// the machine's registry for the while.
+            /// </summary>
+            public void StartService()
+            {
+                string l_Registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", m_Environment["MONO_REGISTRY_PATH"]);
+                try
+                {
+                    m_Controller.Start(new[] { "QuickStart" });
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", l_Registry);
+                }
+            }
+
+            /// <summary>
+            /// Stops the service and waits for its end (its lock file gone); a service that does not end is killed.
+            /// </summary>
+            public void StopService()
+            {
+                if (m_Controller.Status == System.ServiceProcess.ServiceControllerStatus.Running) m_Controller.Stop();
+                string l_Lock = Path.Combine(m_Folder, "run", "UCSWatchSRV.lock");
+                for (int l_Wait = 0; l_Wait < 100 && File.Exists(l_Lock); l_Wait++) Thread.Sleep(100);
+                if (File.Exists(l_Lock)) Process.GetProcessById(int.Parse(File.ReadAllText(l_Lock).Trim())).Kill();
+            }
+
+            public MNTBase[] ReadQueue()
+            {
+                string l_Queue = Path.Combine(m_Folder, "ucs", "Pool", "A001", "Queue");
+                if (!Directory.Exists(l_Queue)) return new MNTBase[0];
+                return Directory.GetFiles(l_Queue, "*.ucsmonitor").OrderBy(l_File => l_File).SelectMany(l_File => MNTBase.GetUCSMonitorFile(l_File)).ToArray();
+            }
+
+            /// <summary>
+            /// The service's log; empty while it is not there or a line is half written.
+            /// </summary>
+            public BRGLogRecord[] ReadLog()
+            {
+                try
+                {
+                    return doReadLog(Path.Combine(m_Folder, "root", "Log", "UCS", "UCSWatchSRV"));
+                }
+                catch (Exception)
+                {
+                    return new BRGLogRecord[0];
+                }
+            }
+
+            public void Dispose()
+            {
+                StopService();
+                if (m_WebGate != null && !m_WebGate.HasExited) m_WebGate.Kill();
             }
         }
     }
