@@ -3,12 +3,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using lorrevia.com.Bridge.Common;
 
 namespace WebGate
 {
     /// <summary>
     /// The stand-in's settings file. Blank lines and lines starting with '#' or ';' are skipped; keys
-    /// that may repeat take comma separated fields (the last field of a line may hold commas):
+    /// that may repeat take comma separated fields (a field that holds commas is quoted, CSV style):
     /// Listen=host:port, StoreFolder=path (default: "store" beside the settings file), DefineNumber=n (default 1),
     /// Owner=OwnerCD,OwnerID,WebServicePassword[,universal], Node=OwnerID,NodeID[,PrimaryInstanceID],
     /// User=UserCD,Password, Endpoint=OwnerID,EndpointTypeNumber,WatchLocationTypeNumber,NodeID,ForDisplay,ForUse[,UseHTTPUserAgent],
@@ -34,7 +35,7 @@ namespace WebGate
                 string l_Value = l_Text.Substring(l_Equal + 1).Trim();
                 m_Values[l_Key] = l_Value;
                 if (!m_Lists.ContainsKey(l_Key)) m_Lists[l_Key] = new List<string[]>();
-                m_Lists[l_Key].Add(l_Value.Split(','));
+                m_Lists[l_Key].Add(new CSV(l_Value).Items);
             }
         }
 

@@ -324,9 +324,9 @@ namespace lorrevia.com.Tests
             l_Answer.Start();
             try
             {
-                using (WatchMachine l_Machine = new WatchMachine("UCSPingWatch,Ping,20,10,60,True,0,120\nUCSHttpWatch,Http,20,11,60,True,0,120\n"))
+                using (WatchMachine l_Machine = new WatchMachine("UCSPingWatch,Ping,20,10,60,True,0,120\nUCSHttpWatch,Http,20,11,60,True,0,120\nUCSTCPPortWatch,TCPPort,20,12,60,True,0,120\n"))
                 {
-                    foreach (string l_Type in new[] { "Ping", "Http" })
+                    foreach (string l_Type in new[] { "Ping", "Http", "TCPPort" })
                     {
                         l_Machine.WriteINIFile("UCS" + l_Type + "Watch.ini", "[WatchLocationType]\n1002\n[CheckCount]\n2\n[RetryIntervalMilliSeconds]\n10\n");
                     }
@@ -334,11 +334,12 @@ namespace lorrevia.com.Tests
                         "Endpoint=OWNER-0001,100,1002,NODE-0001,ping address,127.0.0.1\n" +
                         "Endpoint=OWNER-0001,100,1002,NODE-0001,ping name,localhost\n" +
                         "Endpoint=OWNER-0001,200,1002,NODE-0001,site,http://127.0.0.1:" + l_SitePort + "/\n" +
-                        "Endpoint=OWNER-0001,200,1002,NODE-0001,no site,http://127.0.0.1:" + TestEnvironment.GetFreePort() + "/\n");
+                        "Endpoint=OWNER-0001,200,1002,NODE-0001,no site,http://127.0.0.1:" + TestEnvironment.GetFreePort() + "/\n" +
+                        "Endpoint=OWNER-0001,300,1002,NODE-0001,port,\"/TCPPortWatch/,127.0.0.1,100," + l_SitePort + "\"\n");
                     try
                     {
                         l_Machine.StartService();
-                        doWaitFor(() => l_Machine.ReadQueue().Where(l_Record => l_Record is MNTPing || l_Record is MNTHttp).ToArray(), 4);
+                        doWaitFor(() => l_Machine.ReadQueue().Where(l_Record => l_Record is MNTPing || l_Record is MNTHttp || l_Record is MNTTCPPort).ToArray(), 5);
                     }
                     finally
                     {
@@ -349,6 +350,7 @@ namespace lorrevia.com.Tests
                     Assert.Equal(new[] { "ping address 2/0", "ping name 2/0" }, l_Records.OfType<MNTPing>().Select(l_Ping => l_Ping.ForDisplayEndpoint + " " + l_Ping.SuccessCount + "/" + l_Ping.FailCount).OrderBy(l_Text => l_Text));
                     // the site that is not there is tried in both rounds (RetryCount 1)
                     Assert.Equal(new[] { "no site 0/4", "site 2/0" }, l_Records.OfType<MNTHttp>().Select(l_Http => l_Http.ForDisplayEndpoint + " " + l_Http.SuccessCount + "/" + l_Http.FailCount).OrderBy(l_Text => l_Text));
+                    Assert.Equal(new[] { "port 2/0" }, l_Records.OfType<MNTTCPPort>().Select(l_Port => l_Port.ForDisplayEndpoint + " " + l_Port.SuccessCount + "/" + l_Port.FailCount));
                 }
             }
             finally
