@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.ServiceProcess;
 using System.Windows.Forms;
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Bridge.Common.NTService;
+using static lorrevia.com.Bridge.Common.NTService;
 using lorrevia.com.UCS.Common;
 using lorrevia.com.UCS.Watch;
 using lorrevia.com.UCS.Resource;
@@ -159,7 +159,7 @@ namespace UCSServiceControl
 				//----------
 				inPicture.Image = Properties.Resources.stop2;
 			}
-			else if (inService.Status == NTServiceStatus.Starting)
+			else if (inService.Status == NTServiceStatus.StartPending)
 			{
 				inmenuStart.Enabled = false;
 				inmenuStop.Enabled = false;
@@ -343,6 +343,7 @@ namespace UCSServiceControl
 				if (!this.WizardStart())
 				{
 					this.Close();
+					return;
 				}
 			}
 			//----------
@@ -1575,7 +1576,8 @@ namespace UCSServiceControl
 		}
 
 		/// <summary>
-		/// Maps import failures to user messages. Both OtherServer results share message 1053, and
+		/// Maps import failures to user messages. Both results of another server's password (its hash,
+		/// or an older file that does not decode) share message 1053, and
 		/// any other non-success result is shown by its enum name with message 1033.
 		/// </summary>
 		private bool doImport(INIExportFileBase inINIExportFileBase)
@@ -1593,11 +1595,11 @@ namespace UCSServiceControl
 			//----------
             if (result != INIFileImportResult.Success)
             {
-				if (result == INIFileImportResult.CanNotOpenFolder)
+				if (result == INIFileImportResult.InvalidFileID)
 				{
 					this.ErrorMessage(1042);
 				}
-				else if (result == INIFileImportResult.OtherServer || result == INIFileImportResult.OtherServer2)
+				else if (result == INIFileImportResult.InvalidHashValue || result == INIFileImportResult.DecodeError)
 				{
 					this.ErrorMessage(1053);
 				}

@@ -112,11 +112,11 @@ namespace UCSServiceControl
             // Waits first so a service in a pending state is judged by its settled status.
             inNTService.Wait();
             // A service that is already running counts as success and is not restarted.
-            if (inNTService.Status == NTService.NTServiceStatus.Service_is_running)
+            if (inNTService.Status == NTService.NTServiceStatus.Running)
             {
                 return true;
             }
-            else if (inNTService.Status == NTService.NTServiceStatus.Service_is_stopped)
+            else if (inNTService.Status == NTService.NTServiceStatus.Stopped)
             {
                 // Every service except the leading one waits until the leading service reports
                 // ready, so the leading service must be started first.
@@ -124,7 +124,7 @@ namespace UCSServiceControl
                 {
                     doWaitLeadingReady();
                 }
-                if (inNTService.Start(inArguments) == NTService.NTServiceStatus.Service_is_running)
+                if (inNTService.Start(inArguments) == NTService.NTServiceStatus.Running)
                 {
                     return true;
                 }
@@ -171,9 +171,9 @@ namespace UCSServiceControl
                 return false;
             }
             inNTService.Wait();
-            if (inNTService.Status == NTService.NTServiceStatus.Service_is_running)
+            if (inNTService.Status == NTService.NTServiceStatus.Running)
             {
-                if (inNTService.Stop() == NTService.NTServiceStatus.Service_is_stopped)
+                if (inNTService.Stop() == NTService.NTServiceStatus.Stopped)
                 {
                     return true;
                 }
@@ -182,7 +182,7 @@ namespace UCSServiceControl
                     return false;
                 }
             }
-            else if (inNTService.Status == NTService.NTServiceStatus.Service_is_stopped)
+            else if (inNTService.Status == NTService.NTServiceStatus.Stopped)
             {
                 // A service that is already stopped counts as a successful stop.
                 return true;
