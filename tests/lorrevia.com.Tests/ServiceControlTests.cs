@@ -1,0 +1,404 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using lorrevia.com.Bridge.Common;
+using lorrevia.com.UCS.Central;
+using lorrevia.com.UCS.Common;
+using lorrevia.com.UCS.Resource;
+using lorrevia.com.UCS.Watch;
+using Xunit;
+
+namespace lorrevia.com.Tests
+{
+    /// <summary>
+    /// UCSServiceControl's forms driven in-process (see FormDriver in DesktopProgramTests.cs) against
+    /// the four UCS services of bin/, defined for the service-manager stand-in in a folder of each
+    /// test. Each test has a UCS root of its own; the UCS settings folder is put back afterwards.
+    /// </summary>
+    public class ServiceControlTests : IDisposable
+    {
+        private static readonly string[][] s_Services =
+        {
+            new[] { "UCSLeadingSRV", "UCS Leading Service", "" },
+            new[] { "UCSAgentSRV", "UCS Agent Service", "UCSLeadingSRV" },
+            new[] { "UCSConditionSRV", "UCS Condition Service", "UCSLeadingSRV" },
+            new[] { "UCSWatchSRV", "UCS Watch Service", "UCSLeadingSRV" },
+        };
+
+        private readonly ResourceBase m_Resource = new UCSResource(typeof(UCSServiceControl.Form1).Assembly);
+        private readonly string m_Folder;
+        private readonly string m_UCSRoot;
+        private readonly string m_INIFolder;
+        private readonly Dictionary<string, byte[]> m_INIFiles;
+        private readonly string[] m_OldVariables;
+
+        public ServiceControlTests()
+        {
+            TestEnvironment.Ensure();
+            m_Folder = TestEnvironment.NewFolder("panel");
+            m_INIFolder = UCSEnvironments.BRGEnvironments.INIFileFolderPath;
+            m_INIFiles = Directory.GetFiles(m_INIFolder).ToDictionary(inPath => inPath, File.ReadAllBytes);
+            m_OldVariables = new[] { Environment.GetEnvironmentVariable("LORREVIA_SERVICES"), Environment.GetEnvironmentVariable("LORREVIA_SERVICES_RUN") };
+
+            string l_Definitions = Path.Combine(m_Folder, "services");
+            Directory.CreateDirectory(l_Definitions);
+            foreach (string[] l_Service in s_Services)
+            {
+                File.WriteAllText(Path.Combine(l_Definitions, l_Service[0] + ".ini"), "DisplayName=" + l_Service[1] + "\nProgram=" +
+                    Path.Combine(TestEnvironment.RepoFolder, "bin", l_Service[0] + ".exe") + "\nDependsOn=" + l_Service[2] + "\n");
+            }
+            Environment.SetEnvironmentVariable("LORREVIA_SERVICES", l_Definitions);
+            Environment.SetEnvironmentVariable("LORREVIA_SERVICES_RUN", Path.Combine(m_Folder, "run"));
+
+            m_UCSRoot = Path.Combine(m_Folder, "ucs");
+            INISystem.UCSRootFolderPath = m_UCSRoot;
+        }
+
+        /// <summary>
+        /// Ends the services a test left running (by the pids in their lock files) and puts the UCS
+        /// settings folder and the settings loaded in this process back as they were.
+        /// </summary>
+        public void Dispose()
+        {
+            string l_Run = Path.Combine(m_Folder, "run");
+            if (Directory.Exists(l_Run))
+            {
+                foreach (string l_LockFile in Directory.GetFiles(l_Run, "*.lock"))
+                {
+                    try
+                    {
+                        Process.GetProcessById(int.Parse(File.ReadAllText(l_LockFile).Trim())).Kill();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
+            Environment.SetEnvironmentVariable("LORREVIA_SERVICES", m_OldVariables[0]);
+            Environment.SetEnvironmentVariable("LORREVIA_SERVICES_RUN", m_OldVariables[1]);
+            foreach (string l_Path in Directory.GetFiles(m_INIFolder).Where(inPath => !m_INIFiles.ContainsKey(inPath))) File.Delete(l_Path);
+            foreach (KeyValuePair<string, byte[]> l_File in m_INIFiles) File.WriteAllBytes(l_File.Key, l_File.Value);
+            INISystem.Reload();
+            using (new UCSServiceControl.WizardObject())
+            {
+            }
+            typeof(INIResource).GetProperty("InCentralUnit").SetValue(null, false);
+        }
+
+        [Fact]
+        public void Panel_ShowsTheServices_StartsThemInOrder_AndStopsThem()
+        {
+            doSetUpAgent("A001");
+            List<string> l_States = new List<string>();
+            FormDriver l_Driver = doRunPanel(inForm =>
+            {
+                l_States.Add(doStates(inForm));
+                FormDriver.Call(inForm, "menuServiceWatchStart_Click", null, EventArgs.Empty);
+                l_States.Add(doStates(inForm));
+                FormDriver.Call(inForm, "menuServiceWatchStop_Click", null, EventArgs.Empty);
+                l_States.Add(doStates(inForm));
+                FormDriver.Call(inForm, "menuServiceAllStart_Click", null, EventArgs.Empty);
+                inForm.RefreshService();
+                l_States.Add(doStates(inForm));
+                Assert.Equal(new[] { "QuickStart SkipServiceStart", "QuickStart", "QuickStart", "QuickStart" }, doStartArguments());
+                FormDriver.Call(inForm, "menuServiceAllStop_Click", null, EventArgs.Empty);
+                l_States.Add(doStates(inForm));
+            });
+
+            Assert.Empty(l_Driver.Messages);
+            Assert.Equal(new[]
+            {
+                "Stopped Stopped Stopped Stopped",
+                "Running Stopped Stopped Running",
+                "Running Stopped Stopped Stopped",
+                "Running Running Running Running",
+                "Stopped Stopped Stopped Stopped",
+            }, l_States);
+        }
+
+        /// <summary>
+        /// Without an owner the panel opens the wizard by itself; a node without intelligence and
+        /// outside a central unit goes 00, 10, 99.
+        /// </summary>
+        [Fact]
+        public void Wizard_IsForcedWithoutOwner_AndWritesTheSettingsAndFolders()
+        {
+            File.Delete(Path.Combine(m_INIFolder, INIAgentENV.c_FileName));
+            File.Delete(Path.Combine(m_INIFolder, "UCSAgentSRV.ini"));
+            INIAgentENV.Reload();
+            string l_DownloadFile = doWriteDownloadFile("B002", false);
+            List<string> l_Pages = new List<string>();
+            FormDriver l_Driver = doRunPanel(inForm => { }, inDialog =>
+            {
+                l_Pages.Add(inDialog.Name);
+                if (inDialog.Name == "FormWizard00") FormDriver.Find(inDialog, "textDownloadFilePath").Text = l_DownloadFile;
+                if (inDialog.Name == "FormWizard10") ((CheckBox)FormDriver.Find(inDialog, "checkWatchPhysical")).Checked = true;
+                doClick(inDialog, inDialog.Name == "FormWizard99" ? "buttonFinish" : "buttonNext");
+            });
+
+            Assert.Equal(new[] { "FormWizard00", "FormWizard10", "FormWizard99" }, l_Pages);
+            Assert.Equal(m_Resource.GetMessage(1001), l_Driver.Messages[0]);
+            Assert.Equal("B002", new INIFile(m_INIFolder, INIAgentENV.c_FileName, false, false)["OwnerCD"].GetStringSingleValue(string.Empty));
+            Assert.True(new INIAgentSRV().EnableWebAgent);
+            Assert.True(new INIFile(m_INIFolder, "UCSMemoryWatch.ini", false, false)["WatchPhysical"].GetBoolSingleValue(false));
+            Assert.True(File.Exists(Path.Combine(m_INIFolder, INIWatchSRV.c_FileName)));
+            Assert.True(File.Exists(Path.Combine(m_INIFolder, INIConditionSRV.c_FileName)));
+            Assert.True(Directory.Exists(Path.Combine(m_UCSRoot, "Pool", "B002")));
+        }
+
+        [Fact]
+        public void CheckWorkInProgress_CountsTheQueuedRecords()
+        {
+            doSetUpAgent("A001");
+            string l_Queue = Path.Combine(m_UCSRoot, "Pool", "A001", "Queue");
+            Directory.CreateDirectory(l_Queue);
+            for (int l_Index = 0; l_Index < 3; l_Index++) File.WriteAllText(Path.Combine(l_Queue, "UTC" + l_Index + ".ucsmonitor"), string.Empty);
+            string l_Mail = Path.Combine(m_UCSRoot, "Mail", "A001");
+            Directory.CreateDirectory(l_Mail);
+            File.WriteAllText(Path.Combine(l_Mail, "UTC0.ucsmail"), string.Empty);
+            INIAgentENV.IsUniversalOwner = true;
+
+            // No: the wait monitor it offers (UCSWaitCount) is not in the tree.
+            FormDriver l_Driver = doRunPanel(inForm => FormDriver.Call(inForm, "menuCheckWorkInProgress_Click", null, EventArgs.Empty), null, inText => DialogResult.No);
+
+            Assert.Equal(new[] { m_Resource.GetMessage(1044, "Monitor:3" + Environment.NewLine + "Mail:1" + Environment.NewLine) }, l_Driver.Messages);
+        }
+
+        [Fact]
+        public void TestingWriteEventLog_StartsUCSEventTester()
+        {
+            // The panel starts <its folder>/UCSEventTester/UCSEventTester.exe: here its folder is the test's.
+            string l_TesterFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UCSEventTester");
+            Directory.CreateDirectory(l_TesterFolder);
+            foreach (string l_Path in Directory.GetFiles(Path.Combine(TestEnvironment.RepoFolder, "bin", "UCSEventTester")))
+            {
+                File.Copy(l_Path, Path.Combine(l_TesterFolder, Path.GetFileName(l_Path)), true);
+            }
+            doSetUpAgent("A001");
+            int[] l_Before = doChildren("UCSEventTester.exe");
+
+            doRunPanel(inForm => FormDriver.Call(inForm, "menuTestingWriteEventLog_Click", null, EventArgs.Empty));
+
+            int l_Started = doChildren("UCSEventTester.exe").Except(l_Before).Single();
+            Process.GetProcessById(l_Started).Kill();
+        }
+
+        /// <summary>
+        /// Export to File, a changed setting, then Import of the export: the setting is back, the
+        /// panel starts itself again (ended here) and closes.
+        /// </summary>
+        [Fact]
+        public void ExportToFile_ThenImport_BringsTheSettingsBack()
+        {
+            doSetUpAgent("A001");
+            INIMemoryWatch.WatchVirtual = true;
+            INIMemoryWatch.Save();
+            string l_Export = Path.Combine(m_Folder, "export.ini");
+            int[] l_Before = doChildren("UCSServiceControl.exe");
+
+            FormDriver l_Driver = doRunPanel(inForm =>
+            {
+                FormDriver.Call(inForm, "menuExportSetting2File_Click", null, EventArgs.Empty);
+                INIMemoryWatch.WatchVirtual = false;
+                INIMemoryWatch.Save();
+                FormDriver.Call(inForm, "menuImportSetting_Click", null, EventArgs.Empty);
+                Assert.False(inForm.Visible);
+            }, inDialog => doAnswerFileDialog(inDialog, l_Export));
+
+            foreach (int l_Pid in doChildren("UCSServiceControl.exe").Except(l_Before)) Process.GetProcessById(l_Pid).Kill();
+            Assert.Equal(new[] { m_Resource.GetMessage(1031), m_Resource.GetMessage(1032) }, l_Driver.Messages);
+            INIMemoryWatch.Reload();
+            Assert.True(INIMemoryWatch.WatchVirtual);
+        }
+
+        /// <summary>
+        /// Import is refused while a service runs; a file of another node (its password) and a file
+        /// of another kind are refused with their messages, and the settings stay as they were.
+        /// </summary>
+        [Fact]
+        public void ImportSetting_RefusesWhileAServiceRuns_AndFilesOfAnotherNodeOrKind()
+        {
+            doSetUpAgent("A001");
+            string l_Export = Path.Combine(m_Folder, "other-node.ini");
+            INIAgentENV.WebServicePassword = "another-node";
+            INIExportFile l_ExportFile = new INIExportFile { FilePath = l_Export };
+            l_ExportFile.Export();
+            l_ExportFile.Save();
+            INIAgentENV.Reload();
+            string l_OtherKind = Path.Combine(m_Folder, "other-kind.ini");
+            File.WriteAllText(l_OtherKind, "[FileID]\nUCSSomethingElse\n");
+            INIMemoryWatch.WatchVirtual = true;
+            INIMemoryWatch.Save();
+            string l_Path = null;
+
+            FormDriver l_Driver = doRunPanel(inForm =>
+            {
+                FormDriver.Call(inForm, "menuServiceLeadingStart_Click", null, EventArgs.Empty);
+                FormDriver.Call(inForm, "menuImportSetting_Click", null, EventArgs.Empty);
+                FormDriver.Call(inForm, "menuServiceAllStop_Click", null, EventArgs.Empty);
+                l_Path = l_Export;
+                FormDriver.Call(inForm, "menuImportSetting_Click", null, EventArgs.Empty);
+                l_Path = l_OtherKind;
+                FormDriver.Call(inForm, "menuImportSetting_Click", null, EventArgs.Empty);
+            }, inDialog => doAnswerFileDialog(inDialog, l_Path));
+
+            Assert.Equal(new[] { 1036, 1031, 1053, 1031, 1042 }.Select(inCD => m_Resource.GetMessage(inCD)), l_Driver.Messages);
+            INIMemoryWatch.Reload();
+            Assert.True(INIMemoryWatch.WatchVirtual);
+        }
+
+        /// <summary>
+        /// In a central unit with intelligence every page is shown: 00, 01, 10, 20, 94, 99, and
+        /// Previous goes back one page.
+        /// </summary>
+        [Fact]
+        public void Wizard_PageOrder_InACentralUnitWithIntelligence()
+        {
+            string l_DownloadFile = doWriteDownloadFile("C003", true);
+            doSetUpAgent("A001");
+            typeof(INIResource).GetProperty("InCentralUnit").SetValue(null, true);
+            string l_Root = Path.Combine(m_Folder, "central");
+            List<string> l_Pages = new List<string>();
+            string[] l_Buttons = { "Next", "Previous", "Next", "Next", "Next", "Previous", "Next", "Next", "Next", "Previous", "Next", "Finish" };
+
+            FormDriver l_Driver = doRunPanel(inForm => FormDriver.Call(inForm, "menuWizard_Click", null, EventArgs.Empty), inDialog =>
+            {
+                if (inDialog.Name == "FormWizard00") FormDriver.Find(inDialog, "textDownloadFilePath").Text = l_DownloadFile;
+                if (inDialog.Name == "FormWizard01") FormDriver.Find(inDialog, "textUCSRootFolderPath").Text = l_Root;
+                if (inDialog.Name == "FormWizard20") ((RadioButton)FormDriver.Find(inDialog, "radioAnother")).Checked = true;
+                doClick(inDialog, "button" + l_Buttons[l_Pages.Count]);
+                l_Pages.Add(inDialog.Name.Substring("FormWizard".Length));
+            });
+
+            Assert.Equal(new[] { "00", "01", "00", "01", "10", "20", "10", "20", "94", "99", "94", "99" }, l_Pages);
+            Assert.Equal(new[] { m_Resource.GetMessage(3702), m_Resource.GetMessage(3702), m_Resource.GetMessage(1001) }, l_Driver.Messages);
+            INIAgentSRV l_INIAgentSRV = new INIAgentSRV();
+            Assert.Equal(new[] { false, true, false }, new[] { l_INIAgentSRV.EnableWebAgent, l_INIAgentSRV.EnableAnother, l_INIAgentSRV.EnableIntelligence });
+            Assert.Equal(l_Root, INISystem.UCSRootFolderPath);
+            Assert.True(Directory.Exists(Path.Combine(l_Root, "Pool", "C003")));
+        }
+
+        /// <summary>
+        /// This node's agent settings: owner, node and password, and the web agent the agent
+        /// service needs.
+        /// </summary>
+        private static void doSetUpAgent(string inOwnerCD)
+        {
+            INIAgentENV.OwnerID = "OWNERID-" + inOwnerCD;
+            INIAgentENV.OwnerCD = inOwnerCD;
+            INIAgentENV.NodeID = "NODEID-PANEL";
+            INIAgentENV.WebServicePassword = "panel-password";
+            INIAgentENV.UseIntelligence = false;
+            INIAgentENV.IsUniversalOwner = false;
+            INIAgentENV.Save();
+            INIAgentSRV l_INIAgentSRV = new INIAgentSRV();
+            l_INIAgentSRV.EnableWebAgent = true;
+            l_INIAgentSRV.Save();
+        }
+
+        /// <summary>
+        /// A download file as the centre hands it out (its WebGate on the second line).
+        /// </summary>
+        private string doWriteDownloadFile(string inOwnerCD, bool inUseIntelligence)
+        {
+            INIDownload l_INIDownload = new INIDownload
+            {
+                OwnerID = "OWNERID-" + inOwnerCD,
+                OwnerCD = inOwnerCD,
+                NodeID = "NODEID-" + inOwnerCD,
+                WebServicePassword = "download-password",
+                UseIntelligence = inUseIntelligence,
+                CloudCD = "mercury",
+            };
+            string l_Path = Path.Combine(m_Folder, "UCSDownload-" + inOwnerCD + ".ini");
+            File.WriteAllLines(l_Path, new[] { l_INIDownload.EncodeString, new INIDownload_WebGate("127.0.0.1", 8443).BSTRXString });
+            return l_Path;
+        }
+
+        /// <summary>
+        /// Runs the panel with the body; its modal dialogs go to inOnDialog. The panel's question
+        /// for a proxy setting file (1050) is answered No and not recorded.
+        /// </summary>
+        private FormDriver doRunPanel(Action<UCSServiceControl.Form1> inBody, Action<Form> inOnDialog = null, Func<string, DialogResult?> inAnswer = null)
+        {
+            string l_ProxyQuestion = m_Resource.GetMessage(1050);
+            FormDriver l_Driver = FormDriver.Run(inDriver =>
+            {
+                inDriver.OnDialog = inOnDialog;
+                using (UCSServiceControl.Form1 l_Form = new UCSServiceControl.Form1())
+                {
+                    FormDriver.Show(l_Form);
+                    inBody(l_Form);
+                }
+            }, inText => inText == l_ProxyQuestion ? DialogResult.No : inAnswer?.Invoke(inText));
+            l_Driver.Messages.Remove(l_ProxyQuestion);
+            return l_Driver;
+        }
+
+        /// <summary>
+        /// Mono's open and save dialogs are forms of their own: the path goes into the dialog's file
+        /// name box and its Open/Save button is pressed.
+        /// </summary>
+        private static void doAnswerFileDialog(Form inDialog, string inPath)
+        {
+            object l_FileDialog = inDialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inDialog);
+            ComboBox l_FileName = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(l_FileDialog);
+            l_FileName.Text = inPath;
+            Button l_OpenSave = (Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(l_FileDialog);
+            inDialog.BeginInvoke((Action)l_OpenSave.PerformClick);
+        }
+
+        /// <summary>
+        /// Presses a button of a dialog once the driver's tick has returned, so that a message box
+        /// the button raises is answered too.
+        /// </summary>
+        private static void doClick(Form inDialog, string inButton)
+        {
+            inDialog.BeginInvoke((Action)((Button)FormDriver.Find(inDialog, inButton)).PerformClick);
+        }
+
+        private static string doStates(UCSServiceControl.Form1 inForm)
+        {
+            return string.Join(" ", new[] { "labelLeadingStatus", "labelAgentStatus", "labelConditionStatus", "labelWatchStatus" }.Select(inName => FormDriver.Find(inForm, inName).Text));
+        }
+
+        /// <summary>
+        /// The start arguments of the running services, in the order they were started
+        /// (mono-service's command line ends with the program and its arguments).
+        /// </summary>
+        private string[] doStartArguments()
+        {
+            return s_Services.Select(inService => Process.GetProcessById(int.Parse(File.ReadAllText(Path.Combine(m_Folder, "run", inService[0] + ".lock")).Trim())))
+                .OrderBy(inProcess => inProcess.StartTime)
+                .Select(inProcess => ProcessInfo.GetProcessInfo(inProcess.Id).CommandLine)
+                .Select(inCommandLine => inCommandLine.Substring(inCommandLine.IndexOf("SRV.exe", StringComparison.Ordinal) + "SRV.exe".Length).Trim())
+                .ToArray();
+        }
+
+        /// <summary>
+        /// Processes this test process started of a program (by its exe name in the command line).
+        /// </summary>
+        private static int[] doChildren(string inExeName)
+        {
+            int l_Me = Process.GetCurrentProcess().Id;
+            List<int> l_Children = new List<int>();
+            foreach (Process l_Process in Process.GetProcesses())
+            {
+                try
+                {
+                    ProcessInfo l_Info = ProcessInfo.GetProcessInfo(l_Process.Id);
+                    if (l_Info.ParentPID == l_Me && l_Info.CommandLine.Contains(inExeName)) l_Children.Add(l_Process.Id);
+                }
+                catch (Exception)
+                {
+                    // The process ended meanwhile.
+                }
+            }
+            return l_Children.ToArray();
+        }
+    }
+}
