@@ -345,6 +345,8 @@ namespace UCSServiceControl
 					this.Close();
 					return;
 				}
+				// The wizard has closed the panel itself (1001: the agent kind changed).
+				if (this.IsDisposed) return;
 			}
 			//----------
 			INIWebProxy WebProxyObject = new INIWebProxy();

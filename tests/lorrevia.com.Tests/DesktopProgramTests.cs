@@ -192,6 +192,8 @@ namespace lorrevia.com.Tests
 
         private void doTick()
         {
+            // A dialog shown again (Mono's file dialogs keep one form per dialog object) is handled again.
+            m_Handled.RemoveWhere(inForm => !inForm.Visible);
             foreach (Form l_Form in Application.OpenForms.Cast<Form>().ToArray())
             {
                 if (!l_Form.Visible || m_Handled.Contains(l_Form)) continue;

@@ -136,7 +136,7 @@ namespace lorrevia.com.Tests
             {
                 l_Pages.Add(inDialog.Name);
                 if (inDialog.Name == "FormWizard00") FormDriver.Find(inDialog, "textDownloadFilePath").Text = l_DownloadFile;
-                if (inDialog.Name == "FormWizard10") ((CheckBox)FormDriver.Find(inDialog, "checkWatchPhysical")).Checked = true;
+                if (inDialog.Name == "FormWizard10") ((CheckBox)FormDriver.Find(inDialog, "checkWatchVirtual")).Checked = false;
                 doClick(inDialog, inDialog.Name == "FormWizard99" ? "buttonFinish" : "buttonNext");
             });
 
@@ -144,7 +144,7 @@ namespace lorrevia.com.Tests
             Assert.Equal(m_Resource.GetMessage(1001), l_Driver.Messages[0]);
             Assert.Equal("B002", new INIFile(m_INIFolder, INIAgentENV.c_FileName, false, false)["OwnerCD"].GetStringSingleValue(string.Empty));
             Assert.True(new INIAgentSRV().EnableWebAgent);
-            Assert.True(new INIFile(m_INIFolder, "UCSMemoryWatch.ini", false, false)["WatchPhysical"].GetBoolSingleValue(false));
+            Assert.False(new INIFile(m_INIFolder, "UCSMemoryWatch.ini", false, false)["WatchVirtual"].GetBoolSingleValue(true));
             Assert.True(File.Exists(Path.Combine(m_INIFolder, INIWatchSRV.c_FileName)));
             Assert.True(File.Exists(Path.Combine(m_INIFolder, INIConditionSRV.c_FileName)));
             Assert.True(Directory.Exists(Path.Combine(m_UCSRoot, "Pool", "B002")));
@@ -161,6 +161,7 @@ namespace lorrevia.com.Tests
             Directory.CreateDirectory(l_Mail);
             File.WriteAllText(Path.Combine(l_Mail, "UTC0.ucsmail"), string.Empty);
             INIAgentENV.IsUniversalOwner = true;
+            INIAgentENV.Save();
 
             // No: the wait monitor it offers (UCSWaitCount) is not in the tree.
             FormDriver l_Driver = doRunPanel(inForm => FormDriver.Call(inForm, "menuCheckWorkInProgress_Click", null, EventArgs.Empty), null, inText => DialogResult.No);
@@ -312,6 +313,7 @@ namespace lorrevia.com.Tests
                 NodeID = "NODEID-" + inOwnerCD,
                 WebServicePassword = "download-password",
                 UseIntelligence = inUseIntelligence,
+                CloudID = "CLOUDID-1",
                 CloudCD = "mercury",
             };
             string l_Path = Path.Combine(m_Folder, "UCSDownload-" + inOwnerCD + ".ini");
