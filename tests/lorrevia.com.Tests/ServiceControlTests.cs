@@ -284,6 +284,58 @@ namespace lorrevia.com.Tests
         }
 
         /// <summary>
+        /// -runmode install: the download file gives the agent, the wizard's files are written and
+        /// the services started.
+        /// </summary>
+        [Fact]
+        public void Install_SetsTheAgentUpFromADownloadFile_AndStartsTheServices()
+        {
+            string l_DownloadFile = doWriteDownloadFile("D004", false);
+            string l_States = null;
+            FormDriver l_Driver = FormDriver.Run(inDriver =>
+            {
+                using (UCSServiceControl.FormSmart l_Form = new UCSServiceControl.FormSmart(true))
+                {
+                    FormDriver.Show(l_Form);
+                    FormDriver.Find(l_Form, "textDownloadFilePath").Text = l_DownloadFile;
+                    ((Button)FormDriver.Find(l_Form, "buttonInstall")).PerformClick();
+                    l_States = doStates(l_Form);
+                }
+            });
+
+            Assert.Equal(new[] { m_Resource.GetMessage(6005), m_Resource.GetMessage(6001) }, l_Driver.Messages);
+            Assert.Equal("Running Running Running Running", l_States);
+            Assert.Equal("D004", new INIFile(m_INIFolder, INIAgentENV.c_FileName, false, false)["OwnerCD"].GetStringSingleValue(string.Empty));
+            Assert.True(new INIAgentSRV().EnableWebAgent);
+            Assert.True(Directory.Exists(Path.Combine(m_UCSRoot, "Pool", "D004")));
+        }
+
+        /// <summary>
+        /// -runmode smart: the four services' state, All Start and All Stop.
+        /// </summary>
+        [Fact]
+        public void Smart_StartsAndStopsTheServices()
+        {
+            doSetUpAgent("A001");
+            List<string> l_States = new List<string>();
+            FormDriver l_Driver = FormDriver.Run(inDriver =>
+            {
+                using (UCSServiceControl.FormSmart l_Form = new UCSServiceControl.FormSmart(false))
+                {
+                    FormDriver.Show(l_Form);
+                    l_States.Add(doStates(l_Form));
+                    ((Button)FormDriver.Find(l_Form, "buttonStartAll")).PerformClick();
+                    l_States.Add(doStates(l_Form));
+                    ((Button)FormDriver.Find(l_Form, "buttonStopAll")).PerformClick();
+                    l_States.Add(doStates(l_Form));
+                }
+            });
+
+            Assert.Empty(l_Driver.Messages);
+            Assert.Equal(new[] { "Stopped Stopped Stopped Stopped", "Running Running Running Running", "Stopped Stopped Stopped Stopped" }, l_States);
+        }
+
+        /// <summary>
         /// This node's agent settings: owner, node and password, and the web agent the agent
         /// service needs.
         /// </summary>
@@ -363,7 +415,7 @@ namespace lorrevia.com.Tests
             inDialog.BeginInvoke((Action)((Button)FormDriver.Find(inDialog, inButton)).PerformClick);
         }
 
-        private static string doStates(UCSServiceControl.Form1 inForm)
+        private static string doStates(Form inForm)
         {
             return string.Join(" ", new[] { "labelLeadingStatus", "labelAgentStatus", "labelConditionStatus", "labelWatchStatus" }.Select(inName => FormDriver.Find(inForm, inName).Text));
         }
