@@ -33,15 +33,15 @@ namespace UCSServiceControl
         }
 
         /// <summary>
-        /// Each row's Tag holds the filter object itself. Later handlers read filters back from Tag
-        /// rather than from INIEventLogFilter.INIEventLogFilters.
+        /// Each row's Tag holds a copy of the filter, so that edits made before Cancel do not stay
+        /// in INIEventLogFilter.INIEventLogFilters. Later handlers read filters back from Tag.
         /// </summary>
         private void Form9_Load(object sender, EventArgs e)
         {
             this.m_INIWatchSRV = new INIWatchSRV();
             foreach (INIEventLogFilter current in INIEventLogFilter.INIEventLogFilters)
             {
-                this.AddItem(current);
+                this.AddItem(new INIEventLogFilter(current.CSVString));
             }
             // Nothing is selected right after loading, so Edit and Remove start disabled until a
             // row is picked.

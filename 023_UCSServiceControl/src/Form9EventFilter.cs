@@ -95,8 +95,8 @@ namespace UCSServiceControl
         }
 
         /// <summary>
-        /// The log type selected in the combo is not copied here. Only the text fields and check
-        /// boxes are written to the filter.
+        /// Writes the chosen log (the combo lists INIWatchEventRaisings in order) and the fields to
+        /// the filter.
         /// </summary>
         private void buttonOK_Click(object sender, EventArgs e)
         {
@@ -107,6 +107,7 @@ namespace UCSServiceControl
                 // ones.
                 if (this.CheckData())
                 {
+                    this.m_INIEventLogFilter.LogName = INIWatchSRV_EventLog.INIWatchEventRaisings[this.comboLogType.SelectedIndex].LogName;
                     this.m_INIEventLogFilter.Source = this.textSource.Text;
                     this.m_INIEventLogFilter.MessageCDString = this.textMessageID.Text;
                     this.m_INIEventLogFilter.MessageRegularExpression = this.textMessage.Text;

@@ -43,6 +43,8 @@ namespace lorrevia.com.Bridge.Common
 		{
 			get
 			{
+				// Mono/Linux: OSVersion is the kernel's and Mono has no Eventing.Reader, so the old API
+				if ( Environment.OSVersion.Platform == PlatformID.Unix ) return APITypeCode.Type1;
 				// Windows Server 2008 or Windows Vista の場合 --> 6
 				if ( Environment.OSVersion.Version.Major < 6 ) return APITypeCode.Type1;
 				return APITypeCode.Type2;

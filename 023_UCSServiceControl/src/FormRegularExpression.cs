@@ -1,0 +1,107 @@
+using System;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using lorrevia.com.Bridge.Common;
+
+namespace UCSServiceControl
+{
+    /// <summary>
+    /// Tries a regular expression against a test text, as the process watch matches command lines
+    /// (CheckMethod.RegularExpression). The caller fills the three public controls before showing
+    /// it and reads the expression and the case option back after OK.
+    /// </summary>
+    public partial class FormRegularExpression : FormBase
+    {
+        public FormRegularExpression()
+        {
+            InitializeComponent();
+        }
+
+        private void buttonCheck_Click(object sender, EventArgs e)
+        {
+            SetCursorWait();
+            try
+            {
+                if (!CheckData()) return;
+                if (CheckMethod.RegularExpression(textTestData.Text, textRegularExpression.Text, checkIgnoreCase.Checked))
+                {
+                    InformationMessage(5710);
+                }
+                else
+                {
+                    WarningMessage(5720);
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionMessage(ex);
+            }
+            finally
+            {
+                SetCursorNormal();
+            }
+        }
+
+        private void buttonOK_Click(object sender, EventArgs e)
+        {
+            SetCursorWait();
+            try
+            {
+                if (!CheckData()) return;
+                DialogResult = DialogResult.OK;
+                Close();
+            }
+            catch (Exception ex)
+            {
+                ExceptionMessage(ex);
+            }
+            finally
+            {
+                SetCursorNormal();
+            }
+        }
+
+        /// <summary>
+        /// The expression must be given and must parse.
+        /// </summary>
+        private bool CheckData()
+        {
+            textRegularExpression.Text = textRegularExpression.Text.Trim();
+            if (textRegularExpression.Text.Length == 0)
+            {
+                ErrorMessage(5701);
+                textRegularExpression.Focus();
+                return false;
+            }
+            try
+            {
+                new Regex(textRegularExpression.Text);
+            }
+            catch (ArgumentException ex)
+            {
+                ErrorMessage(5702, ex.Message);
+                textRegularExpression.Focus();
+                return false;
+            }
+            return true;
+        }
+
+        private void buttonCancel_Click(object sender, EventArgs e)
+        {
+            SetCursorWait();
+            try
+            {
+                DialogResult = DialogResult.Cancel;
+                Close();
+            }
+            catch (Exception ex)
+            {
+                ExceptionMessage(ex);
+            }
+            finally
+            {
+                SetCursorNormal();
+            }
+        }
+    }
+}
