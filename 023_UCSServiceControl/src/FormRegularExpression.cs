@@ -73,17 +73,30 @@ namespace UCSServiceControl
                 textRegularExpression.Focus();
                 return false;
             }
-            try
+            string localError = GetRegularExpressionError(textRegularExpression.Text);
+            if (localError != null)
             {
-                new Regex(textRegularExpression.Text);
-            }
-            catch (ArgumentException ex)
-            {
-                ErrorMessage(5702, ex.Message);
+                ErrorMessage(5702, localError);
                 textRegularExpression.Focus();
                 return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// Why the expression does not parse, or null when it does.
+        /// </summary>
+        public static string GetRegularExpressionError(string inRegularExpression)
+        {
+            try
+            {
+                new Regex(inRegularExpression);
+                return null;
+            }
+            catch (ArgumentException ex)
+            {
+                return ex.Message;
+            }
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)

@@ -109,38 +109,60 @@ namespace lorrevia.com.UCS.Watch
             return localCode;
         }
 
+        /// <summary>
+        /// 保存 (UCSServiceControl's text log dialog edits the keys read above)
+        /// </summary>
+        public void Save()
+        {
+            INIFile["Enable"].SetBoolSingleValue(IsEnable);
+            INIFile["FolderPath"].SetStringSingleValue(FolderPath);
+            INIFile["FileDescription"].SetStringSingleValue(FileDescription);
+            INIFile["FileNameCheckType"].SetStringSingleValue(FileNameCheckType.ToString());
+            INIFile["FileNamePattern"].SetStringSingleValue(FileNamePattern);
+            INIFile["FileNameByWindowsMask"].SetStringSingleValue(FileNameByWindowsMask);
+            INIFile["TextEncodeType"].SetStringSingleValue(TextEncodeType.ToString());
+            INIFile["LineDelimiterType"].SetStringSingleValue(LineDelimiterType.ToString());
+            INIFile["LogRotation"].SetStringSingleValue(LogRotation.ToString());
+            INIFile["LogRotation3_FileName"].SetStringSingleValue(LogRotation3_FileName);
+            INIFile["WatchTargetFolder"].SetBoolSingleValue(IsWatchTargetFolder);
+            INIFile["WatchSubFolder"].SetBoolSingleValue(IsWatchSubFolder);
+            INIFile["WatchRecursiveSubFolder"].SetBoolSingleValue(IsWatchRecursiveSubFolder);
+            INIFile["SubFolderNamePattern"].SetStringSingleValue(SubFolderNamePattern);
+            INIFile.Save(UCSEnvironments.SystemCD);
+        }
+
         /// <summary> 設定ファイル </summary>
         public INIFile INIFile { get; private set; }
         /// <summary> 監視するか？ </summary>
-        public bool IsEnable { get; private set; }
+        public bool IsEnable { get; set; }
         /// <summary> フォルダパス (設定のまま) </summary>
-        public string FolderPath { get; private set; }
+        public string FolderPath { get; set; }
         /// <summary> 監視フォルダパス (環境変数展開後) </summary>
         public string WatchFolderPath { get; private set; }
         /// <summary> ファイル説明文 </summary>
-        public string FileDescription { get; private set; }
+        public string FileDescription { get; set; }
         /// <summary> ファイル名判定方法 </summary>
-        public FileNameCheckTypeCode FileNameCheckType { get; private set; }
+        public FileNameCheckTypeCode FileNameCheckType { get; set; }
         /// <summary> ファイル名パターン(正規表現) </summary>
-        public string FileNamePattern { get; private set; }
+        public string FileNamePattern { get; set; }
         /// <summary> ファイル名パターン(Windowsマスク) </summary>
-        public string FileNameByWindowsMask { get; private set; }
+        public string FileNameByWindowsMask { get; set; }
         /// <summary> テキストエンコードタイプ </summary>
-        public TextEncodeTypeCode TextEncodeType { get; private set; }
+        public TextEncodeTypeCode TextEncodeType { get; set; }
         /// <summary> 改行タイプ </summary>
-        public LineDelimiterTypeCode LineDelimiterType { get; private set; }
+        public LineDelimiterTypeCode LineDelimiterType { get; set; }
         /// <summary> ログローテーション </summary>
-        public LogRotationCode LogRotation { get; private set; }
+        public LogRotationCode LogRotation { get; set; }
         /// <summary> ローテーション3の監視ファイル名 </summary>
-        public string LogRotation3_FileName { get; private set; }
+        public string LogRotation3_FileName { get; set; }
         /// <summary> 監視フォルダ直下のファイルを監視するか？ </summary>
-        public bool IsWatchTargetFolder { get; private set; }
+        public bool IsWatchTargetFolder { get; set; }
         /// <summary> 直下のサブフォルダを監視するか？ </summary>
-        public bool IsWatchSubFolder { get; private set; }
+        public bool IsWatchSubFolder { get; set; }
         /// <summary> サブフォルダを再帰的に監視するか？ </summary>
-        public bool IsWatchRecursiveSubFolder { get; private set; }
+        public bool IsWatchRecursiveSubFolder { get; set; }
         /// <summary> サブフォルダ名の正規表現 (空は全て) </summary>
-        public string SubFolderNamePattern { get; private set; }
+        public string SubFolderNamePattern { get; set; }
         /// <summary> 同一ファイル確認に使うファイル先頭のバイト数 </summary>
         public int FileHashLength { get; private set; }
         /// <summary> サイズ同じで更新された場合に全量読む (1G) か読まない (1H) か </summary>
