@@ -137,7 +137,6 @@ namespace UCSServiceControl
             this.buttonCancel.UseVisualStyleBackColor = true;
             this.buttonCancel.Name = "buttonCancel";
             this.buttonCancel.TabIndex = 7;
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             //
             // Form5
             //

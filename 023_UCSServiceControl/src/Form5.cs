@@ -168,23 +168,5 @@ namespace UCSServiceControl
                 SetCursorNormal();
             }
         }
-
-        private void buttonCancel_Click(object sender, EventArgs e)
-        {
-            SetCursorWait();
-            try
-            {
-                DialogResult = DialogResult.Cancel;
-                Close();
-            }
-            catch (Exception ex)
-            {
-                ExceptionMessage(ex);
-            }
-            finally
-            {
-                SetCursorNormal();
-            }
-        }
     }
 }

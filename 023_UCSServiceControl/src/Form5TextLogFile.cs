@@ -194,23 +194,5 @@ namespace UCSServiceControl
             inControl.Focus();
             return false;
         }
-
-        private void buttonCancel_Click(object sender, EventArgs e)
-        {
-            SetCursorWait();
-            try
-            {
-                DialogResult = DialogResult.Cancel;
-                Close();
-            }
-            catch (Exception ex)
-            {
-                ExceptionMessage(ex);
-            }
-            finally
-            {
-                SetCursorNormal();
-            }
-        }
     }
 }

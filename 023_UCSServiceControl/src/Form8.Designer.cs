@@ -138,7 +138,6 @@ namespace UCSServiceControl
             this.buttonCancel.UseVisualStyleBackColor = true;
             this.buttonCancel.Name = "buttonCancel";
             this.buttonCancel.TabIndex = 7;
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             //
             // Form8
             //

@@ -89,23 +89,5 @@ namespace UCSServiceControl
             }
             return true;
         }
-
-        private void buttonCancel_Click(object sender, EventArgs e)
-        {
-            SetCursorWait();
-            try
-            {
-                DialogResult = DialogResult.Cancel;
-                Close();
-            }
-            catch (Exception ex)
-            {
-                ExceptionMessage(ex);
-            }
-            finally
-            {
-                SetCursorNormal();
-            }
-        }
     }
 }

@@ -108,7 +108,6 @@ namespace UCSServiceControl
             this.buttonCancel.UseVisualStyleBackColor = true;
             this.buttonCancel.Name = "buttonCancel";
             this.buttonCancel.TabIndex = 5;
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             //
             // FormEventLog
             //

@@ -151,7 +151,6 @@ namespace UCSServiceControl
             this.buttonCancel.UseVisualStyleBackColor = true;
             this.buttonCancel.Name = "buttonCancel";
             this.buttonCancel.TabIndex = 10;
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             //
             // FormEventLogReleasedEventList
             //

@@ -98,23 +98,5 @@ namespace UCSServiceControl
                 return ex.Message;
             }
         }
-
-        private void buttonCancel_Click(object sender, EventArgs e)
-        {
-            SetCursorWait();
-            try
-            {
-                DialogResult = DialogResult.Cancel;
-                Close();
-            }
-            catch (Exception ex)
-            {
-                ExceptionMessage(ex);
-            }
-            finally
-            {
-                SetCursorNormal();
-            }
-        }
     }
 }

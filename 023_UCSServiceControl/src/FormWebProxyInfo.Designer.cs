@@ -244,7 +244,6 @@ namespace UCSServiceControl
             this.buttonCancel.UseVisualStyleBackColor = true;
             this.buttonCancel.Name = "buttonCancel";
             this.buttonCancel.TabIndex = 19;
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             //
             // FormWebProxyInfo
             //
