@@ -138,7 +138,7 @@ namespace UCSServiceControl
                 // A watch that is on must watch some log.
                 if (checkEnableEventLogWatch.Checked && localList.Count == 0)
                 {
-                    ErrorMessage(3301);
+                    ErrorMessage(4001);
                     listView1.Focus();
                     return;
                 }

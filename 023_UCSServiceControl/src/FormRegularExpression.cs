@@ -25,11 +25,11 @@ namespace UCSServiceControl
                 if (!CheckData()) return;
                 if (CheckMethod.RegularExpression(textTestData.Text, textRegularExpression.Text, checkIgnoreCase.Checked))
                 {
-                    InformationMessage(5710);
+                    InformationMessage(4303);
                 }
                 else
                 {
-                    WarningMessage(5720);
+                    WarningMessage(4304);
                 }
             }
             catch (Exception ex)
@@ -69,14 +69,14 @@ namespace UCSServiceControl
             textRegularExpression.Text = textRegularExpression.Text.Trim();
             if (textRegularExpression.Text.Length == 0)
             {
-                ErrorMessage(5701);
+                ErrorMessage(4301);
                 textRegularExpression.Focus();
                 return false;
             }
             string localError = GetRegularExpressionError(textRegularExpression.Text);
             if (localError != null)
             {
-                ErrorMessage(5702, localError);
+                ErrorMessage(4302, localError);
                 textRegularExpression.Focus();
                 return false;
             }

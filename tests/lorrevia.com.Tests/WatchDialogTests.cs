@@ -193,7 +193,7 @@ namespace lorrevia.com.Tests
                 INIWatchSRV_EventLog.Save();
             });
 
-            Assert.Equal(new[] { M(3301), M(4201), M(4202), M(4203, "mysource", "1000"), M(1903), M(1904) }, l_Driver.Messages);
+            Assert.Equal(new[] { M(4001), M(4201), M(4202), M(4203, "mysource", "1000"), M(1903), M(1904) }, l_Driver.Messages);
             INIFile l_EventLog = ReadINI(INIWatchSRV_EventLog.c_FileName);
             INIWatchEventRaising[] l_Raisings = l_EventLog["WatchEventRaisings"].Params.Select(inLine => new INIWatchEventRaising(inLine)).ToArray();
             Assert.Equal(new[] { "Application", "System" }, l_Raisings.Select(inRaising => inRaising.LogName).OrderBy(inName => inName).ToArray());
@@ -358,7 +358,8 @@ namespace lorrevia.com.Tests
                             else if (inDialog is Form8ProcessName_CommandLine)
                             {
                                 ListView l_Lines = (ListView)FormDriver.Find(inDialog, "listView1");
-                                l_Lines.Items.Cast<ListViewItem>().Single(inItem => inItem.Text.EndsWith("sleep 4711")).Selected = true;
+                                Assert.Single(l_Lines.Items.Cast<ListViewItem>(), inItem => inItem.Text.EndsWith("sleep 4711"));
+                                foreach (ListViewItem l_Line in l_Lines.Items) l_Line.Selected = l_Line.Text.EndsWith("sleep 4711");
                                 FormDriver.Call(inDialog, "menuContextCheck_Click", null, EventArgs.Empty);
                                 Click(inDialog, "buttonExit");
                             }
@@ -389,7 +390,7 @@ namespace lorrevia.com.Tests
                         }
                     });
 
-                    Assert.Equal(new[] { M(1706), M(1705), M(1708), M(5701), M(5702, FormRegularExpression.GetRegularExpressionError("sleep (")), M(5710), M(1702), M(1602) }, l_Driver.Messages);
+                    Assert.Equal(new[] { M(1706), M(1705), M(1708), M(4301), M(4302, FormRegularExpression.GetRegularExpressionError("sleep (")), M(4303), M(1702), M(1602) }, l_Driver.Messages);
                     INIFile l_Saved = ReadINI(INIProcessWatch.c_FileName);
                     INIProcessName[] l_Names = l_Saved["ProcessNames"].Params.Select(inLine => new INIProcessName(inLine)).ToArray();
                     Assert.Equal(new object[] { "Sleeper", "sleep", true, "sleep 47[0-9]+$" }, new object[] { l_Names[0].DisplayProcessName, l_Names[0].ProcessName, l_Names[0].UseCommandLineRegularExpression, l_Names[0].CommandLineRegularExpression });
