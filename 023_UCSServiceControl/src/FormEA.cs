@@ -134,19 +134,19 @@ namespace UCSServiceControl
 
             FileControl.SizeUnit dbMaximumUnit = FileControl.GetFileUnit(inSize);
 
-            if (dbMaximumUnit == FileControl.SizeUnit.BUnit) {
+            if (dbMaximumUnit == FileControl.SizeUnit.B) {
                 inComboBox.SelectedIndex = 0;
             }
-            else if (dbMaximumUnit == FileControl.SizeUnit.KBUnit) {
+            else if (dbMaximumUnit == FileControl.SizeUnit.KB) {
                 inComboBox.SelectedIndex = 1;
             }
-            else if (dbMaximumUnit == FileControl.SizeUnit.MBUnit) {
+            else if (dbMaximumUnit == FileControl.SizeUnit.MB) {
                 inComboBox.SelectedIndex = 2;
             }
-            else if (dbMaximumUnit == FileControl.SizeUnit.GBUnit) {
+            else if (dbMaximumUnit == FileControl.SizeUnit.GB) {
                 inComboBox.SelectedIndex = 3;
             }
-            else if (dbMaximumUnit == FileControl.SizeUnit.TBUnit) {
+            else if (dbMaximumUnit == FileControl.SizeUnit.TB) {
                 inComboBox.SelectedIndex = 4;
             }
             else {
@@ -614,22 +614,22 @@ namespace UCSServiceControl
         {
             FileControl.SizeUnit selectedUnit;
             if (comboDBMaximumUnit.SelectedIndex == 0) {
-                selectedUnit = FileControl.SizeUnit.BUnit;
+                selectedUnit = FileControl.SizeUnit.B;
             }
             else if (comboDBMaximumUnit.SelectedIndex == 1) {
-                selectedUnit = FileControl.SizeUnit.KBUnit;
+                selectedUnit = FileControl.SizeUnit.KB;
             }
             else if (comboDBMaximumUnit.SelectedIndex == 2) {
-                selectedUnit = FileControl.SizeUnit.MBUnit;
+                selectedUnit = FileControl.SizeUnit.MB;
             }
             else if (comboDBMaximumUnit.SelectedIndex == 3) {
-                selectedUnit = FileControl.SizeUnit.GBUnit;
+                selectedUnit = FileControl.SizeUnit.GB;
             }
             else if (comboDBMaximumUnit.SelectedIndex == 4) {
-                selectedUnit = FileControl.SizeUnit.TBUnit;
+                selectedUnit = FileControl.SizeUnit.TB;
             }
             else {
-                selectedUnit = FileControl.SizeUnit.PBUnit;
+                selectedUnit = FileControl.SizeUnit.PB;
             }
             return (FileControl.GetFileSize_Overflow(Double.Parse(inTextBox.Text), selectedUnit, out outMaximumSize));
         }
@@ -769,8 +769,7 @@ namespace UCSServiceControl
             try
             {
                 List<DBSettingObject> listDBSetting = new List<DBSettingObject>();
-                // dbStatus and azureMaximumSizeUnit are passed by ref and not reset per database.
-                // A row may keep the previous database's values if the call leaves them unchanged.
+                // GetAzureMaximumSize sets dbStatus and azureMaximumSizeUnit anew for each database.
                 String dbStatus = String.Empty;
                 Int64 azureCurrentSize         = 0;
                 Int64 azureMaximumSizeBytes    = 0;
@@ -798,7 +797,7 @@ namespace UCSServiceControl
                         {
                             sqlConnection.Open();
                             SQLCommon.GetDBSpace(sqlConnection, m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds, out azureCurrentSize, out azureMaximumSizeBytes, out azureMaximumSizeBytesOrUnit, out rows, out logUsedBytes);
-                            SQLCommon.GetAzureMaximumSize(sqlConnection, m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds, dbName, ref dbStatus, ref azureMaximumSizeUnit);
+                            SQLCommon.GetAzureMaximumSize(sqlConnection, m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds, dbName, out dbStatus, out azureMaximumSizeUnit);
                             Int64 settingMaximumSize = 0;
                             if (checkDBAutoSizing.Checked)
                             {
@@ -818,7 +817,7 @@ namespace UCSServiceControl
                     {
                         sqlConnection.Open();
                         SQLCommon.GetDBSpace(sqlConnection, m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds, out azureCurrentSize, out azureMaximumSizeBytes, out azureMaximumSizeBytesOrUnit, out rows, out logUsedBytes);
-                        SQLCommon.GetAzureMaximumSize(sqlConnection, m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds, textDBName.Text, ref dbStatus, ref azureMaximumSizeUnit);
+                        SQLCommon.GetAzureMaximumSize(sqlConnection, m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds, textDBName.Text, out dbStatus, out azureMaximumSizeUnit);
                         Int64 settingMaximumSize = 0;
                         if (checkDBAutoSizing.Checked)
                         {

@@ -29,8 +29,9 @@ namespace lorrevia.com.UCS.Customize
                             foreach (PerformanceCounterCategory vPerformanceCounterCategory in PerformanceCounterCategory.GetCategories())
                             {
                                 // Categories whose type is Unknown are left out of the cached
-                                // list.
-                                if (vPerformanceCounterCategory.CategoryType != PerformanceCounterCategoryType.Unknown)
+                                // list. Mono/Linux: Mono reports every category as Unknown, so there
+                                // the type leaves none out.
+                                if (vPerformanceCounterCategory.CategoryType != PerformanceCounterCategoryType.Unknown || Environment.OSVersion.Platform == PlatformID.Unix)
                                 {
                                     vCustomCategories.Add(new CustomCategory(vPerformanceCounterCategory));
                                 }
