@@ -28,6 +28,7 @@ namespace UCSServiceControl
             this.checkAverage.Name = "checkAverage";
             this.checkAverage.TabIndex = 2;
             this.checkAverage.Text = "Watch the average of all CPUs";
+            this.checkAverage.UseMnemonic = false;
             this.checkAverage.UseVisualStyleBackColor = true;
             this.checkAverage.CheckedChanged += new System.EventHandler(this.radio_CheckedChanged);
             // 
