@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Windows.Forms;
 using lorrevia.com.Bridge.Common;
+using lorrevia.com.UCS.Watch;
 
 namespace UCSServiceControl
 {
@@ -90,17 +90,15 @@ namespace UCSServiceControl
         }
 
         /// <summary>
-        /// The instance names of a performance counter category on this machine, without the average
-        /// instance; none when the category does not exist here.
+        /// The instances of a performance counter category the watch task finds on this machine in
+        /// automatic mode (InstanceMonitor: the average instance left out; /proc on Linux).
         /// </summary>
         protected static string[] GetInstanceNames(string inCategoryName, string inAverageInstanceName)
         {
             List<string> localNames = new List<string>();
-            if (!PerformanceCounterCategory.Exists(inCategoryName)) return localNames.ToArray();
-
-            foreach (string localName in new PerformanceCounterCategory(inCategoryName).GetInstanceNames())
+            foreach (InstanceMonitor localInstanceMonitor in InstanceMonitor.GetInstanceMonitors(String.Empty, inCategoryName, new string[0], inAverageInstanceName))
             {
-                if (localName != inAverageInstanceName) localNames.Add(localName);
+                if (localInstanceMonitor.InstanceName.Length != 0) localNames.Add(localInstanceMonitor.InstanceName);
             }
             localNames.Sort();
             return localNames.ToArray();

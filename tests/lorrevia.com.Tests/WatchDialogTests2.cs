@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -73,8 +74,8 @@ namespace lorrevia.com.Tests
         }
 
         /// <summary>
-        /// Mono has no PhysicalDisk category: the list holds the disks the file names (as a Windows
-        /// machine writes them), and unchecking one drops it.
+        /// The list holds this machine's disks (/proc on Linux) and the disks the file names (here
+        /// as a Windows machine writes them); unchecking one drops it.
         /// </summary>
         [Fact]
         public void DiskBusy_ShowsTheSavedDisks_SavesTheCheckedOnes_CancelSavesNothing()
@@ -89,11 +90,12 @@ namespace lorrevia.com.Tests
                 {
                     FormDriver.Show(l_Form);
                     CheckedListBox l_List = (CheckedListBox)FormDriver.Find(l_Form, "listInstances");
+                    Assert.Equal(ProcCounter.GetInstanceNames("PhysicalDisk").Where(inName => inName != "_Total").Concat(new[] { "0 C:", "1 D:" }), l_List.Items.Cast<string>());
                     Assert.Equal(new[] { "0 C:", "1 D:" }, l_List.CheckedItems.Cast<string>());
                     Assert.False(l_List.Enabled);
                     ((RadioButton)FormDriver.Find(l_Form, "radioSelect")).Checked = true;
                     Assert.True(l_List.Enabled);
-                    l_List.SetItemChecked(1, false);
+                    l_List.SetItemChecked(l_List.Items.IndexOf("1 D:"), false);
                     FormDriver.Find(l_Form, "textWriteMonitorShortIntervalOutputNumber").Text = "0";
                     doClick(l_Form, "buttonOK");
                     Assert.Equal(DialogResult.OK, l_Form.DialogResult);
@@ -204,48 +206,56 @@ namespace lorrevia.com.Tests
         }
 
         /// <summary>
-        /// No SQL Server here: the new connection is checked field by field, its password must be
-        /// typed twice, and Connect reports that the server cannot be reached (4533). Cancel on both
-        /// dialogs leaves UCSSQLServerWatch.ini as it was.
+        /// Refusals before any server is asked: a new connection is checked field by field, its
+        /// password must be typed twice, and a database already in the list is refused (4516).
+        /// Removing the saved connection and cancelling leaves UCSSQLServerWatch.ini as it was.
         /// </summary>
         [Fact]
-        public void SQLServer_ChecksANewConnection_ReentersThePassword_ReportsAnUnreachableServer_CancelSavesNothing()
+        public void SQLServer_RefusesBadFieldsAndARepeatedDatabase_CancelKeepsTheSavedConnection()
         {
             INIAgentENV.NodeID = "NODEID-DIALOGS";
             INIAgentENV.WebServicePassword = "dialogs-password";
-            // Mono's SqlClient tries a refused connection until the timeout.
-            INISQLServerWatch.DefaultConnectionTimeoutSeconds = 2;
+            INISQLConnection l_Saved = new INISQLConnection(SQLHostTypeCode.None);
+            l_Saved.NodeID = INIAgentENV.NodeID;
+            l_Saved.FQDN = "sqlhost";
+            l_Saved.DBName = "Sales";
+            l_Saved.UserCD = "watcher";
+            l_Saved.Password = "secret";
+            l_Saved.ConnectionString = INISQLServerWatch.ConnectionString_SQLAuth;
             INISQLServerWatch.INISQLConnectionList.Clear();
+            INISQLServerWatch.INISQLConnectionList.Add(l_Saved);
             INISQLServerWatch.UpdateDBInformations();
             INISQLServerWatch.Save();
             byte[] l_Before = File.ReadAllBytes(doINIPath(INISQLServerWatch.c_FileName));
-            int l_Port = TestEnvironment.GetFreePort();
-            List<string> l_Dialogs = new List<string>();
+            int l_Reentries = 0;
 
             FormDriver l_Driver = doDrive(inDriver =>
             {
                 doPost(inDriver, inDialog =>
                 {
-                    l_Dialogs.Add(inDialog.Name);
                     if (inDialog is FormES)
                     {
                         FormDriver.Find(inDialog, "textFQDN").Text = "";
                         doClick(inDialog, "buttonConnect");
-                        FormDriver.Find(inDialog, "textFQDN").Text = "127.0.0.1";
-                        FormDriver.Find(inDialog, "textPort").Text = l_Port.ToString();
+                        FormDriver.Find(inDialog, "textFQDN").Text = "SQLHost";
                         ((CheckBox)FormDriver.Find(inDialog, "checkAllDatabases")).Checked = false;
                         FormDriver.Find(inDialog, "textDBName").Text = "master";
                         doClick(inDialog, "buttonConnect");
-                        FormDriver.Find(inDialog, "textDBName").Text = "Sales";
+                        FormDriver.Find(inDialog, "textDBName").Text = "sales";
                         FormDriver.Find(inDialog, "textUserCD").Text = "watcher";
                         FormDriver.Find(inDialog, "textPassword").Text = "secret";
                         doClick(inDialog, "buttonConnect");
+                        doClick(inDialog, "buttonOK");
+                        doClick(inDialog, "buttonCancel");
+                    }
+                    else if (inDialog is FormReenterPassword && ++l_Reentries == 1)
+                    {
+                        FormDriver.Find(inDialog, "textPassword").Text = "secreT";
+                        doClick(inDialog, "buttonOK");
                         doClick(inDialog, "buttonCancel");
                     }
                     else if (inDialog is FormReenterPassword)
                     {
-                        FormDriver.Find(inDialog, "textPassword").Text = "secreT";
-                        doClick(inDialog, "buttonOK");
                         FormDriver.Find(inDialog, "textPassword").Text = "secret";
                         doClick(inDialog, "buttonOK");
                     }
@@ -253,19 +263,111 @@ namespace lorrevia.com.Tests
                 using (FormE l_Form = new FormE(SQLHostTypeCode.None))
                 {
                     FormDriver.Show(l_Form);
+                    Assert.Equal(new[] { "sqlhost", "1433", "Sales", "watcher" }, l_Form.listView1.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(inSubItem => inSubItem.Text));
                     doClick(l_Form, "buttonEdit");
                     doClick(l_Form, "buttonAdd");
+                    Assert.Equal(1, l_Form.listView1.Items.Count);
+                    l_Form.listView1.Items[0].Selected = true;
+                    doClick(l_Form, "buttonRemove");
                     Assert.Empty(l_Form.listView1.Items);
                     doClick(l_Form, "buttonCancel");
                     Assert.Equal(DialogResult.Cancel, l_Form.DialogResult);
                 }
             });
 
-            Assert.Equal(new[] { "FormES", "FormReenterPassword" }, l_Dialogs);
-            Assert.Equal(new[] { doMessage(4541), doMessage(4501), doMessage(4532), doMessage(4526) }, l_Driver.Messages.Take(4));
-            Assert.StartsWith(doMessage(4533, "").TrimEnd(), l_Driver.Messages[4]);
-            Assert.Equal(5, l_Driver.Messages.Count);
+            Assert.Equal(2, l_Reentries);
+            Assert.Equal(new[] { doMessage(4541), doMessage(4501), doMessage(4532), doMessage(4526), doMessage(4516) }, l_Driver.Messages);
             Assert.Equal(l_Before, File.ReadAllBytes(doINIPath(INISQLServerWatch.c_FileName)));
+            Assert.Same(l_Saved, INISQLServerWatch.INISQLConnectionList.Single());
+        }
+
+        /// <summary>
+        /// Two connections to databases of the SQL Server stand-in: a wrong password is refused by the
+        /// server (4533), Connect then succeeds (4521), the preview shows each database's sizes, and OK
+        /// saves both encrypted with the agent's web service password.
+        /// </summary>
+        [Fact]
+        public void SQLServer_AddsTwoConnectionsOnTheStandIn_PreviewsTheirSizes_SavesThemEncrypted()
+        {
+            using (SqlServerStandIn l_Server = new SqlServerStandIn())
+            {
+                // The local SQL authentication string has no %Port% (Data Source=%FQDN%): the port
+                // goes with the server name.
+                string l_FQDN = "127.0.0.1," + l_Server.Port;
+                using (SqlConnection l_Connection = new SqlConnection("Data Source=" + l_FQDN + ";Database=master;User ID=" + SqlServerStandIn.MasterLogin + ";Password=" + SqlServerStandIn.MasterPassword))
+                {
+                    l_Connection.Open();
+                    foreach (string l_Batch in new[] { "CREATE DATABASE Sales", "CREATE DATABASE Stock", "USE Sales", "CREATE TABLE Orders (ID int, Note varchar(100))", "INSERT INTO Orders VALUES (1, 'first')" })
+                    {
+                        using (SqlCommand l_Command = new SqlCommand(l_Batch, l_Connection)) l_Command.ExecuteNonQuery();
+                    }
+                }
+                INIAgentENV.NodeID = "NODEID-DIALOGS";
+                INIAgentENV.WebServicePassword = "dialogs-password";
+                INISQLServerWatch.INISQLConnectionList.Clear();
+                INISQLServerWatch.UpdateDBInformations();
+                INISQLServerWatch.Save();
+                string l_Password = null;
+                List<string> l_Previews = new List<string>();
+
+                FormDriver l_Driver = doDrive(inDriver =>
+                {
+                    doPost(inDriver, inDialog =>
+                    {
+                        if (inDialog is FormES)
+                        {
+                            FormDriver.Find(inDialog, "textFQDN").Text = l_FQDN;
+                            ((CheckBox)FormDriver.Find(inDialog, "checkAllDatabases")).Checked = false;
+                            FormDriver.Find(inDialog, "textUserCD").Text = SqlServerStandIn.MasterLogin;
+                            if (l_Previews.Count == 0)
+                            {
+                                FormDriver.Find(inDialog, "textDBName").Text = "sales";
+                                FormDriver.Find(inDialog, "textPassword").Text = l_Password = "wrong";
+                                doClick(inDialog, "buttonConnect");
+                                FormDriver.Find(inDialog, "textPassword").Text = l_Password = SqlServerStandIn.MasterPassword;
+                                doClick(inDialog, "buttonConnect");
+                            }
+                            else
+                            {
+                                FormDriver.Find(inDialog, "textDBName").Text = "Stock";
+                                FormDriver.Find(inDialog, "textPassword").Text = l_Password = SqlServerStandIn.MasterPassword;
+                            }
+                            doClick(inDialog, "buttonOK");
+                        }
+                        else if (inDialog is FormReenterPassword)
+                        {
+                            FormDriver.Find(inDialog, "textPassword").Text = l_Password;
+                            doClick(inDialog, "buttonOK");
+                        }
+                        else if (inDialog is FormEZ)
+                        {
+                            ListViewItem l_Item = ((ListView)FormDriver.Find(inDialog, "listView1")).Items.Cast<ListViewItem>().Single();
+                            l_Previews.Add(l_Item.Text + " " + l_Item.SubItems[2].Text);
+                            doClick(inDialog, "buttonOK");
+                        }
+                    });
+                    using (FormE l_Form = new FormE(SQLHostTypeCode.None))
+                    {
+                        FormDriver.Show(l_Form);
+                        doClick(l_Form, "buttonAdd");
+                        doClick(l_Form, "buttonAdd");
+                        Assert.Equal(new[] { "Sales", "Stock" }, l_Form.listView1.Items.Cast<ListViewItem>().Select(inItem => inItem.SubItems[2].Text));
+                        doClick(l_Form, "buttonOK");
+                        Assert.Equal(DialogResult.OK, l_Form.DialogResult);
+                    }
+                });
+
+                Assert.StartsWith(doMessage(4533, "").TrimEnd(), l_Driver.Messages[0]);
+                Assert.Equal(new[] { doMessage(4521), doMessage(4515), doMessage(4515) }, l_Driver.Messages.Skip(1));
+                Assert.Equal(2, l_Previews.Count);
+                Assert.StartsWith("Sales ", l_Previews[0]);
+                Assert.NotEqual("Sales " + FileControl.EditFileSize(0), l_Previews[0]);
+                string[] l_Saved = doReadINI(INISQLServerWatch.c_FileName)["DBInformations"].Params;
+                Assert.DoesNotContain(SqlServerStandIn.MasterPassword, File.ReadAllText(doINIPath(INISQLServerWatch.c_FileName)));
+                CryptoP2 l_Crypto = new CryptoP2(INIAgentENV.WebServicePassword);
+                Assert.Equal(new[] { "NODEID-DIALOGS " + l_FQDN + " Sales sa " + SqlServerStandIn.MasterPassword, "NODEID-DIALOGS " + l_FQDN + " Stock sa " + SqlServerStandIn.MasterPassword },
+                    l_Saved.Select(inText => new INISQLConnection(l_Crypto.Decode(inText))).Select(inConnection => inConnection.NodeID + " " + inConnection.FQDN + " " + inConnection.DBName + " " + inConnection.UserCD + " " + inConnection.Password));
+            }
         }
 
         /// <summary>
