@@ -173,23 +173,14 @@ namespace lorrevia.com.Tests
                     ComboBox l_Category = (ComboBox)FormDriver.Find(l_Form, "comboCategory");
                     l_Category.SelectedItem = l_Category.Items.Cast<CustomCategory>().Single(inCategory => inCategory.CategoryName == "Processor");
                     ListBox l_Instance = (ListBox)FormDriver.Find(l_Form, "listInstance");
-                    l_Instance.SelectedItem = l_Instance.Items.Cast<CustomInstance>().Single(inInstance => inInstance.InstanceName == "_Total");
                     ListBox l_Counter = (ListBox)FormDriver.Find(l_Form, "listCounter");
-                    foreach (string l_Name in new[] { "% Processor Time", "% User Time" })
+                    foreach (string l_InstanceName in new[] { "_Total", "_Total", "0", "1" })
                     {
-                        l_Counter.SelectedItems.Add(l_Counter.Items.Cast<CustomCounter>().Single(inCounter => inCounter.CounterName == l_Name));
+                        l_Instance.SelectedItem = l_Instance.Items.Cast<CustomInstance>().Single(inInstance => inInstance.InstanceName == l_InstanceName);
+                        l_Counter.SelectedItem = l_Counter.Items.Cast<CustomCounter>().Single(inCounter => inCounter.CounterName == "% Processor Time");
+                        doClick(l_Form, "buttonAdd");
                     }
-                    doClick(l_Form, "buttonAdd");
                     Assert.Equal(2, l_ListView.Items.Count);
-                    doClick(l_Form, "buttonAdd");
-
-                    l_ListView.Items.RemoveAt(1);
-                    l_Counter.SelectedItems.Clear();
-                    l_Counter.SelectedItems.Add(l_Counter.Items.Cast<CustomCounter>().Single(inCounter => inCounter.CounterName == "% Privileged Time"));
-                    doClick(l_Form, "buttonAdd");
-                    l_Counter.SelectedItems.Clear();
-                    l_Counter.SelectedItems.Add(l_Counter.Items.Cast<CustomCounter>().Single(inCounter => inCounter.CounterName == "% Interrupt Time"));
-                    doClick(l_Form, "buttonAdd");
                     l_ListView.Items[1].Checked = false;
                     FormDriver.Find(l_Form, "textWriteMonitorIntervalSeconds").Text = "450";
                     doClick(l_Form, "buttonOK");
@@ -199,7 +190,7 @@ namespace lorrevia.com.Tests
 
             Assert.Equal(new[] { doMessage(4801), doMessage(4802, "\\Processor(_Total)\\% Processor Time"), doMessage(4803, "2") }, l_Driver.Messages);
             INIPerformanceMonitorWatch l_Saved = new INIPerformanceMonitorWatch();
-            Assert.Equal(new[] { "Processor/_Total/% Processor Time/True", "Processor/_Total/% Privileged Time/False" },
+            Assert.Equal(new[] { "Processor/_Total/% Processor Time/True", "Processor/0/% Processor Time/False" },
                 l_Saved.WatchCounterInfos.Select(inInfo => inInfo.CategoryName + "/" + inInfo.InstanceName + "/" + inInfo.CounterName + "/" + inInfo.IsEnable));
             Assert.Equal(450, l_Saved.WriteMonitorIntervalSeconds);
             Assert.Equal(WatchCounterInfo.StatsTypeCode.Rate, l_Saved.WatchCounterInfos[0].StatsType);
