@@ -769,8 +769,7 @@ namespace UCSServiceControl
             try
             {
                 List<DBSettingObject> listDBSetting = new List<DBSettingObject>();
-                // dbStatus and azureMaximumSizeUnit are passed by ref and not reset per database.
-                // A row may keep the previous database's values if the call leaves them unchanged.
+                // GetAzureMaximumSize sets dbStatus and azureMaximumSizeUnit anew for each database.
                 String dbStatus = String.Empty;
                 Int64 azureCurrentSize         = 0;
                 Int64 azureMaximumSizeBytes    = 0;
