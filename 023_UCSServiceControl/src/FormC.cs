@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using lorrevia.com.Bridge.Common;
-using lorrevia.com.Bridge.WinForm;
 using lorrevia.com.Bridge.Mail;
 using lorrevia.com.UCS.Common;
 using lorrevia.com.UCS.Resource;
@@ -491,7 +490,7 @@ namespace UCSServiceControl
             {
                 WarningMessage(3708);
             }
-            else if (m_SendType == SendMail.SendTypeCode.SMTPnoAuthentication)
+            else if (m_SendType == SendMail.SendTypeCode.SMTP)
             {
                 // This probe runs only for the unauthenticated send type, and always against port
                 // 25, whatever m_Port holds. A failed probe asks Yes/No: Yes keeps the entry and

@@ -219,7 +219,7 @@ namespace UCSServiceControl
 			{
 				WarningMessage( 3708 );
 			}
-			else if( m_SendType == SendMail.SendTypeCode.SMTPPort )
+			else if( m_SendType == SendMail.SendTypeCode.SMTP )
 			{
 				//SMTP Serverへの接続状況をCheck
 				SMTPCheck	checker	= new SMTPCheck();
