@@ -96,13 +96,13 @@ namespace UCSServiceControl
             }
             if (textMasterFQDN.Text.Length == 0)
             {
-                ErrorMessage(1301);
+                ErrorMessage(1201);
                 textMasterFQDN.Focus();
                 return false;
             }
             if (CheckMethod.CheckFQDN(textMasterFQDN.Text, CheckMethod.CheckFQDNTypeCode.AllIP) != CheckMethod.CheckFQDNResult.OK)
             {
-                ErrorMessage(1302, textMasterFQDN.Text);
+                ErrorMessage(1202, textMasterFQDN.Text);
                 textMasterFQDN.Focus();
                 return false;
             }

@@ -44,11 +44,11 @@ namespace UCSServiceControl
             {
                 int l_BootWaitSeconds;
                 int l_QuickWaitSeconds;
-                if (CheckSeconds(textBootWaitSeconds, 5701, out l_BootWaitSeconds) == false)
+                if (CheckSeconds(textBootWaitSeconds, 5601, out l_BootWaitSeconds) == false)
                 {
                     return;
                 }
-                if (CheckSeconds(textQuickWaitSeconds, 5702, out l_QuickWaitSeconds) == false)
+                if (CheckSeconds(textQuickWaitSeconds, 5602, out l_QuickWaitSeconds) == false)
                 {
                     return;
                 }
