@@ -242,6 +242,8 @@ namespace lorrevia.com.Bridge.Common
             m_INIHttpRetryCount = 3;
             m_INIHttpRetryIntervalMilliseconds = 500;
 
+            // Also the default of a new file (it was set only when a file was read, so left null).
+            m_EMailAddrErrorChars = "; \"'<>[]/\\";
             m_EMailAddrMaxLength = 256;
 
             // DefaultSystemOwnerCDs builds a new array on every call, so this field never shares
@@ -312,7 +314,7 @@ namespace lorrevia.com.Bridge.Common
 
             m_INIHttpRetryIntervalMilliseconds = m_INIFile[c_INIHttpRetryIntervalMilliseconds].GetIntSingleValue(m_INIHttpRetryIntervalMilliseconds);
 
-            m_EMailAddrErrorChars = m_INIFile[c_EMailAddrErrorChars].GetStringSingleValue("; \"'<>[]/\\");
+            m_EMailAddrErrorChars = m_INIFile[c_EMailAddrErrorChars].GetStringSingleValue(m_EMailAddrErrorChars);
 
             m_EMailAddrMaxLength = m_INIFile[c_EMailAddrMaxLength].GetIntSingleValue(m_EMailAddrMaxLength);
 
