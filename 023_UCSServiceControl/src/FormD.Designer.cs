@@ -97,7 +97,7 @@ namespace UCSServiceControl
             // columnFolderPath
             //
             this.columnFolderPath.Text = "Folder";
-            this.columnFolderPath.Width = 190;
+            this.columnFolderPath.Width = 170;
             //
             // columnFileMask
             //
@@ -112,12 +112,12 @@ namespace UCSServiceControl
             // columnRemoveSubFolder
             //
             this.columnRemoveSubFolder.Text = "Remove Sub Folders";
-            this.columnRemoveSubFolder.Width = 110;
+            this.columnRemoveSubFolder.Width = 120;
             //
             // columnKeepLimitHours
             //
             this.columnKeepLimitHours.Text = "Keep (hours)";
-            this.columnKeepLimitHours.Width = 76;
+            this.columnKeepLimitHours.Width = 84;
             //
             // groupRule
             //
