@@ -40,6 +40,38 @@ namespace lorrevia.com.Tests
         {
         }
 
+        /// <summary>
+        /// UCS root folder of the test machine (the registry value HKLM\Software\Bridge\UCS\UCSRootFolderPath).
+        /// </summary>
+        public static readonly string UCSRootFolder = Path.Combine(BaseFolder, "ucs");
+
+        /// <summary>
+        /// Owner of this node in the agent settings EnsureUCS writes.
+        /// </summary>
+        public const string OwnerCD = "A001";
+
+        private static bool s_UCSReady;
+
+        /// <summary>
+        /// Call first in a test class that uses the UCS classes in this process: points the UCS root
+        /// at UCSRootFolder and writes this node's agent settings (UCSAgentENV.ini) once.
+        /// </summary>
+        public static void EnsureUCS()
+        {
+            if (s_UCSReady) return;
+            using (RegistryKey l_Key = Registry.LocalMachine.CreateSubKey(@"Software\Bridge\UCS"))
+            {
+                l_Key.SetValue("UCSRootFolderPath", UCSRootFolder);
+            }
+            lorrevia.com.UCS.Common.INIAgentENV.OwnerID = "OWNERID-" + OwnerCD;
+            lorrevia.com.UCS.Common.INIAgentENV.OwnerCD = OwnerCD;
+            lorrevia.com.UCS.Common.INIAgentENV.NodeID = "NODEID-01";
+            lorrevia.com.UCS.Common.INIAgentENV.WebServicePassword = "node-password";
+            lorrevia.com.UCS.Common.INIAgentENV.WebGate = new lorrevia.com.UCS.Common.INIAgentENV_WebGate("webgate.example", 443);
+            lorrevia.com.UCS.Common.INIAgentENV.Save();
+            s_UCSReady = true;
+        }
+
         /// <summary>A TCP port of 127.0.0.1 nothing listens on (free when asked).</summary>
         public static int GetFreePort()
         {
@@ -81,6 +113,23 @@ namespace lorrevia.com.Tests
         /// </summary>
         public static int Run(string inExePath, string inArguments, string inInput, out string outStdout, out string outStderr, IDictionary<string, string> inEnvironment = null, bool inTerminal = false)
         {
+            using (Process l_Process = Start(inExePath, inArguments, inEnvironment, inTerminal))
+            {
+                l_Process.StandardInput.Write(inInput);
+                l_Process.StandardInput.Close();
+                var l_Stderr = l_Process.StandardError.ReadToEndAsync();
+                outStdout = l_Process.StandardOutput.ReadToEnd();
+                outStderr = l_Stderr.Result;
+                l_Process.WaitForExit();
+                return l_Process.ExitCode;
+            }
+        }
+
+        /// <summary>
+        /// Starts a program of bin/ as Run does, with its input and outputs redirected, and leaves it running.
+        /// </summary>
+        public static Process Start(string inExePath, string inArguments, IDictionary<string, string> inEnvironment = null, bool inTerminal = false)
+        {
             string l_Command = "\"" + Path.Combine(RepoFolder, "bin", inExePath) + "\" " + inArguments;
             ProcessStartInfo l_Info = new ProcessStartInfo(inTerminal ? "script" : "mono", inTerminal ? "-qec \"mono " + l_Command.Replace("\"", "\\\"") + "\" /dev/null" : l_Command)
             {
@@ -93,16 +142,7 @@ namespace lorrevia.com.Tests
             {
                 foreach (KeyValuePair<string, string> l_Variable in inEnvironment) l_Info.EnvironmentVariables[l_Variable.Key] = l_Variable.Value;
             }
-            using (Process l_Process = Process.Start(l_Info))
-            {
-                l_Process.StandardInput.Write(inInput);
-                l_Process.StandardInput.Close();
-                var l_Stderr = l_Process.StandardError.ReadToEndAsync();
-                outStdout = l_Process.StandardOutput.ReadToEnd();
-                outStderr = l_Stderr.Result;
-                l_Process.WaitForExit();
-                return l_Process.ExitCode;
-            }
+            return Process.Start(l_Info);
         }
 
         private static string doFindRepo()
