@@ -35,10 +35,11 @@ namespace lorrevia.com.Tests
         private readonly string m_INIFolder;
         private readonly Dictionary<string, byte[]> m_INIFiles;
         private readonly string[] m_OldVariables;
+        private readonly List<Process> m_Processes = new List<Process>();
 
         public ServiceControlTests()
         {
-            TestEnvironment.Ensure();
+            TestEnvironment.EnsureUCS();
             m_Folder = TestEnvironment.NewFolder("panel");
             m_INIFolder = UCSEnvironments.BRGEnvironments.INIFileFolderPath;
             m_INIFiles = Directory.GetFiles(m_INIFolder).ToDictionary(inPath => inPath, File.ReadAllBytes);
@@ -64,6 +65,10 @@ namespace lorrevia.com.Tests
         /// </summary>
         public void Dispose()
         {
+            foreach (Process l_Process in m_Processes)
+            {
+                if (!l_Process.HasExited) l_Process.Kill();
+            }
             string l_Run = Path.Combine(m_Folder, "run");
             if (Directory.Exists(l_Run))
             {
@@ -96,16 +101,20 @@ namespace lorrevia.com.Tests
             List<string> l_States = new List<string>();
             FormDriver l_Driver = doRunPanel(inForm =>
             {
+                // The panel's timer repaints the states; here they are repainted after each step.
                 l_States.Add(doStates(inForm));
                 FormDriver.Call(inForm, "menuServiceWatchStart_Click", null, EventArgs.Empty);
+                inForm.RefreshService();
                 l_States.Add(doStates(inForm));
                 FormDriver.Call(inForm, "menuServiceWatchStop_Click", null, EventArgs.Empty);
+                inForm.RefreshService();
                 l_States.Add(doStates(inForm));
                 FormDriver.Call(inForm, "menuServiceAllStart_Click", null, EventArgs.Empty);
                 inForm.RefreshService();
                 l_States.Add(doStates(inForm));
                 Assert.Equal(new[] { "QuickStart SkipServiceStart", "QuickStart", "QuickStart", "QuickStart" }, doStartArguments());
                 FormDriver.Call(inForm, "menuServiceAllStop_Click", null, EventArgs.Empty);
+                inForm.RefreshService();
                 l_States.Add(doStates(inForm));
             });
 
@@ -186,6 +195,66 @@ namespace lorrevia.com.Tests
 
             int l_Started = doChildren("UCSEventTester.exe").Except(l_Before).Single();
             Process.GetProcessById(l_Started).Kill();
+        }
+
+        /// <summary>
+        /// File > Get Download File: WebGate refuses a wrong password (the dialog stays), then gives
+        /// the node's download strings, which become the file.
+        /// </summary>
+        [Fact]
+        public void GetDownloadFile_RefusesAWrongPassword_ThenWritesTheFileFromWebGate()
+        {
+            doSetUpAgent("A001");
+            string[] l_Lines = File.ReadAllLines(doWriteDownloadFile("E005", false));
+            int l_Port = doStartWebGate("User=admin,admin-password\nDownloadString=E005,NODE05," + l_Lines[0] + "\nDownloadString=E005,NODE05," + l_Lines[1] + "\n");
+            string l_Path = Path.Combine(m_Folder, "Download.ini");
+
+            FormDriver l_Driver = doRunPanel(inForm => FormDriver.Call(inForm, "menuGetDownloadFile_Click", null, EventArgs.Empty), inDialog =>
+            {
+                if (!(inDialog is UCSServiceControl.FormSmartDownload))
+                {
+                    doAnswerFileDialog(inDialog, l_Path);
+                    return;
+                }
+                string[] l_Values = { "127.0.0.1", l_Port.ToString(), "admin", "wrong-password", "E005", "NODE05" };
+                string[] l_Boxes = { "textFQDN", "textPort", "textUserCD", "textPassword", "textOwnerCD", "textNodeCD" };
+                for (int l_Index = 0; l_Index < l_Boxes.Length; l_Index++) FormDriver.Find(inDialog, l_Boxes[l_Index]).Text = l_Values[l_Index];
+                Button l_OK = (Button)FormDriver.Find(inDialog, "buttonOK");
+                inDialog.BeginInvoke((Action)(() =>
+                {
+                    l_OK.PerformClick();
+                    FormDriver.Find(inDialog, "textPassword").Text = "admin-password";
+                    l_OK.PerformClick();
+                }));
+            });
+
+            Assert.Equal(2, l_Driver.Messages.Count);
+            Assert.StartsWith(m_Resource.GetMessage(6101, string.Empty).Trim(), l_Driver.Messages[0]);
+            Assert.Contains("401", l_Driver.Messages[0]);
+            Assert.Equal(m_Resource.GetMessage(6026, l_Path), l_Driver.Messages[1]);
+            Assert.Equal(l_Lines, File.ReadAllLines(l_Path));
+            Assert.Equal("NODEID-E005", new INIDownload(l_Path).NodeID);
+        }
+
+        /// <summary>
+        /// File > Export Setting > to Cloud: the settings go to WebGate, its upload number to
+        /// UCSDefineUp.ini.
+        /// </summary>
+        [Fact]
+        public void ExportToCloud_UploadsTheSettings_AndKeepsTheUploadNumber()
+        {
+            doSetUpAgent("A001");
+            int l_Port = doStartWebGate("Owner=A001,OWNERID-A001,panel-password\nNode=OWNERID-A001,NODEID-PANEL\n");
+            INIAgentENV.WebGate = new INIAgentENV_WebGate("127.0.0.1", l_Port);
+            INIAgentENV.Save();
+
+            FormDriver l_Driver = doRunPanel(inForm => FormDriver.Call(inForm, "menuExportSetting2Cloud_Click", null, EventArgs.Empty));
+
+            Assert.Equal(new[] { m_Resource.GetMessage(1028), m_Resource.GetMessage(1030) }, l_Driver.Messages);
+            string l_Stored = File.ReadAllText(Path.Combine(m_Folder, "store", "OWNERID-A001", "NODEID-PANEL.INIFile.json"));
+            Assert.Equal(1, lorrevia.com.UCS.WebGate.JsonINIFileStrings.GetObject(l_Stored).INIFileUploadNumber);
+            Assert.NotEmpty(lorrevia.com.UCS.WebGate.JsonINIFileStrings.GetObject(l_Stored).INIFileStrings);
+            Assert.Equal(1, new INIFile(m_INIFolder, INIDefineUp.c_FileName, false, false)["INIFileUploadNumber"].GetIntSingleValue(0));
         }
 
         /// <summary>
@@ -271,6 +340,7 @@ namespace lorrevia.com.Tests
                 if (inDialog.Name == "FormWizard00") FormDriver.Find(inDialog, "textDownloadFilePath").Text = l_DownloadFile;
                 if (inDialog.Name == "FormWizard01") FormDriver.Find(inDialog, "textUCSRootFolderPath").Text = l_Root;
                 if (inDialog.Name == "FormWizard20") ((RadioButton)FormDriver.Find(inDialog, "radioAnother")).Checked = true;
+                if (inDialog.Name == "FormWizard94") ((CheckBox)FormDriver.Find(inDialog, "checkUseSMTP")).Checked = false;
                 doClick(inDialog, "button" + l_Buttons[l_Pages.Count]);
                 l_Pages.Add(inDialog.Name.Substring("FormWizard".Length));
             });
@@ -296,10 +366,13 @@ namespace lorrevia.com.Tests
             {
                 using (UCSServiceControl.FormSmart l_Form = new UCSServiceControl.FormSmart(true))
                 {
-                    FormDriver.Show(l_Form);
-                    FormDriver.Find(l_Form, "textDownloadFilePath").Text = l_DownloadFile;
-                    ((Button)FormDriver.Find(l_Form, "buttonInstall")).PerformClick();
-                    l_States = doStates(l_Form);
+                    doRunAsTheProgram(l_Form, () =>
+                    {
+                        FormDriver.Show(l_Form);
+                        FormDriver.Find(l_Form, "textDownloadFilePath").Text = l_DownloadFile;
+                        ((Button)FormDriver.Find(l_Form, "buttonInstall")).PerformClick();
+                        l_States = doStates(l_Form);
+                    });
                 }
             });
 
@@ -374,6 +447,32 @@ namespace lorrevia.com.Tests
         }
 
         /// <summary>
+        /// Starts the WebGate stand-in (bin/WebGate.exe) with these settings on a free port WebGate's
+        /// dialogs take (below 49152); it is ended after the test.
+        /// </summary>
+        private int doStartWebGate(string inSettings)
+        {
+            int l_Port;
+            do
+            {
+                l_Port = TestEnvironment.GetFreePort();
+            } while (l_Port > 49151);
+            string l_Settings = Path.Combine(m_Folder, "webgate.ini");
+            File.WriteAllText(l_Settings, "Listen=127.0.0.1:" + l_Port + "\n" + inSettings);
+            Process l_Process = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(TestEnvironment.RepoFolder, "bin", "WebGate.exe") + "\" \"" + l_Settings + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+            });
+            m_Processes.Add(l_Process);
+            while (!l_Process.StandardOutput.ReadLine().Contains("listening"))
+            {
+            }
+            l_Process.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
+            return l_Port;
+        }
+
+        /// <summary>
         /// Runs the panel with the body; its modal dialogs go to inOnDialog. The panel's question
         /// for a proxy setting file (1050) is answered No and not recorded.
         /// </summary>
@@ -385,12 +484,34 @@ namespace lorrevia.com.Tests
                 inDriver.OnDialog = inOnDialog;
                 using (UCSServiceControl.Form1 l_Form = new UCSServiceControl.Form1())
                 {
-                    FormDriver.Show(l_Form);
-                    inBody(l_Form);
+                    doRunAsTheProgram(l_Form, () =>
+                    {
+                        FormDriver.Show(l_Form);
+                        inBody(l_Form);
+                    });
                 }
             }, inText => inText == l_ProxyQuestion ? DialogResult.No : inAnswer?.Invoke(inText));
             l_Driver.Messages.Remove(l_ProxyQuestion);
             return l_Driver;
+        }
+
+        /// <summary>
+        /// The dialogs built without a log writer take the process's first one for their messages:
+        /// in the program that is the main form's, so it is here while the form runs.
+        /// </summary>
+        private static void doRunAsTheProgram(FormBase inForm, Action inBody)
+        {
+            PropertyInfo l_First = typeof(BRGLogWriter).GetProperty("FirstBRGLogWriter");
+            object l_Before = l_First.GetValue(null);
+            l_First.SetValue(null, inForm.BRGLogWriter);
+            try
+            {
+                inBody();
+            }
+            finally
+            {
+                l_First.SetValue(null, l_Before);
+            }
         }
 
         /// <summary>

@@ -63,6 +63,8 @@ namespace lorrevia.com.Tests
             {
                 l_Key.SetValue("UCSRootFolderPath", UCSRootFolder);
             }
+            // Another test class may have loaded the UCS settings before the root was set.
+            lorrevia.com.UCS.Common.INISystem.Reload();
             lorrevia.com.UCS.Common.INIAgentENV.OwnerID = "OWNERID-" + OwnerCD;
             lorrevia.com.UCS.Common.INIAgentENV.OwnerCD = OwnerCD;
             lorrevia.com.UCS.Common.INIAgentENV.NodeID = "NODEID-01";

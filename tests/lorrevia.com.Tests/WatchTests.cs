@@ -43,6 +43,8 @@ namespace lorrevia.com.Tests
             // The counter tasks run every second here.
             File.WriteAllText(Path.Combine(INISystem.INIFileFolderPath, INICPUBusyWatch.c_FileName), "[WatchIntervalSeconds]\n1\n");
             File.WriteAllText(Path.Combine(INISystem.INIFileFolderPath, INIMemoryWatch.c_FileName), "[WatchIntervalSeconds]\n1\n");
+            // Another test class may have loaded the memory watch settings already.
+            INIMemoryWatch.Reload();
         }
 
         [Fact]
