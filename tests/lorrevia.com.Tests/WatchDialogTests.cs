@@ -291,6 +291,9 @@ namespace lorrevia.com.Tests
             File.WriteAllText(Path.Combine(l_Services, "LorWatchB.ini"), "DisplayName=Lorrevia Watched B\nProgram=/bin/true\n");
             string l_Before = Environment.GetEnvironmentVariable("LORREVIA_SERVICES");
             Environment.SetEnvironmentVariable("LORREVIA_SERVICES", l_Services);
+            // Another test may have left services in the watch list: start from none.
+            File.WriteAllText(Path.Combine(INISystem.INIFileFolderPath, INIServiceWatch.c_FileName), "[ServiceNames]\n");
+            INIServiceWatch.Refresh();
             try
             {
                 FormDriver l_Driver = Drive(inDriver =>
