@@ -54,23 +54,7 @@ namespace lorrevia.com.Bridge.Common
 					// NewAPI - ServerOS 2008以降、WinVISTA 以降の場合
 					if ( EventLogData.APIType == EventLogData.APITypeCode.Type2 )
 					{
-						// 追加分の登録
-						EventLogSession eventLogSession = new EventLogSession();
-						eventLogSession.GetLogNames();
-						foreach ( string logName in eventLogSession.GetLogNames() )
-						{
-							using ( EventLogConfiguration elc = new EventLogConfiguration( logName ) )
-							{
-								// Enabledでない場合
-								if ( elc.IsEnabled == false ) continue;
-								// !.evtxの場合
-								if ( elc.LogFilePath.EndsWith( ".evtx" ) == false ) continue;
-								// OldAPI 一覧に存在する場合
-								if ( doFindLogName( memberList, logName ) ) continue;
-								// 追加
-								memberList.Add( new EventLogMember( logName ) );
-							}
-						}
+						doAddEventLogMembers_NewAPI( memberList );
 					}
 					// Sorting puts the standard logs first, then orders by display name and then
 					// by log name.
@@ -78,6 +62,31 @@ namespace lorrevia.com.Bridge.Common
 					s_EventLogMembers = memberList.ToArray();
 				}
 				return s_EventLogMembers;
+			}
+		}
+		/// <summary>
+		/// 追加分の登録 (NewAPI). A method of its own: Mono has no Eventing.Reader, and the caller must still
+		/// compile there (Linux takes the old API only).
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
+		private static void doAddEventLogMembers_NewAPI( List<EventLogMember> memberList )
+		{
+			// 追加分の登録
+			EventLogSession eventLogSession = new EventLogSession();
+			eventLogSession.GetLogNames();
+			foreach ( string logName in eventLogSession.GetLogNames() )
+			{
+				using ( EventLogConfiguration elc = new EventLogConfiguration( logName ) )
+				{
+					// Enabledでない場合
+					if ( elc.IsEnabled == false ) continue;
+					// !.evtxの場合
+					if ( elc.LogFilePath.EndsWith( ".evtx" ) == false ) continue;
+					// OldAPI 一覧に存在する場合
+					if ( doFindLogName( memberList, logName ) ) continue;
+					// 追加
+					memberList.Add( new EventLogMember( logName ) );
+				}
 			}
 		}
 		/// <summary>
