@@ -43,8 +43,9 @@ namespace lorrevia.com.Tests
             // The counter tasks run every second here.
             File.WriteAllText(Path.Combine(INISystem.INIFileFolderPath, INICPUBusyWatch.c_FileName), "[WatchIntervalSeconds]\n1\n");
             File.WriteAllText(Path.Combine(INISystem.INIFileFolderPath, INIMemoryWatch.c_FileName), "[WatchIntervalSeconds]\n1\n");
-            // Another test class may have loaded the memory watch settings already.
+            // Another test class may have loaded the memory and CPU watch settings already.
             INIMemoryWatch.Reload();
+            INICPUBusyWatch.Refresh();
         }
 
         [Fact]
@@ -54,13 +55,11 @@ namespace lorrevia.com.Tests
             UCSWatchSRVBase l_Service = doNewService();
             WorkerInstance l_CPU = new WorkerInstance(l_Service, doNewINIWatchSRV(), doNewTask("UCSCPUBusyWatch,CPU Busy,20,40,60,True,0,120"));
             WorkerInstance l_Memory = new WorkerInstance(l_Service, doNewINIWatchSRV(), doNewTask("UCSMemoryWatch,Memory,20,50,60,True,0,120"));
-            // The first run of a counter only takes the baseline; the next, an interval later, writes
-            // (on a loaded machine a run can come before the interval is up: a few more runs then).
-            for (int l_Run = 0; l_Run < 5; l_Run++)
+            // The first run of a counter only takes the baseline; the next, an interval later, writes.
+            for (int l_Run = 0; l_Run < 2; l_Run++)
             {
-                MNTBase[] l_Written = doReadQueue(l_Start);
-                if (!l_Written.OfType<MNTCPUBusy>().Any()) doRun(l_CPU);
-                if (!l_Written.OfType<MNTPhysicalMemory>().Any()) doRun(l_Memory);
+                doRun(l_CPU);
+                doRun(l_Memory);
                 Thread.Sleep(1000);
             }
             l_CPU.Finally();
