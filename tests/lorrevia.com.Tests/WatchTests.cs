@@ -288,8 +288,14 @@ namespace lorrevia.com.Tests
                     File.WriteAllText(Path.Combine(l_Logs, "app1.log"), "ERROR first\n");
                     File.WriteAllText(Path.Combine(l_Logs, "app2.log"), "fine\nERROR second\n");
                     EventLog.WriteEntry("LorWatchService", "ERROR for the service " + l_Seconds, EventLogEntryType.Error, 78);
-                    // each kind of record there (a counter writes from its second run on)
-                    doWaitFor(() => l_Machine.ReadQueue().GroupBy(l_Record => l_Record.GetType()).ToArray(), 6);
+                    // each kind of record there (a counter writes from its second run on; a processor that is
+                    // busy over the condition is written at once, the others with them a moment later)
+                    doWaitFor(() =>
+                    {
+                        MNTBase[] l_Queue = l_Machine.ReadQueue();
+                        bool l_AllCPUs = l_Queue.OfType<MNTCPUBusy>().Select(l_CPU => l_CPU.CPUName).Distinct().Count() == Environment.ProcessorCount;
+                        return l_AllCPUs ? l_Queue.GroupBy(l_Record => l_Record.GetType()).ToArray() : new IGrouping<Type, MNTBase>[0];
+                    }, 6);
                 }
                 finally
                 {
