@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using lorrevia.com.Bridge.Common;
 using Xunit;
 
@@ -159,6 +160,8 @@ namespace lorrevia.com.Tests
             {
                 try
                 {
+                    // Until the started process has exec'd, /proc shows no command line yet.
+                    for (int l_Try = 0; l_Try < 50 && File.ReadAllText("/proc/" + l_Process.Id + "/cmdline").Length == 0; l_Try++) Thread.Sleep(100);
                     ProcessInfo l_Info = ProcessInfo.GetProcessInfo(l_Process.Id);
                     Assert.Equal("/bin/sleep 30", l_Info.CommandLine);
                     Assert.Equal(Process.GetCurrentProcess().Id, l_Info.ParentPID);
