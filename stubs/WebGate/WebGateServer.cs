@@ -6,9 +6,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Text;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.Json;
+using lorrevia.com.UCS.Central;
 using lorrevia.com.UCS.Common;
 using lorrevia.com.UCS.Monitor;
 using lorrevia.com.UCS.Rest;
@@ -22,6 +24,7 @@ namespace WebGate
         private const string c_Route2 = "/UCSWebGate2/2021-10-04";
         private static readonly string[] s_ConditionKinds = { "EventLog", "TextLog", "CPUBusy", "Custom", "DiskBusy", "DiskSpace", "PhysicalMemory", "VirtualMemory" };
         private static readonly string[] s_ExceptKinds = { "EventLog", "TextLog" };
+        private static readonly string[] s_NodeMembers = { "UsePing", "UseHttp", "UseTCPPort", "UseIntelligence", "UseCustomWatch", "IsMultiInstanceNode", "AgentNodeType", "AgentSalesNodeType", "CloudID", "CloudCD" };
 
         private readonly string m_SettingsPath;
         private WebGateSettings m_Settings;
@@ -333,14 +336,41 @@ namespace WebGate
             return Answer.Json(new JsonErrorExceptInfos { DefineNumber = m_Settings.DefineNumber, ErrorExceptString = l_Text });
         }
 
+        /// <summary>
+        /// The node's download file as the centre makes it: INIDownload's EncodeString of the owner's
+        /// Owner line and the node's Node line (the members it names; the defaults of a short record for
+        /// the others), then this WebGate (Listen) as INIDownload_WebGate.
+        /// </summary>
         private Answer doDownloadStrings(string inOwnerCD, string inNodeCD)
         {
-            List<string> l_Texts = new List<string>();
-            foreach (string[] l_Line in m_Settings.GetLines("DownloadString"))
+            string[] l_Owner = m_Settings.FindOwner(inOwnerCD, null);
+            if (l_Owner == null) return new Answer(404, "Unknown owner " + inOwnerCD);
+            string[] l_Node = m_Settings.GetLines("Node").Find(inNode => inNode.Length >= 4 && inNode[0] == l_Owner[1] && inNode[3] == inNodeCD);
+            if (l_Node == null) return new Answer(404, "Unknown node " + inNodeCD);
+            INIDownload l_Download = new INIDownload
             {
-                if (l_Line.Length >= 3 && l_Line[0] == inOwnerCD && l_Line[1] == inNodeCD) l_Texts.Add(WebGateSettings.GetText(l_Line, 2));
+                OwnerID = l_Owner[1],
+                OwnerCD = l_Owner[0],
+                NodeID = l_Node[1],
+                WebServicePassword = l_Owner[2],
+                IsUniversalOwner = l_Owner.Length > 3 && string.Equals(l_Owner[3], "universal", StringComparison.OrdinalIgnoreCase),
+                AgentNodeType = AgentNodeTypeCode.Windows,
+                CloudCD = "mercury",
+            };
+            for (int i = 4; i < l_Node.Length; i++)
+            {
+                // "Name" sets a function, "Name=Value" any member named in s_NodeMembers.
+                string[] l_Member = l_Node[i].Split(new[] { '=' }, 2);
+                if (Array.IndexOf(s_NodeMembers, l_Member[0]) < 0) throw new InvalidDataException("Node " + l_Node[1] + ": " + l_Member[0] + " is none of " + string.Join(", ", s_NodeMembers));
+                PropertyInfo l_Property = typeof(INIDownload).GetProperty(l_Member[0]);
+                string l_Value = l_Member.Length > 1 ? l_Member[1] : bool.TrueString;
+                l_Property.SetValue(l_Download, l_Property.PropertyType.IsEnum ? Enum.Parse(l_Property.PropertyType, l_Value, true) : Convert.ChangeType(l_Value, l_Property.PropertyType));
             }
-            return Answer.Json(new JsonDownloadStrings { DownloadStrings = l_Texts.ToArray() });
+            if (l_Download.AgentSalesNodeType == 0) l_Download.AgentSalesNodeType = INIAgentENV.GetDefaultAgentSalesNodeType(l_Download.AgentNodeType);
+            if (l_Download.CloudID == null) l_Download.CloudID = Code_CloudCD.GetID(l_Download.CloudCD);
+            int l_Colon = m_Settings.Listen.LastIndexOf(':');
+            INIDownload_WebGate l_WebGate = new INIDownload_WebGate(m_Settings.Listen.Substring(0, l_Colon), int.Parse(m_Settings.Listen.Substring(l_Colon + 1)));
+            return Answer.Json(new JsonDownloadStrings { DownloadStrings = new[] { l_Download.EncodeString, l_WebGate.BSTRXString } });
         }
 
         /// <summary>

@@ -11,11 +11,12 @@ namespace WebGate
     /// The stand-in's settings file. Blank lines and lines starting with '#' or ';' are skipped; keys
     /// that may repeat take comma separated fields (a field that holds commas is quoted, CSV style):
     /// Listen=host:port, StoreFolder=path (default: "store" beside the settings file), DefineNumber=n (default 1),
-    /// Owner=OwnerCD,OwnerID,WebServicePassword[,universal], Node=OwnerID,NodeID[,PrimaryInstanceID],
+    /// Owner=OwnerCD,OwnerID,WebServicePassword[,universal],
+    /// Node=OwnerID,NodeID[,PrimaryInstanceID[,NodeCD[,Member[=Value]...]]] (the INIDownload members of its download),
     /// User=UserCD,Password, Endpoint=OwnerID,EndpointTypeNumber,WatchLocationTypeNumber,NodeID,ForDisplay,ForUse[,UseHTTPUserAgent],
     /// ErrorCondition=OwnerID,NodeID,Kind,Text (Kind: EventLog, TextLog, CPUBusy, Custom, DiskBusy, DiskSpace,
     /// PhysicalMemory, VirtualMemory), ErrorExcept=OwnerID,NodeID,Kind,Text (Kind: EventLog, TextLog),
-    /// DownloadString=OwnerCD,NodeCD,Text, MORelay=Keyword,OwnerID,OwnerCD,NodeID.
+    /// MORelay=Keyword,OwnerID,OwnerCD,NodeID.
     /// </summary>
     internal class WebGateSettings
     {

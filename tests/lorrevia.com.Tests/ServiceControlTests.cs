@@ -139,7 +139,7 @@ namespace lorrevia.com.Tests
             File.Delete(Path.Combine(m_INIFolder, INIAgentENV.c_FileName));
             File.Delete(Path.Combine(m_INIFolder, "UCSAgentSRV.ini"));
             INIAgentENV.Reload();
-            string l_DownloadFile = doWriteDownloadFile("B002", false);
+            string l_DownloadFile = doWriteDownloadFile("B002", ",UsePing,UseTCPPort");
             List<string> l_Pages = new List<string>();
             FormDriver l_Driver = doRunPanel(inForm => { }, inDialog =>
             {
@@ -151,7 +151,9 @@ namespace lorrevia.com.Tests
 
             Assert.Equal(new[] { "FormWizard00", "FormWizard10", "FormWizard99" }, l_Pages);
             Assert.Equal(m_Resource.GetMessage(1001), l_Driver.Messages[0]);
-            Assert.Equal("B002", new INIFile(m_INIFolder, INIAgentENV.c_FileName, false, false)["OwnerCD"].GetStringSingleValue(string.Empty));
+            INIFile l_INIAgentENV = new INIFile(m_INIFolder, INIAgentENV.c_FileName, false, false);
+            Assert.Equal(new object[] { "B002", "NODEID-B002", true, false, true }, new object[] { l_INIAgentENV["OwnerCD"].GetStringSingleValue(string.Empty),
+                l_INIAgentENV["NodeID"].GetStringSingleValue(string.Empty), l_INIAgentENV["UsePing"].GetBoolSingleValue(false), l_INIAgentENV["UseHttp"].GetBoolSingleValue(false), l_INIAgentENV["UseTCPPort"].GetBoolSingleValue(false) });
             Assert.True(new INIAgentSRV().EnableWebAgent);
             Assert.False(new INIFile(m_INIFolder, "UCSMemoryWatch.ini", false, false)["WatchVirtual"].GetBoolSingleValue(true));
             Assert.True(File.Exists(Path.Combine(m_INIFolder, INIWatchSRV.c_FileName)));
@@ -198,15 +200,14 @@ namespace lorrevia.com.Tests
         }
 
         /// <summary>
-        /// File > Get Download File: WebGate refuses a wrong password (the dialog stays), then gives
-        /// the node's download strings, which become the file.
+        /// File > Get Download File: WebGate refuses a wrong password and an unknown node (the dialog
+        /// stays), then makes the node's download file from its settings.
         /// </summary>
         [Fact]
-        public void GetDownloadFile_RefusesAWrongPassword_ThenWritesTheFileFromWebGate()
+        public void GetDownloadFile_RefusesAWrongPasswordAndAnUnknownNode_ThenWritesTheFileFromWebGate()
         {
             doSetUpAgent("A001");
-            string[] l_Lines = File.ReadAllLines(doWriteDownloadFile("E005", false));
-            int l_Port = doStartWebGate("User=admin,admin-password\nDownloadString=E005,NODE05," + l_Lines[0] + "\nDownloadString=E005,NODE05," + l_Lines[1] + "\n");
+            int l_Port = doStartWebGate(doDownloadSettings("E005", ",UseHttp,AgentNodeType=AzureVM"));
             string l_Path = Path.Combine(m_Folder, "Download.ini");
 
             FormDriver l_Driver = doRunPanel(inForm => FormDriver.Call(inForm, "menuGetDownloadFile_Click", null, EventArgs.Empty), inDialog =>
@@ -216,7 +217,7 @@ namespace lorrevia.com.Tests
                     doAnswerFileDialog(inDialog, l_Path);
                     return;
                 }
-                string[] l_Values = { "127.0.0.1", l_Port.ToString(), "admin", "wrong-password", "E005", "NODE05" };
+                string[] l_Values = { "127.0.0.1", l_Port.ToString(), "admin", "wrong-password", "E005", "NODE-E006" };
                 string[] l_Boxes = { "textFQDN", "textPort", "textUserCD", "textPassword", "textOwnerCD", "textNodeCD" };
                 for (int l_Index = 0; l_Index < l_Boxes.Length; l_Index++) FormDriver.Find(inDialog, l_Boxes[l_Index]).Text = l_Values[l_Index];
                 Button l_OK = (Button)FormDriver.Find(inDialog, "buttonOK");
@@ -225,15 +226,19 @@ namespace lorrevia.com.Tests
                     l_OK.PerformClick();
                     FormDriver.Find(inDialog, "textPassword").Text = "admin-password";
                     l_OK.PerformClick();
+                    FormDriver.Find(inDialog, "textNodeCD").Text = "NODE-E005";
+                    l_OK.PerformClick();
                 }));
             });
 
-            Assert.Equal(2, l_Driver.Messages.Count);
+            Assert.Equal(3, l_Driver.Messages.Count);
             Assert.StartsWith(m_Resource.GetMessage(6101, string.Empty).Trim(), l_Driver.Messages[0]);
             Assert.Contains("401", l_Driver.Messages[0]);
-            Assert.Equal(m_Resource.GetMessage(6026, l_Path), l_Driver.Messages[1]);
-            Assert.Equal(l_Lines, File.ReadAllLines(l_Path));
-            Assert.Equal("NODEID-E005", new INIDownload(l_Path).NodeID);
+            Assert.Contains("404", l_Driver.Messages[1]);
+            Assert.Equal(m_Resource.GetMessage(6026, l_Path), l_Driver.Messages[2]);
+            INIDownload l_INIDownload = new INIDownload(l_Path);
+            Assert.Equal(new object[] { "OWNERID-E005", "NODEID-E005", "download-password", true, false, AgentNodeTypeCode.AzureVM, AgentSalesNodeTypeCode.WindowsOnAzureVM, "mercury", l_Port },
+                new object[] { l_INIDownload.OwnerID, l_INIDownload.NodeID, l_INIDownload.WebServicePassword, l_INIDownload.UseHttp, l_INIDownload.UsePing, l_INIDownload.AgentNodeType, l_INIDownload.AgentSalesNodeType, l_INIDownload.CloudCD, l_INIDownload.INIDownload_WebGate.Port });
         }
 
         /// <summary>
@@ -328,7 +333,7 @@ namespace lorrevia.com.Tests
         [Fact]
         public void Wizard_PageOrder_InACentralUnitWithIntelligence()
         {
-            string l_DownloadFile = doWriteDownloadFile("C003", true);
+            string l_DownloadFile = doWriteDownloadFile("C003", ",UseIntelligence");
             doSetUpAgent("A001");
             typeof(INIResource).GetProperty("InCentralUnit").SetValue(null, true);
             string l_Root = Path.Combine(m_Folder, "central");
@@ -360,7 +365,7 @@ namespace lorrevia.com.Tests
         [Fact]
         public void Install_SetsTheAgentUpFromADownloadFile_AndStartsTheServices()
         {
-            string l_DownloadFile = doWriteDownloadFile("D004", false);
+            string l_DownloadFile = doWriteDownloadFile("D004", string.Empty);
             string l_States = null;
             FormDriver l_Driver = FormDriver.Run(inDriver =>
             {
@@ -427,23 +432,28 @@ namespace lorrevia.com.Tests
         }
 
         /// <summary>
-        /// A download file as the centre hands it out (its WebGate on the second line).
+        /// The download file of node NODE-&lt;owner&gt; with these members, as the WebGate stand-in makes it
+        /// (fetched as Get Download File does).
         /// </summary>
-        private string doWriteDownloadFile(string inOwnerCD, bool inUseIntelligence)
+        private string doWriteDownloadFile(string inOwnerCD, string inNodeMembers)
         {
-            INIDownload l_INIDownload = new INIDownload
+            int l_Port = doStartWebGate(doDownloadSettings(inOwnerCD, inNodeMembers));
+            string[] l_Lines;
+            using (lorrevia.com.UCS.WebGate.UCSWebProxy l_UCSWebProxy = new lorrevia.com.UCS.WebGate.UCSWebProxy())
             {
-                OwnerID = "OWNERID-" + inOwnerCD,
-                OwnerCD = inOwnerCD,
-                NodeID = "NODEID-" + inOwnerCD,
-                WebServicePassword = "download-password",
-                UseIntelligence = inUseIntelligence,
-                CloudID = "CLOUDID-1",
-                CloudCD = "mercury",
-            };
+                Assert.True(l_UCSWebProxy.GetDownloadStrings("127.0.0.1", l_Port, "admin", "admin-password", inOwnerCD, "NODE-" + inOwnerCD, out l_Lines));
+            }
             string l_Path = Path.Combine(m_Folder, "UCSDownload-" + inOwnerCD + ".ini");
-            File.WriteAllLines(l_Path, new[] { l_INIDownload.EncodeString, new INIDownload_WebGate("127.0.0.1", 8443).BSTRXString });
+            File.WriteAllLines(l_Path, l_Lines);
             return l_Path;
+        }
+
+        /// <summary>
+        /// WebGate's owner, its node NODE-&lt;owner&gt; and the user admin.
+        /// </summary>
+        private static string doDownloadSettings(string inOwnerCD, string inNodeMembers)
+        {
+            return "Owner=" + inOwnerCD + ",OWNERID-" + inOwnerCD + ",download-password\nNode=OWNERID-" + inOwnerCD + ",NODEID-" + inOwnerCD + ",,NODE-" + inOwnerCD + inNodeMembers + "\nUser=admin,admin-password\n";
         }
 
         /// <summary>
