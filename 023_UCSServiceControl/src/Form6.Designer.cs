@@ -86,7 +86,6 @@ namespace UCSServiceControl
             this.numericCheckCount.Name = "numericCheckCount";
             this.numericCheckCount.Size = new System.Drawing.Size(90, 19);
             this.numericCheckCount.TabIndex = 1;
-            this.numericCheckCount.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             //
             // labelRetryCount
             //
@@ -104,7 +103,6 @@ namespace UCSServiceControl
             this.numericRetryCount.Name = "numericRetryCount";
             this.numericRetryCount.Size = new System.Drawing.Size(90, 19);
             this.numericRetryCount.TabIndex = 2;
-            this.numericRetryCount.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             //
             // labelRetryIntervalMilliSeconds
             //
@@ -122,7 +120,6 @@ namespace UCSServiceControl
             this.numericRetryIntervalMilliSeconds.Name = "numericRetryIntervalMilliSeconds";
             this.numericRetryIntervalMilliSeconds.Size = new System.Drawing.Size(90, 19);
             this.numericRetryIntervalMilliSeconds.TabIndex = 3;
-            this.numericRetryIntervalMilliSeconds.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             //
             // labelTimeoutMilliSeconds
             //
@@ -140,7 +137,6 @@ namespace UCSServiceControl
             this.numericTimeoutMilliSeconds.Name = "numericTimeoutMilliSeconds";
             this.numericTimeoutMilliSeconds.Size = new System.Drawing.Size(90, 19);
             this.numericTimeoutMilliSeconds.TabIndex = 4;
-            this.numericTimeoutMilliSeconds.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             //
             // labelWebServiceRefreshIntervalMinutes
             //
@@ -158,7 +154,6 @@ namespace UCSServiceControl
             this.numericWebServiceRefreshIntervalMinutes.Name = "numericWebServiceRefreshIntervalMinutes";
             this.numericWebServiceRefreshIntervalMinutes.Size = new System.Drawing.Size(90, 19);
             this.numericWebServiceRefreshIntervalMinutes.TabIndex = 5;
-            this.numericWebServiceRefreshIntervalMinutes.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             //
             // labelMaxNodeThreadCount
             //
@@ -176,7 +171,6 @@ namespace UCSServiceControl
             this.numericMaxNodeThreadCount.Name = "numericMaxNodeThreadCount";
             this.numericMaxNodeThreadCount.Size = new System.Drawing.Size(90, 19);
             this.numericMaxNodeThreadCount.TabIndex = 6;
-            this.numericMaxNodeThreadCount.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             //
             // labelMaxInstanceCountPerThread
             //
@@ -194,7 +188,6 @@ namespace UCSServiceControl
             this.numericMaxInstanceCountPerThread.Name = "numericMaxInstanceCountPerThread";
             this.numericMaxInstanceCountPerThread.Size = new System.Drawing.Size(90, 19);
             this.numericMaxInstanceCountPerThread.TabIndex = 7;
-            this.numericMaxInstanceCountPerThread.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             //
             // labelWatchLocationType
             //
@@ -245,7 +238,6 @@ namespace UCSServiceControl
             this.numericBufferSizeBytes.Name = "numericBufferSizeBytes";
             this.numericBufferSizeBytes.Size = new System.Drawing.Size(90, 19);
             this.numericBufferSizeBytes.TabIndex = 9;
-            this.numericBufferSizeBytes.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             //
             // labelTTL
             //
@@ -263,7 +255,6 @@ namespace UCSServiceControl
             this.numericTTL.Name = "numericTTL";
             this.numericTTL.Size = new System.Drawing.Size(90, 19);
             this.numericTTL.TabIndex = 10;
-            this.numericTTL.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             //
             // checkFragment
             //
