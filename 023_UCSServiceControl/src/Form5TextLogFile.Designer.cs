@@ -96,10 +96,9 @@ namespace UCSServiceControl
             //
             // labelFolderPath
             //
-            this.labelFolderPath.Location = new System.Drawing.Point(12, 68);
-            this.labelFolderPath.Size = new System.Drawing.Size(110, 12);
+            this.labelFolderPath.Location = new System.Drawing.Point(12, 59);
+            this.labelFolderPath.Size = new System.Drawing.Size(110, 32);
             this.labelFolderPath.Text = "Folder (%name% allowed)";
-            this.labelFolderPath.AutoSize = true;
             this.labelFolderPath.Name = "labelFolderPath";
             this.labelFolderPath.TabIndex = 5;
             //
@@ -205,10 +204,9 @@ namespace UCSServiceControl
             //
             // labelLogRotation3_FileName
             //
-            this.labelLogRotation3_FileName.Location = new System.Drawing.Point(12, 258);
-            this.labelLogRotation3_FileName.Size = new System.Drawing.Size(110, 12);
+            this.labelLogRotation3_FileName.Location = new System.Drawing.Point(12, 249);
+            this.labelLogRotation3_FileName.Size = new System.Drawing.Size(100, 32);
             this.labelLogRotation3_FileName.Text = "File name (rotation 3)";
-            this.labelLogRotation3_FileName.AutoSize = true;
             this.labelLogRotation3_FileName.Name = "labelLogRotation3_FileName";
             this.labelLogRotation3_FileName.TabIndex = 17;
             //
