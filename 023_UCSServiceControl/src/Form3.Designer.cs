@@ -73,8 +73,8 @@ namespace UCSServiceControl
             //
             // buttonAdd
             //
-            this.buttonAdd.Location = new System.Drawing.Point(300, 120);
-            this.buttonAdd.Size = new System.Drawing.Size(70, 23);
+            this.buttonAdd.Location = new System.Drawing.Point(297, 120);
+            this.buttonAdd.Size = new System.Drawing.Size(76, 23);
             this.buttonAdd.Text = "Add >>";
             this.buttonAdd.UseVisualStyleBackColor = true;
             this.buttonAdd.Name = "buttonAdd";
@@ -83,8 +83,8 @@ namespace UCSServiceControl
             //
             // buttonRemove
             //
-            this.buttonRemove.Location = new System.Drawing.Point(300, 150);
-            this.buttonRemove.Size = new System.Drawing.Size(70, 23);
+            this.buttonRemove.Location = new System.Drawing.Point(297, 150);
+            this.buttonRemove.Size = new System.Drawing.Size(76, 23);
             this.buttonRemove.Text = "<< Remove";
             this.buttonRemove.UseVisualStyleBackColor = true;
             this.buttonRemove.Name = "buttonRemove";
