@@ -227,6 +227,7 @@ namespace UCSServiceControl
             this.textPassword.PasswordChar = '●';
             this.textPassword.Size = new System.Drawing.Size(230, 19);
             this.textPassword.TabIndex = 3;
+            this.textPassword.TextChanged += new System.EventHandler(this.textPassword_TextChanged);
             // 
             // labelPassword
             // 
