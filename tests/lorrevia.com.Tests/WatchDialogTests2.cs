@@ -273,12 +273,14 @@ namespace lorrevia.com.Tests
         }
 
         /// <summary>
-        /// Two connections to databases of the SQL Server stand-in: a wrong password is refused by the
-        /// server (4533), Connect then succeeds (4521), the preview shows each database's sizes, and OK
-        /// saves both encrypted with the agent's web service password.
+        /// Two connections to databases of the SQL Server stand-in: a saved one whose password the server
+        /// no longer takes is edited, where a wrong password is refused by the server (4533) and the
+        /// corrected one is asked for again (a differing second entry refused, 4526), Connect then succeeds
+        /// (4521); a second is added; the preview shows each database's sizes, and OK saves both encrypted
+        /// with the agent's web service password.
         /// </summary>
         [Fact]
-        public void SQLServer_AddsTwoConnectionsOnTheStandIn_PreviewsTheirSizes_SavesThemEncrypted()
+        public void SQLServer_EditsAChangedPasswordAndAddsAConnectionOnTheStandIn_PreviewsTheirSizes_SavesThemEncrypted()
         {
             using (SqlServerStandIn l_Server = new SqlServerStandIn())
             {
@@ -295,10 +297,19 @@ namespace lorrevia.com.Tests
                 }
                 INIAgentENV.NodeID = "NODEID-DIALOGS";
                 INIAgentENV.WebServicePassword = "dialogs-password";
+                INISQLConnection l_Stale = new INISQLConnection(SQLHostTypeCode.None);
+                l_Stale.NodeID = INIAgentENV.NodeID;
+                l_Stale.FQDN = l_FQDN;
+                l_Stale.DBName = "Sales";
+                l_Stale.UserCD = SqlServerStandIn.MasterLogin;
+                l_Stale.Password = "Old-Pass1";
+                l_Stale.ConnectionString = INISQLServerWatch.ConnectionString_SQLAuth;
                 INISQLServerWatch.INISQLConnectionList.Clear();
+                INISQLServerWatch.INISQLConnectionList.Add(l_Stale);
                 INISQLServerWatch.UpdateDBInformations();
                 INISQLServerWatch.Save();
                 string l_Password = null;
+                bool l_Differed = false;
                 List<string> l_Previews = new List<string>();
 
                 FormDriver l_Driver = doDrive(inDriver =>
@@ -327,6 +338,12 @@ namespace lorrevia.com.Tests
                         }
                         else if (inDialog is FormReenterPassword)
                         {
+                            if (l_Password == SqlServerStandIn.MasterPassword && !l_Differed)
+                            {
+                                l_Differed = true;
+                                FormDriver.Find(inDialog, "textPassword").Text = "Master-Pass2";
+                                doClick(inDialog, "buttonOK");
+                            }
                             FormDriver.Find(inDialog, "textPassword").Text = l_Password;
                             doClick(inDialog, "buttonOK");
                         }
@@ -340,7 +357,8 @@ namespace lorrevia.com.Tests
                     using (FormE l_Form = new FormE(SQLHostTypeCode.None))
                     {
                         FormDriver.Show(l_Form);
-                        doClick(l_Form, "buttonAdd");
+                        l_Form.listView1.Items[0].Selected = true;
+                        doClick(l_Form, "buttonEdit");
                         doClick(l_Form, "buttonAdd");
                         Assert.Equal(new[] { "Sales", "Stock" }, l_Form.listView1.Items.Cast<ListViewItem>().Select(inItem => inItem.SubItems[2].Text));
                         doClick(l_Form, "buttonOK");
@@ -349,7 +367,7 @@ namespace lorrevia.com.Tests
                 });
 
                 Assert.StartsWith(doMessage(4533, "").TrimEnd(), l_Driver.Messages[0]);
-                Assert.Equal(new[] { doMessage(4521), doMessage(4515), doMessage(4515) }, l_Driver.Messages.Skip(1));
+                Assert.Equal(new[] { doMessage(4526), doMessage(4521), doMessage(4515), doMessage(4515) }, l_Driver.Messages.Skip(1));
                 Assert.Equal(2, l_Previews.Count);
                 Assert.StartsWith("Sales ", l_Previews[0]);
                 Assert.NotEqual("Sales " + FileControl.EditFileSize(0), l_Previews[0]);
