@@ -525,12 +525,15 @@ namespace lorrevia.com.Tests
         }
 
         /// <summary>
-        /// Mono's open and save dialogs are forms of their own: the path goes into the dialog's file
-        /// name box and its Open/Save button is pressed.
+        /// Mono's open and save dialogs are forms of their own: the dialog goes to the file's folder (it
+        /// opens in the folder Mono's settings remember, which may no longer exist, and then refuses
+        /// Open/Save), the path goes into the dialog's file name box and its Open/Save button is pressed.
         /// </summary>
         private static void doAnswerFileDialog(Form inDialog, string inPath)
         {
             object l_FileDialog = inDialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inDialog);
+            object l_FileView = typeof(FileDialog).GetField("mwfFileView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(l_FileDialog);
+            l_FileView.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(l_FileView, new object[] { null, Path.GetDirectoryName(inPath) });
             ComboBox l_FileName = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(l_FileDialog);
             l_FileName.Text = inPath;
             Button l_OpenSave = (Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(l_FileDialog);
