@@ -118,9 +118,12 @@ namespace lorrevia.com.Bridge.Common
             }
 
             m_ZIPFile.UseZip64WhenSaving = lZip64Option;
-            // Lets names that the chosen encoding cannot represent be stored as Unicode. This
-            // matters mostly for the Shift-JIS case.
-            m_ZIPFile.UseUnicodeAsNecessary = true;
+            // Lets names that the chosen encoding cannot represent be stored as Unicode. The
+            // Shift-JIS case keeps its encoding for every name.
+            if (CompatibilityLevel != CompatibilityTypeCode.JapaneseStandard)
+            {
+                m_ZIPFile.UseUnicodeAsNecessary = true;
+            }
 
             if (CompressLevel == CompressLevelCode.None)
             {
@@ -161,7 +164,6 @@ namespace lorrevia.com.Bridge.Common
 
         private void doRelease()
         {
-            // Disposing the ZipFile should also release any streams passed to AddEntry.
             m_ZIPFile.Dispose();
         }
         #endregion
@@ -230,9 +232,9 @@ namespace lorrevia.com.Bridge.Common
                 throw new UserException("The specified entry name already exists:" + inEntryName);
             }
 
-            // The file stream stays open until the archive is saved or disposed. The entry name is
+            // The file is opened only while its entry is written during a save. The entry name is
             // used exactly as given.
-            m_ZIPFile.AddEntry(inEntryName, inFileInfo.OpenRead());
+            m_ZIPFile.AddEntry(inEntryName, (name) => inFileInfo.OpenRead(), (name, stream) => stream.Dispose());
         }
         /**
          * ファイルを追加
