@@ -207,9 +207,18 @@ namespace lorrevia.com.Bridge.Common
             {
                 return null;
             }
-            int tDataCount = int.Parse(inString.Substring(2, 10));
+            int tDataCount;
+            if (!int.TryParse(inString.Substring(2, 10), out tDataCount))
+            {
+                return null;
+            }
 
             int tPosition = 12;
+            //各エントリは最低でもデータ長分の文字を持つ
+            if ((inString.Length - tPosition) / tDataLength < tDataCount)
+            {
+                return null;
+            }
             string[] tBSTRX = new string[tDataCount];
 
             for (int i = 0; i < tDataCount; i++)

@@ -214,9 +214,12 @@ namespace lorrevia.com.Bridge.Common
             int wkDataDimSIze = int.Parse(inString.Substring(0, 2));
             if (wkDataDimSIze == 0) return null;
             //文字列から要素数の取り分け
-            int wkDataDimCount = int.Parse(inString.Substring(2, 10));
+            int wkDataDimCount;
+            if (!int.TryParse(inString.Substring(2, 10), out wkDataDimCount)) return null;
             //処理開始位置のポインタを作って
             int wkPointer = 12;
+            //各要素は最低でもDimサイズ分の文字を持つ
+            if ((inString.Length - wkPointer) / wkDataDimSIze < wkDataDimCount) return null;
             //要素数を作成する
             string[] wkString = new string[wkDataDimCount];
             //処理ループ
