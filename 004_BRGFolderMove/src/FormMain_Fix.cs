@@ -331,7 +331,11 @@ namespace BRGFolderMove
                 return false;
 
             
-            CopyResultCode r = doCopy(inputFolder, outputFolder);
+            string inputPath = inputFolder.FullName.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
+            string outputPath = outputFolder.FullName.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
+            bool insideInput = outputPath.StartsWith(inputPath, StringComparison.OrdinalIgnoreCase);
+
+            CopyResultCode r = string.Compare(inputPath, outputPath, true) == 0 ? CopyResultCode.Complete : doCopy(inputFolder, outputFolder);
 
             // After an abort the saved path is left unchanged.
             if (r == CopyResultCode.Abort)
@@ -359,7 +363,7 @@ namespace BRGFolderMove
 
                 // The old folder is removed by a separate executable, started only after the new
                 // path is saved. Its full path is quoted so spaces survive the command line.
-                if (ResultMessage(MessageBoxButtons.YesNo, MessageBoxIcon.Information, 2030) == DialogResult.Yes)
+                if (!insideInput && ResultMessage(MessageBoxButtons.YesNo, MessageBoxIcon.Information, 2030) == DialogResult.Yes)
                 {
                     // 移動前のフォルダを削除する
                     ProcessControl_UI.CreateProcess(
@@ -411,6 +415,9 @@ namespace BRGFolderMove
 
             foreach (System.IO.DirectoryInfo childFolder in inInputFolder.GetDirectories())
             {
+                if (string.Compare(childFolder.FullName, this.textBoxFolderPath.Text.TrimEnd(System.IO.Path.DirectorySeparatorChar), true) == 0)
+                    continue;
+
                 System.IO.DirectoryInfo childDest = new System.IO.DirectoryInfo(System.IO.Path.Combine(inOutputFolder.FullName, childFolder.Name));
 
                 // Subfolders are created before recursing, so empty folders are reproduced in the
