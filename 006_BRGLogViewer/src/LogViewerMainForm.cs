@@ -1359,7 +1359,6 @@ namespace BRGLogViewer
 			this.listView1.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.listView1_ColumnClick);
 			this.listView1.SelectedIndexChanged += new System.EventHandler(this.listView1_SelectedIndexChanged);
 			this.listView1.DoubleClick += new System.EventHandler(this.menuProperty_Click);
-			this.listView1.Enter += new System.EventHandler(this.menuProperty_Click);
 			this.listView1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.listView1_KeyDown);
 			// 
 			// columnHeader0
