@@ -287,9 +287,8 @@ namespace lorrevia.com.UCS.Central {
 					m_AgentNodeType = (AgentNodeTypeCode)Int32.Parse(bstr[13]);
 				}
 				if (bstr.Items.Length < 15) {
-					// m_CloudCD has not been set yet at this point in this setter, so this uses
-					// whatever value it held before.
-					m_CloudID = Code_CloudCD.GetID(m_CloudCD);//変換
+					// A record this short has no cloud code, so the default cloud code is used.
+					m_CloudID = Code_CloudCD.GetID(INIDownload.c_CloudCDDefault);//変換
 				} else {
 					m_CloudID = bstr[14];
 				}
