@@ -39,8 +39,8 @@ namespace lorrevia.com.UCS.Json
         {
             DataContractJsonSerializer tmpSerializer = new DataContractJsonSerializer(typeof(JsonSendMailAttachmentInfo));
             MemoryStream tmpSteam = new MemoryStream();
-            // String members that are null are left out of the output, since EmitDefaultValue is
-            // false. The reader side requires them, so such JSON fails to read back.
+            // String members that are null are written as null, since EmitDefaultValue is
+            // true. The reader side requires them, and they are present in the output.
             tmpSerializer.WriteObject(tmpSteam, inJsonSendMailAttachmentInfo);
             // The stream is rewound to its start before reading; without this the reader would
             // begin at the end and return an empty string.
@@ -67,25 +67,25 @@ namespace lorrevia.com.UCS.Json
         /// <summary>
         /// バージョン
         /// </summary>
-        [DataMember(IsRequired = true, EmitDefaultValue = false)]
+        [DataMember(IsRequired = true, EmitDefaultValue = true)]
         public string Version { get; set; }
 
         /// <summary>
         /// 呼出システム名
         /// </summary>
-        [DataMember(IsRequired = true, EmitDefaultValue = false)]
+        [DataMember(IsRequired = true, EmitDefaultValue = true)]
         public string SystemName { get; set; }
 
         /// <summary>
         /// ストレージサービスのバケット名
         /// </summary>
-        [DataMember(IsRequired = true, EmitDefaultValue = false)]
+        [DataMember(IsRequired = true, EmitDefaultValue = true)]
         public string BucketName { get; set; }
 
         /// <summary>
         /// ストレージサービスの個別認証
         /// </summary>
-        [DataMember(IsRequired = true, EmitDefaultValue = false)]
+        [DataMember(IsRequired = true, EmitDefaultValue = true)]
         public string APICredential { get; set; }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace lorrevia.com.UCS.Json
         /// <summary>
         /// ダウンロードURL
         /// </summary>
-        [DataMember(IsRequired = true, EmitDefaultValue = false)]
+        [DataMember(IsRequired = true, EmitDefaultValue = true)]
         public string DownloadURL { get; set; }
         #endregion
     }
