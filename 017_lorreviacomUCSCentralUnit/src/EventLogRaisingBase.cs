@@ -36,9 +36,10 @@ namespace lorrevia.com.UCS.CentralUnit
         private bool m_StartedRaising;                                          // イベントログ変化受信中（＝Enable)
         /// <summary>
         /// Recent distinct events used to suppress repeats; replaced wholesale when pruned, so
-        /// every access goes through a lock on the current list.
+        /// every access goes through a lock on a separate lock object.
         /// </summary>
         private List<StackEventLog> m_StackEventLogList;                        // 内容が同一のイベント（待避用）
+        private readonly object m_StackEventLogListLock = new object();
 
         // --- EventLog監視中チェック用 ---
         private Thread m_EventLogRaisingCheckThread = null;
@@ -371,7 +372,7 @@ namespace lorrevia.com.UCS.CentralUnit
             if (INIWatchSRV_EventLog.WatchEventShrinkMessageMilliSeconds == 0)
                 return 0;
 
-            lock (m_StackEventLogList)
+            lock (m_StackEventLogListLock)
             {
                 if (m_StackEventLogList.Count > 0)
                 {
