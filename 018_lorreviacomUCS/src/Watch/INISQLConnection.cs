@@ -256,10 +256,22 @@ namespace lorrevia.com.UCS.Watch
 		                                               string			inPassword,
 		                                               int				inTimeout)
 		{
-			// Placeholders are replaced in a fixed order with no escaping, so a value that itself
-			// contains a later placeholder such as %Password% is replaced again. Null arguments
-			// are not accepted by string.Replace.
-			return inConnectionString.Replace("%FQDN%", inFQDN).Replace("%Port%", inPort.ToString()).Replace(c_ReplaceDBName, inDBName).Replace("%UserCD%", inUserCD).Replace("%Password%", inPassword).Replace("%Timeout%", inTimeout.ToString());
+			// Placeholders are replaced in a fixed order, so a value that itself contains a later
+			// placeholder such as %Password% is replaced again. The user code and password are
+			// quoted when they contain characters that are special in a connection string.
+			return inConnectionString.Replace("%FQDN%", inFQDN).Replace("%Port%", inPort.ToString()).Replace(c_ReplaceDBName, inDBName).Replace("%UserCD%", QuoteConnectionValue(inUserCD)).Replace("%Password%", QuoteConnectionValue(inPassword)).Replace("%Timeout%", inTimeout.ToString());
+		}
+
+		/// <summary>
+		/// コネクションストリングの値を必要に応じて引用符で囲む
+		/// </summary>
+		private static string QuoteConnectionValue(string inValue)
+		{
+			if (inValue == null || inValue.IndexOfAny(new char[] { ';', '=', '"', '\'' }) < 0)
+			{
+				return inValue;
+			}
+			return "\"" + inValue.Replace("\"", "\"\"") + "\"";
 		}
 
 		/// <summary>
@@ -637,7 +649,7 @@ namespace lorrevia.com.UCS.Watch
 					m_FilterDatabases				= DefaultFilterDatabases;
 				}
 				
-				if (aBSTRX.Items.Length >= 21)
+				if (aBSTRX.Items.Length >= 22)
 				{
 					m_GetAllDBCommandTimeoutSeconds										= int.Parse(aBSTRX[21]);
 				}
