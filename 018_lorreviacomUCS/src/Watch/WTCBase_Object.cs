@@ -70,7 +70,7 @@ namespace lorrevia.com.UCS.Watch
                     if (this.Object_WriteInstance(tmpInstanceObject, out tErrorMessage) == true)
                     {
                         // 正常処理された場合の前エラー検出フラグ
-                        if (tmpInstanceObject.BeforeExceptionMessage == true)
+                        if (tmpInstanceObject.BeforeExceptionMessage == true || tmpInstanceObject.BeforeErrorMessage == true)
                         {
                             // メッセージ送信  
                             this.LogWriterForWTC.WriteLogWarningMessage(m_UCSResource, Message.MessageID2010, new string[1] { tmpInstanceObject.InstanceName });

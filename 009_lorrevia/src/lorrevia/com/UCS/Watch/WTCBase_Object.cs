@@ -49,12 +49,12 @@ namespace lorrevia.com.UCS.Watch
 				try
 				{
 					string tmpErrorMessage;
-					// A success after an earlier exception logs the recovery message once and
+					// A success after an earlier error or exception logs the recovery message once and
 					// clears the instance's flags.
 					if (this.Object_WriteInstance(tmpInstanceObject, out tmpErrorMessage))
 					{
 						// success
-						if (tmpInstanceObject.BeforeExceptionMessage)
+						if (tmpInstanceObject.BeforeExceptionMessage || tmpInstanceObject.BeforeErrorMessage)
 						{
 							this.LogWriterForWTC.WriteLogWarningMessage(m_UCSResource, 2010, new string[] { tmpInstanceObject.InstanceName });
 							tmpInstanceObject.ClearBeforeMessage();
