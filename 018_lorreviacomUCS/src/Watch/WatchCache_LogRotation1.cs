@@ -157,9 +157,9 @@ namespace lorrevia.com.UCS.Watch
 
         public void SetFileHash()
         {
-            // The hash covers the whole current file. The cast to int limits this to sizes that
-            // fit in an int.
-            SetFileHash((int)FileSize);
+            // The hash covers the current file up to the configured hash length. The cast to int
+            // limits this to sizes that fit in an int.
+            SetFileHash((int)Math.Min(FileSize, (long)WorkerThread.INITextLogWatch_File.FileHashLength));
         }
         public void SetFileHash(int inFileHashSize)
         {
