@@ -501,16 +501,13 @@ namespace lorrevia.com.Bridge.Common
             //  この時点で、行は複数存在する。そして、行番号分の改行データの位置で行の切り取りをコピーする。
             this.Lines = new string[vLines.Length - 1];
             int vCutLen = 0;
-            byte[] vBeforeLine;
             for (vIndex = 0; vIndex < vLines.Length - 1; vIndex++)
             {
                 this.Lines[vIndex] = vLines[vIndex];
-                // The byte length of each full line is found by encoding the decoded text again.
-                // This only matches the file bytes when decoding and encoding give the same bytes
-                // back. For example, lines "ab" and "c" with LF in UTF-8 use 3 + 2 = 5 bytes.
-                vBeforeLine = this.FileEncoding.GetBytes(vLines[vIndex]);
-                vCutLen += vBeforeLine.Length;
-                vCutLen += this.LineDelimiterBytes.Length;
+                // The byte length of each full line is found by locating its delimiter in the file
+                // bytes, so bytes that do not decode cleanly still count as they are in the file.
+                // For example, lines "ab" and "c" with LF in UTF-8 use 3 + 2 = 5 bytes.
+                vCutLen = this.doFindDelimiter(vBinaryData, vCutLen) + this.LineDelimiterBytes.Length;
             }   //  next vIndex
             //
             int vBeforeLen = vBinaryData.Length - vCutLen;
@@ -522,6 +519,24 @@ namespace lorrevia.com.Bridge.Common
             //
             return true;
         }   //  doRead()
+        /// <summary>
+        /// 指定位置以降で最初の行終端バイト列の位置を検索します。
+        /// </summary>
+        /// <param name="inData">バイト列を指定します。</param>
+        /// <param name="inStart">検索開始位置を指定します。</param>
+        /// <returns>行終端バイト列の位置、見つからない場合は-1を返却します。</returns>
+        private int doFindDelimiter(byte[] inData, int inStart)
+        {
+            int vStep = this.FileEncoding.GetByteCount(BinaryTextReader.s_LineDelimiterLF);
+            if (vStep < 1) vStep = 1;
+            for (int i = inStart; i + this.LineDelimiterBytes.Length <= inData.Length; i += vStep)
+            {
+                int j = 0;
+                while (j < this.LineDelimiterBytes.Length && inData[i + j] == this.LineDelimiterBytes[j]) j++;
+                if (j == this.LineDelimiterBytes.Length) return i;
+            }
+            return -1;
+        }   //  doFindDelimiter(byte[], int)
         /// <summary>
         /// CRLFで分割する処理です。
         /// </summary>
