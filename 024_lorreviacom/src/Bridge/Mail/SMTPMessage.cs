@@ -314,7 +314,7 @@ namespace lorrevia.com.Bridge.Mail
             // The file name is encoded in the same way as the subject, as UTF-8 B-encoded words.
             // The stream opened here belongs to the attachment and stays open until the attachment
             // or message is disposed.
-            return new System.Net.Mail.Attachment(fi.OpenRead(), mediaType) { ContentDisposition = { FileName = doOriginalEdit(fi.Name) } };
+            return new System.Net.Mail.Attachment(fi.OpenRead(), new System.Net.Mime.ContentType(mediaType)) { ContentDisposition = { FileName = doOriginalEdit(fi.Name) } };
         }
 
         /// <summary>件名を独自に成形する</summary>

@@ -234,7 +234,7 @@ namespace lorrevia.com.Bridge.Mail
             }
             // The opened stream belongs to the attachment and closes only when the attachment or
             // message is disposed.
-            var l_Attachment = new System.Net.Mail.Attachment(l_FileInfo.OpenRead(), l_ContentType);
+            var l_Attachment = new System.Net.Mail.Attachment(l_FileInfo.OpenRead(), new System.Net.Mime.ContentType(l_ContentType));
             l_Attachment.ContentDisposition.FileName = doOriginalEdit(l_FileInfo.Name);
             return l_Attachment;
         }
