@@ -72,8 +72,8 @@ namespace lorrevia.com.UCS.Common
         {
             Directory.CreateDirectory(this.m_BackupFolderPath);
 
-            // The list records every file in the settings folder, of any extension.
-            FileInfo[] fileInfos = FileControl.GetFileInfosWithWildCard(UCSEnvironments.BRGEnvironments.INIFileFolderPath, @"*.*");
+            // The list records every .ini file in the settings folder.
+            FileInfo[] fileInfos = FileControl.GetFileInfosWithWildCard(UCSEnvironments.BRGEnvironments.INIFileFolderPath, @"*.ini");
 
             BackupList backupList = new BackupList(this.m_BackupFolderPath);
             foreach (FileInfo fileInfo in fileInfos)
@@ -172,7 +172,7 @@ namespace lorrevia.com.UCS.Common
         {
             // A file counts as unchanged only when its size and its exact UTC write time both
             // equal the listed values. File contents are not compared.
-            if ((inBackupFile.FileSize == inCurrentFileInfo.Length) && (inBackupFile.LastWriteTime.DateTime == inCurrentFileInfo.LastWriteTimeUtc))
+            if ((inBackupFile.FileSize == inCurrentFileInfo.Length) && (inBackupFile.LastWriteTime.DateTime == new UTCDateTime(inCurrentFileInfo.LastWriteTimeUtc, false, true).DateTime))
             { return false; }
 
             this.doRestoreFile(inBackupFile);
@@ -187,6 +187,7 @@ namespace lorrevia.com.UCS.Common
         {
             BackupFile backupFile = (BackupFile)inObjectX;
             this.doRestoreFile(backupFile);
+            this.m_RestoreFileCount++;
         }
 
         /// <summary>
