@@ -269,10 +269,6 @@ namespace lorrevia.com.UCS.Common
         /// <returns>Import Result</returns>
         public static INIFileImportResult ImportINIFileStrings(string[] inAttachmentINIFiles, out string outExcludeFileFolderPath)
         {
-            // All import-target files already in the settings folder are deleted before any
-            // decoding, so the set after import is exactly what the export file carries.
-            DeleteImportINIFiles();
-
             // The same password as for the hash check. A different password makes the decoding
             // fail, which is returned as DecodeError.
             BRGCommon.CryptoP2 cryptoP2 = new BRGCommon.CryptoP2(INIAgentENV.WebServicePassword);
@@ -281,6 +277,20 @@ namespace lorrevia.com.UCS.Common
             // targets, so they never reach the settings folder.
             outExcludeFileFolderPath = Path.Combine(UCSEnvironments.BRGEnvironments.TempFolderPath, BRGCommon.GUID.GetGUID());
             Directory.CreateDirectory(outExcludeFileFolderPath);
+
+            // Every attachment is decoded once before anything is deleted, so an attachment that
+            // cannot be decoded leaves the current settings files in place.
+            foreach (string inEncodeString in inAttachmentINIFiles)
+            {
+                try
+                { cryptoP2.Decode(inEncodeString); }
+                catch (BRGCommon.DecodeException)
+                { return INIFileImportResult.DecodeError; }
+            }
+
+            // All import-target files already in the settings folder are then deleted, so the set
+            // after import is exactly what the export file carries.
+            DeleteImportINIFiles();
 
             bool watchSRVConfigOld = false;
             bool watchTasksConfig = false;
