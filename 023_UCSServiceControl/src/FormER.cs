@@ -755,7 +755,7 @@ namespace UCSServiceControl
 						                                              m_SelectDatabases,
 						                                              m_FilterDB_Enable,
 						                                              m_FilterDatabases,
-						                                              m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds);
+						                                              m_CommandTimeout);
 					}
 
 					// Each database gets its own connection string, because the space query runs
@@ -818,7 +818,7 @@ namespace UCSServiceControl
 				int myFileId;
 				long myMaximumSize;
 				SQLCommon.GetDBSpace(myCheckConnection,
-				                     m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds,
+				                     m_CommandTimeout,
 				                     out myTotalSizeBytes,
 				                     out myUsedSizeBytes,
 				                     out myFileName,
