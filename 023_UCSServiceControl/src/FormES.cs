@@ -863,7 +863,7 @@ namespace UCSServiceControl
                         dbNames = SQLGetDBNames.GetTargetDBNames(cone1, m_INISQLConnection.SQLHostType,
                                                                         m_SelectDB_Enable, m_SelectDatabases,
                                                                         m_FilterDB_Enable, m_FilterDatabases,
-                                                                 m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds);
+                                                                 m_CommandTimeout);
                     }
 
                     // Every target database gets a connection string that differs only in its
@@ -919,9 +919,9 @@ namespace UCSServiceControl
                 string version;
                 int dbCompatibilityLevel;
                 Int64 logFileSize;
-                SQLCommon.GetDBSpace(cone, m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds, out reservedBytes, out unallocateBytes, out version, out dbCompatibilityLevel, out logFileSize);
+                SQLCommon.GetDBSpace(cone, m_CommandTimeout, out reservedBytes, out unallocateBytes, out version, out dbCompatibilityLevel, out logFileSize);
                 Int64 dataBytes, dataMaximumBytes, logBytes, logMaximumBytes;
-                SQLCommon.GetDBFileSpace(cone, m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds, out dataBytes, out dataMaximumBytes, out logBytes, out logMaximumBytes);
+                SQLCommon.GetDBFileSpace(cone, m_CommandTimeout, out dataBytes, out dataMaximumBytes, out logBytes, out logMaximumBytes);
                 // A value of -1 from GetDBFileSpace is replaced by the current data size, so the
                 // preview never shows -1 as a maximum. For example, 500 MB of data with -1
                 // previews as a 500 MB maximum.
