@@ -69,6 +69,7 @@ namespace lorrevia.com.BCL.DB
             m_OwnerID = String.Empty;
             m_AppType = AppTypeCode.Monitor;
             m_AppOwnerID = String.Empty;
+            m_AppOwnerCD = String.Empty;
             m_AppStartTime = lorrevia.com.Bridge.Common.UTCDateTime.InitialDateTime;
             m_AppEndTime = lorrevia.com.Bridge.Common.UTCDateTime.InitialDateTime;
             m_CreateTime = lorrevia.com.Bridge.Common.UTCDateTime.InitialDateTime;
