@@ -51,8 +51,8 @@ namespace lorrevia.com.Bridge.Common
 				if (!(CheckMethod.RegularExpression(outAWSDBSnapshotIdentifier, "^[a-z][0-9a-z-]*$", true))) {
 					return CheckResultCode.FormatError;
 				}
-				// Must end with a hyphen, so it can serve as a prefix, for example "db-".
-				if(!(outAWSDBSnapshotIdentifier.EndsWith("-"))) {
+				// Must not end with a hyphen.
+				if(outAWSDBSnapshotIdentifier.EndsWith("-")) {
 					return CheckResultCode.FormatError;
 				}
 				if(outAWSDBSnapshotIdentifier.IndexOf("--") >= 0) {
