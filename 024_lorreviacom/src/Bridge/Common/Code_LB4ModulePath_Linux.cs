@@ -28,9 +28,8 @@ namespace lorrevia.com.Bridge.Common
 		/// <returns>チェック結果コード</returns>
 		public static CheckResultCode Check(string inLB4ModulePath, out string outLB4ModulePath)
 		{
-			// Trim runs before the empty test, so a null path throws here instead of returning
-			// Empty.
-			outLB4ModulePath = inLB4ModulePath.Trim();
+			// Trim runs before the empty test; a null path is treated as empty.
+			outLB4ModulePath = (inLB4ModulePath ?? string.Empty).Trim();
 
 			if (string.IsNullOrEmpty(inLB4ModulePath))
 				return (Code_LB4ModulePath_Linux.CheckResultCode.Empty);					// 入力無し
