@@ -367,7 +367,7 @@ namespace lorrevia.com.Bridge.Common
             StringBuilder sb = new StringBuilder();
             // The readable size is followed by the exact byte count. For example, 1,536 gives
             // "1.50 KB (1,536)".
-            sb.Append(EditFileSize(inSize));
+            sb.Append(EditFileSize(inSize, inUnit, inEditMathType));
 
             //サイズをBで確認できるようにバイト数も付ける
             sb.Append(" (");
