@@ -344,30 +344,34 @@ namespace lorrevia.com.Bridge.Common
 
         /// <summary>
         /// Reads only the headers first, then copies the body straight into the stream, so large
-        /// files are never buffered in memory. Unlike the other methods, this does not clear the
-        /// request message when it finishes.
+        /// files are never buffered in memory. Like the other methods, this clears the request
+        /// message when it finishes.
         /// </summary>
         public void DownloadFile(System.Uri inUri, System.IO.Stream inStream)
         {
-            this.LastHttpMethod = System.Net.Http.HttpMethod.Get;
-            this.LastUri = inUri;
-            this.AddHttpHeader();
-            this.HttpRequestMessage.Method = System.Net.Http.HttpMethod.Get;
-            this.HttpRequestMessage.RequestUri = inUri;
-            this.HttpRequestMessage.Content = null;
-
-            using (HttpControl_Send_WithOption tmpHttpControl_Send = new HttpControl_Send_WithOption(this, System.Net.Http.HttpCompletionOption.ResponseHeadersRead))
+            try
             {
-                tmpHttpControl_Send.Run();
-                using (HttpControl_Stream tmpHttpControl_Stream = new HttpControl_Stream(tmpHttpControl_Send.HttpResponseMessage))
+                this.LastHttpMethod = System.Net.Http.HttpMethod.Get;
+                this.LastUri = inUri;
+                this.AddHttpHeader();
+                this.HttpRequestMessage.Method = System.Net.Http.HttpMethod.Get;
+                this.HttpRequestMessage.RequestUri = inUri;
+                this.HttpRequestMessage.Content = null;
+
+                using (HttpControl_Send_WithOption tmpHttpControl_Send = new HttpControl_Send_WithOption(this, System.Net.Http.HttpCompletionOption.ResponseHeadersRead))
                 {
-                    tmpHttpControl_Stream.Run();
-                    using (System.IO.Stream tmpStream = tmpHttpControl_Stream.Stream)
+                    tmpHttpControl_Send.Run();
+                    using (HttpControl_Stream tmpHttpControl_Stream = new HttpControl_Stream(tmpHttpControl_Send.HttpResponseMessage))
                     {
-                        tmpStream.CopyTo(inStream);
+                        tmpHttpControl_Stream.Run();
+                        using (System.IO.Stream tmpStream = tmpHttpControl_Stream.Stream)
+                        {
+                            tmpStream.CopyTo(inStream);
+                        }
                     }
                 }
             }
+            finally { this.ClearHttpRequestMessage(); }
         }
 
         public static System.Net.Http.HttpResponseMessage GetAsync(System.Net.Http.HttpClient inHttpClinet, System.Uri inUri)
