@@ -103,7 +103,7 @@ namespace lorrevia.com.Bridge.Common {
             get {
                 if (s_MyAppCloud == null) {
                     // Looked up lazily on first use and then cached. A Refresh or Reload that
-                    // changes MyAppCloudCD does not clear this cache.
+                    // loads the settings again clears this cache.
                     s_MyAppCloud = INIAppCloudCommon.GetAppCloud(s_MyAppCloudCD);
                     if (s_MyAppCloud == null) {
                         // A code that is missing from the AppClouds list fails here on every read,
@@ -219,6 +219,7 @@ namespace lorrevia.com.Bridge.Common {
             // The array is swapped in only after every entry has parsed. Fields set earlier in
             // doLoad may already have changed when this step throws.
             s_AppClouds = listEntity.ToArray();
+            s_MyAppCloud = null;
             #endregion
         }
 
