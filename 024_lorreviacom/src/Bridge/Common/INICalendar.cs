@@ -90,7 +90,8 @@ namespace lorrevia.com.Bridge.Common
         public Holidays[] GetHolidays(string inYYYY)
         {
             // An unknown year yields an empty array, never null.
-            if (m_HolidaysDictionary.ContainsKey(inYYYY)) return m_HolidaysDictionary[inYYYY];
+            Holidays[] l_Holidays;
+            if (m_HolidaysDictionary.TryGetValue(inYYYY, out l_Holidays)) return l_Holidays;
             return new Holidays[] { };
         }
 
@@ -99,7 +100,7 @@ namespace lorrevia.com.Bridge.Common
             // A new dictionary is built on every load. Each record keyword, normally a year, maps
             // to its holiday lines. Blank lines are skipped, and a duplicate keyword would throw
             // from Add.
-            m_HolidaysDictionary = new Dictionary<string, Holidays[]>();
+            Dictionary<string, Holidays[]> l_HolidaysDictionary = new Dictionary<string, Holidays[]>();
 
             foreach (INIRecord l_INIRecord in m_INIStore.INIRecords)
             {
@@ -109,8 +110,9 @@ namespace lorrevia.com.Bridge.Common
                     if (String.IsNullOrEmpty(l_CSVString)) continue;
                     l_Holidayses.Add(new Holidays(l_CSVString));
                 }
-                m_HolidaysDictionary.Add(l_INIRecord.Keyword, l_Holidayses.ToArray());
+                l_HolidaysDictionary.Add(l_INIRecord.Keyword, l_Holidayses.ToArray());
             }
+            m_HolidaysDictionary = l_HolidaysDictionary;
         }
     }
 }
