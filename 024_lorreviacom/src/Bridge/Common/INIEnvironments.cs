@@ -298,9 +298,12 @@ namespace lorrevia.com.Bridge.Common
 
             m_AcceptUnconfirmedRemoteCertificate = m_INIFile[c_AcceptUnconfirmedRemoteCertificate].GetBoolSingleValue(m_AcceptUnconfirmedRemoteCertificate);
 
-            m_INIHttpFQDNs = new string[m_INIFile[c_INIHttpFQDNs].Params.Length];
-            for (int i = 0; i < m_INIFile[c_INIHttpFQDNs].Params.Length; i++)
-                m_INIHttpFQDNs[i] = IPEnvironments.GetIPAddr4Access(m_INIFile[c_INIHttpFQDNs].Params[i]);
+            if (m_INIFile[c_INIHttpFQDNs].Params.Length != 0)
+            {
+                m_INIHttpFQDNs = new string[m_INIFile[c_INIHttpFQDNs].Params.Length];
+                for (int i = 0; i < m_INIFile[c_INIHttpFQDNs].Params.Length; i++)
+                    m_INIHttpFQDNs[i] = IPEnvironments.GetIPAddr4Access(m_INIFile[c_INIHttpFQDNs].Params[i]);
+            }
 
             m_INIHttpPort = m_INIFile[c_INIHttpPort].GetIntSingleValue(m_INIHttpPort);
 
