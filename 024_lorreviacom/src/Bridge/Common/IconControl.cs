@@ -37,6 +37,10 @@ namespace lorrevia.com.Bridge.Common {
 		private static extern IntPtr SHGetFileInfo
 				(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbSizeFileInfo, uint uFlags);
 
+		// アイコンハンドル破棄API
+		[DllImport("user32.dll", EntryPoint="DestroyIcon")]
+		private static extern bool DestroyIcon(IntPtr hIcon);
+
 		/// <summary>
 		/// プログラムから関連付けされているアイコンイメージを取得します。(Small attribute)
 		/// </summary>
@@ -65,7 +69,13 @@ namespace lorrevia.com.Bridge.Common {
 			if (SHGetFileInfo(inFilePath,0, ref shInfo, (uint)Marshal.SizeOf(shInfo), SHGFI_ICON | inIconSize) == IntPtr.Zero) return null;
 			// Icon.FromHandle does not take ownership of the handle, so disposing the Icon does
 			// not release it.
-			return Icon.FromHandle(shInfo.hIcon);
+			try {
+				using (Icon tmpIcon = Icon.FromHandle(shInfo.hIcon)) {
+					return (Icon)tmpIcon.Clone();
+				}
+			} finally {
+				DestroyIcon(shInfo.hIcon);
+			}
 		}
 	}
 }
