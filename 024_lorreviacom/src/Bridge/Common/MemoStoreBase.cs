@@ -40,6 +40,7 @@ namespace lorrevia.com.Bridge.Common
             m_MemoID = GUID.GetGUID();
             m_OwnerID = inOwnerID;
             m_UseType = inUseType;
+            m_ExpireTime = UTCDateTime.MaxDateTime;
             m_NotFound = true;
             Clear();
         }
