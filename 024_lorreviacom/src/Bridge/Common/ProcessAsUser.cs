@@ -184,6 +184,7 @@ namespace lorrevia.com.Bridge.Common
 			internal uint dwProcessId;
 			internal uint dwThreadId;
 		}
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
 		internal struct PROFILEINFO
 		{
 			public uint dwSize;
@@ -202,6 +203,7 @@ namespace lorrevia.com.Bridge.Common
 			SecurityImpersonation,
 			SecurityDelegation
 		}
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
 		internal struct STARTUPINFO
 		{
 			internal uint cb;
