@@ -58,6 +58,7 @@ namespace lorrevia.com.Bridge.Common
 			AddRelease(new ReleaseMethod(doRelease));
 
 			m_ProcessThread = new System.Threading.Thread(doProcessThread);
+			m_ProcessThread.IsBackground = true;
 			m_ProcessThread.Start();
 		}
 		void doProcessThread()
