@@ -70,7 +70,7 @@ namespace lorrevia.com.Bridge.Common
 			Hashtable tmpProps = new Hashtable();
 
 			tmpProps["portName"] = GetChannelName(inType);
-			tmpProps["authorizedGroup"] = "Everyone";
+			tmpProps["authorizedGroup"] = System.Security.Principal.WindowsIdentity.GetCurrent().Name;
 
 			ChannelServices.RegisterChannel(new IpcServerChannel(tmpProps, null), true);
 
