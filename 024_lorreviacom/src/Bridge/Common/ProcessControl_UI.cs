@@ -36,6 +36,7 @@ namespace lorrevia.com.Bridge.Common
 		{
 			ProcessControl_UI tmpProcessControl_UI = new ProcessControl_UI(inExePath, inArgument);
 			tmpProcessControl_UI.SetUserInfo(inUserName, inDomain, inPassword);
+			tmpProcessControl_UI.StartInfo.UseShellExecute = false;
 			tmpProcessControl_UI.Start();
 			return tmpProcessControl_UI.Process;
 		}
@@ -70,6 +71,7 @@ namespace lorrevia.com.Bridge.Common
 		{
 			ProcessControl_UI tmpProcessControl_UI = new ProcessControl_UI(inExePath, inArgument);
 			tmpProcessControl_UI.SetUserInfo(inUserName, inDomain, inPassword);
+			tmpProcessControl_UI.StartInfo.UseShellExecute = false;
 			tmpProcessControl_UI.Start();
 			tmpProcessControl_UI.Wait();
 			return tmpProcessControl_UI.Process;
