@@ -99,22 +99,26 @@ namespace lorrevia.com.Bridge.Common
 			bool tmpState = base.Start();
 
 			#region [-1] Redirect Wait.
+			Thread tmpOutputThread = null;
+			Thread tmpThread = null;
 			if (RedirectStandardOutput)
-				if (RedirectStandardError)
-				{
-					Thread tmpThread = new Thread(doRedirectStandardError);
-					tmpThread.Start(StandardError);
-					m_StandardOutput = StandardOutput.ReadToEnd();
-					tmpThread.Join();
-				}
-				else
-					m_StandardOutput = StandardOutput.ReadToEnd();
-			else
-				if (RedirectStandardError)
-					m_StandardError = StandardError.ReadToEnd();
-			#endregion
+			{
+				tmpOutputThread = new Thread(doRedirectStandardOutput);
+				tmpOutputThread.Start(StandardOutput);
+			}
+			if (RedirectStandardError)
+			{
+				tmpThread = new Thread(doRedirectStandardError);
+				tmpThread.Start(StandardError);
+			}
 
 			doWaitProcess();
+
+			if (tmpOutputThread != null)
+				tmpOutputThread.Join();
+			if (tmpThread != null)
+				tmpThread.Join();
+			#endregion
 
 			#region [-1] Redirect Convert.
 			if (RedirectStandardOutput)
