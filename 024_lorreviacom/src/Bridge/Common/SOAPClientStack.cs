@@ -99,7 +99,12 @@ namespace lorrevia.com.Bridge.Common
         {
             // Looked up by the client's current Url, which must still match the URL the client was
             // handed out with.
-            s_SOAPClientStackDictionary[inSOAPClient.Url.ToLower()].SetSOAPClient_Instance(inSOAPClient);
+            // A client whose stack was dropped by ClearSOAPClient is not pooled again.
+            SOAPClientStack l_Stack;
+            if (s_SOAPClientStackDictionary.TryGetValue(inSOAPClient.Url.ToLower(), out l_Stack))
+            {
+                l_Stack.SetSOAPClient_Instance(inSOAPClient);
+            }
         }
 
         /// <summary>
