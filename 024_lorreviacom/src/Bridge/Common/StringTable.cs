@@ -201,6 +201,13 @@ namespace lorrevia.com.Bridge.Common
 		public int Compare(object x, object y)
 		{
 			int			w;
+			if (!(x is StringTable) && !(y is StringTable))
+			{
+				if (m_SortParams[0].SortOrder == StringTableSortParam.SortOrderType.Ascending)
+					return(string.Compare((string)x, (string)y));
+				else
+					return(string.Compare((string)y, (string)x));
+			}
 			StringTable	a = (StringTable)x;
 			StringTable	b = (StringTable)y;
 			if (m_SortParams.Length>1)
