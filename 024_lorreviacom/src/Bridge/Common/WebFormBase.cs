@@ -753,19 +753,38 @@ namespace lorrevia.com.Bridge.Common
         protected virtual void Page_CSRF()
         {
             if (this.IsPostBack)
+            {
                 if (!CheckCSRF())
                     ErrorCSRF();
+            }
+            else
+            {
+                string tmpToken = CSRFToken;
+            }
         }
         protected bool CheckCSRF()
         {
+            if (string.IsNullOrEmpty(m_CSRF_LabelToken.Text))
+                return false;
             if (CSRFToken != GenerateCSRFToken())
                 return false;
             return true;
         }
         const string c_TokenBase = "CSRF_TOKEN_SALT_PLACEHOLDER";
+        const string c_CSRFCookieName = "_ABM_CSRF";
+        private string doGetCSRFSecret()
+        {
+            string tmpSecret = GetCookie_Basic(c_CSRFCookieName);
+            if (string.IsNullOrEmpty(tmpSecret))
+            {
+                tmpSecret = GUID.GetGUID();
+                SetCookie_Root_Basic(c_CSRFCookieName, tmpSecret);
+            }
+            return tmpSecret;
+        }
         protected virtual string GenerateCSRFToken()
         {
-            return ConvertMethod.Byte2Base64(ConvertMethod.GetSHA512_UTF8(CSRFID + c_TokenBase));
+            return ConvertMethod.Byte2Base64(ConvertMethod.GetSHA512_UTF8(CSRFID + doGetCSRFSecret() + c_TokenBase));
         }
         protected virtual void ErrorCSRF()
         {
