@@ -13,9 +13,9 @@ namespace lorrevia.com.Bridge.Mail
             SMTP = 100,
             /// <summary>SMTP認証。ポート587</summary>
             SMTP_AUTH = 200,
-            /// <summary>SMTPs。ポート465</summary>
+            /// <summary>SMTPs。ポート587</summary>
             SMTPs = 300,
-            /// <summary>SMTPs認証。ポート465</summary>
+            /// <summary>SMTPs認証。ポート587</summary>
             SMTPs_AUTH = 400,
         }
 
@@ -43,15 +43,16 @@ namespace lorrevia.com.Bridge.Mail
             get
             {
                 // -1 means no port was given, so the port follows the send type: 25 for plain
-                // SMTP, 587 for SMTP with login, and 465 for both encrypted types. Any other value
+                // SMTP, 587 for SMTP with login, and 587 for both encrypted types, since the
+                // built-in client upgrades the connection in place. Any other value
                 // passed to the constructor is used as is.
                 if (m_MailPort == -1)
                 {
                     if (m_SendType == SendTypeCode.SMTP) { return 25; }
                     if (m_SendType == SendTypeCode.SMTP_AUTH) { return 587; }
-                    // Both SMTPs and SMTPs_AUTH fall through to 465, so a new send type added to
-                    // the enum also gets 465 unless it is tested above.
-                    return 465;
+                    // Both SMTPs and SMTPs_AUTH fall through to 587, so a new send type added to
+                    // the enum also gets 587 unless it is tested above.
+                    return 587;
                 }
                 return m_MailPort;
             }
@@ -114,7 +115,7 @@ namespace lorrevia.com.Bridge.Mail
                 mySmtpClient.Credentials = new System.Net.NetworkCredential(m_UserName, m_UserPassword);
             }
 
-            // The encrypted types rely on EnableSsl alone. The port, whether 465 by default or
+            // The encrypted types rely on EnableSsl alone. The port, whether 587 by default or
             // given explicitly, is not checked against the type.
             if (m_SendType == SendTypeCode.SMTPs || m_SendType == SendTypeCode.SMTPs_AUTH)
             {
