@@ -197,8 +197,10 @@ namespace lorrevia.com.LB4.Common {
 		/// <returns>カンマ区切りの文字列</returns>
 		public static string Items2String(string[] inItems) {
 			StringBuilder tmpStr = new StringBuilder();
+			bool tmpFirst = true;
 			foreach (string item in inItems) {
-				if (tmpStr.Length > 0) tmpStr.Append(",");
+				if (!tmpFirst) tmpStr.Append(",");
+				tmpFirst = false;
 				// Only items that contain a comma are bracketed and escaped. An item that starts
 				// with '[' but has no comma is written as it is and will be read back differently
 				// by String2Items.
