@@ -74,6 +74,7 @@ namespace lorrevia.com.LB4.Common
 			// Empty values are never quoted.
 			if (inString.Length == 0) return false;
 			if (inString.StartsWith(" ")) return true;
+			if (inString.StartsWith("\"")) return true;
 			if (inString.EndsWith(" ")) return true;
 			if (inString.IndexOf(":") >= 0) return true;
 			return false;
