@@ -78,8 +78,8 @@ namespace lorrevia.com.LB4.Json
 			set;
 		}
 		/// <summary>
-		/// AgentType is always emitted, even at the enum's default member, but RunNodeType below is
-		/// dropped at its default.
+		/// AgentType is always emitted, even at the enum's default member, and so is RunNodeType
+		/// below.
 		/// </summary>
 		[DataMember(EmitDefaultValue = true, IsRequired = true)]
 		public JsonAgentTypeCode AgentType
@@ -87,7 +87,7 @@ namespace lorrevia.com.LB4.Json
 			get;
 			set;
 		}
-		[DataMember(EmitDefaultValue = false, IsRequired = true)]
+		[DataMember(EmitDefaultValue = true, IsRequired = true)]
 		public JsonRunNodeTypeCode RunNodeType
 		{
 			get;
