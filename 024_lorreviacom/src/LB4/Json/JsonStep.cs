@@ -60,7 +60,7 @@ namespace lorrevia.com.LB4.Json
         [DataMember(IsRequired = true, EmitDefaultValue = false)]
         public JsonAgentTypeCode AgentType { get; set; }
 
-        [DataMember(IsRequired = true, EmitDefaultValue = false)]
+        [DataMember(IsRequired = true, EmitDefaultValue = true)]
         public JsonRunNodeTypeCode RunNodeType { get; set; }
 
         [DataMember(IsRequired = false, EmitDefaultValue = false)]
