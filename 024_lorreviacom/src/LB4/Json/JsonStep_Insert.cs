@@ -14,7 +14,7 @@ namespace lorrevia.com.LB4.Json
         {
             // The type argument must name this class, because the base class builds its serializer
             // from the generic type; a different type would read a different contract. A missing
-            // IsRequired member, such as StepCD, StepName or any of the four timeout minutes,
+            // IsRequired member, such as StepName or any of the four timeout minutes,
             // makes deserialization fail rather than leaving a default.
             return lorrevia.com.Bridge.Json.JsonBase.Deserialize<JsonStep_Insert>(inJsonString);
         }
@@ -60,7 +60,7 @@ namespace lorrevia.com.LB4.Json
         /// </summary>
         [System.Runtime.Serialization.DataMember(
             EmitDefaultValue = false,
-            IsRequired       = true)]
+            IsRequired       = false)]
         public string StepCD { get; set; }
 
         #endregion
