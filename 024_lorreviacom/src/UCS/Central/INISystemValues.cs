@@ -840,6 +840,15 @@ namespace lorrevia.com.UCS.Central
 
             MaximumNodeCount_Agent = m_INIStore[c_MaximumNodeCount_Agent].GetIntSingleValue(100);
             MaximumNodeCount_NetworkDevice = m_INIStore[c_MaximumNodeCount_NetworkDevice].GetIntSingleValue(500);
+
+            lock (this)
+            {
+                m_INIOwnerAttributes = null;
+                m_INISharedDBGroups = null;
+                m_INISalesNodeTypeGroups = null;
+                m_INIWebGateRoutes = null;
+                m_SkipExceptedMessageOwnerIDs = null;
+            }
         }
         #endregion
 
