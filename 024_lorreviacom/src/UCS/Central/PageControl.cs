@@ -14,7 +14,7 @@ namespace lorrevia.com.UCS.Central
             int iEnd = inStartRowNumber + inReadCount;
 
             // With a count below 1 the start becomes 0, and FETCH ABSOLUTE 0 returns no row.
-            if (inReadCount < 1) iStart = 0;
+            if (inReadCount < 1) { iStart = 0; iEnd = 0; }
 
             // inSelect is inserted as it is, so the caller must supply a complete, well-formed
             // SELECT.
