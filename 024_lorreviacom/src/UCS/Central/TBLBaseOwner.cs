@@ -159,7 +159,8 @@ namespace lorrevia.com.UCS.Central
         public static string SQLQualification(string inSQL, string inOwnerCD)
         {
             string[][] mapping;
-            // The common lookup takes no lock. Only a missing entry goes on to the locked path.
+            // The lookup is done under the same lock as the insert. A missing entry goes on to the build path.
+            lock (typeof(TBLBaseOwner))
             if (s_TableNameQualificationDictionary.ContainsKey(inOwnerCD))
             {
                 mapping = s_TableNameQualificationDictionary[inOwnerCD];
