@@ -305,11 +305,14 @@ namespace lorrevia.com.UCS.Central
 		{
 			// C01903 is bumped inside SQL and no in-memory object is touched, so any instance
 			// loaded earlier now holds a stale UpdateCount; its later Update or Delete matches
-			// zero rows and throws. The remarks go to C01201, which SetRecord reads only when
-			// C01301 is empty.
+			// zero rows and throws. The remarks are written into the packed C01301 column, which
+			// SetRecord reads first.
+			TBLConsoleInfo aTBLConsoleInfo = GetTBLConsoleInfo(inUCSDBConnectOwner, inConsoleID);
+			if (aTBLConsoleInfo == null) throw new SQLNonQueryException("StatusUpdate Error UpdateCount=0");
+			aTBLConsoleInfo.Remarks = inRemarks;
 			using (SqlCommand aSqlCommand = GetSQLCommand(
-				string.Format("UPDATE C01T SET C01002={0}, C01201={1}, C01902={2}, C01903=C01903+1 WHERE C01000={3}",
-					((int)inConsoleStatusType).ToString(), DBTableSQLBase.SetDBBase64ExtensionString( inRemarks), DBTableSQLBase.SetDBUTCDateTime(UTCDateTime.NowDateTime), DBTableSQLBase.SetDBString(inConsoleID))
+				string.Format("UPDATE C01T SET C01002={0}, C01301={1}, C01902={2}, C01903=C01903+1 WHERE C01000={3}",
+					((int)inConsoleStatusType).ToString(), DBTableSQLBase.SetDBString(aTBLConsoleInfo.Information), DBTableSQLBase.SetDBUTCDateTime(UTCDateTime.NowDateTime), DBTableSQLBase.SetDBString(inConsoleID))
 				, inUCSDBConnectOwner))
 			{
 				int aUpdCount = aSqlCommand.ExecuteNonQuery();
@@ -827,6 +830,7 @@ namespace lorrevia.com.UCS.Central
                     {
                         TBLConsoleInfo aTBLConsoleInfo = new TBLConsoleInfo(aSqlReader);
                         aParameterList.Add(aTBLConsoleInfo);
+                        aSqlReader.NextResult();
                     }
                 }
             }
