@@ -754,6 +754,7 @@ namespace lorrevia.com.UCS.Central
 			UploadStartTime = UTCDateTime.InitialDateTime;
 			AllowPipelineDownload = false;
 			UploadBeatTime = UTCDateTime.InitialDateTime;
+			UploadTimeoutOccurredTime = UTCDateTime.InitialDateTime;
 			// MaxDateTime keeps the timeout and removal times far in the future until they are
 			// set.
 			UploadTimeoutNextTime = UTCDateTime.MaxDateTime;
@@ -776,6 +777,8 @@ namespace lorrevia.com.UCS.Central
 			FolderPath = string.Empty;
 			PieceLength = 0;
 			AgentComments = string.Empty;
+			UserCD = string.Empty;
+			UserName = string.Empty;
 			AnonymousDownloadPassword = string.Empty;
 			S3RegionSystemName = string.Empty;
 			S3BucketName = string.Empty;
