@@ -99,12 +99,12 @@ namespace lorrevia.com.UCS.Central
         {
             get
             {
-                // Used bytes above the maximum are capped at 100 percent. The percentage uses
-                // integer division, so 150 used of 400 maximum gives 37, not 37.5. A maximum of
-                // zero with zero used divides by zero.
+                // Used bytes above the maximum are capped at 100 percent. The percentage keeps
+                // its fraction, so 150 used of 400 maximum gives 37.5. A maximum of zero with
+                // zero used gives 0.
                 if (MaximumBytes < UsedBytes)
                     return 100;
-                return (UsedBytes * 100 / MaximumBytes);
+                return MaximumBytes == 0 ? 0 : (UsedBytes * 100.0 / MaximumBytes);
             }
         }
         public long FreeSpaceBytes
@@ -127,11 +127,11 @@ namespace lorrevia.com.UCS.Central
         {
             get
             {
-                // Used bytes above the maximum give 0 percent free; the result is truncated by
-                // integer division in the same way as UsedPercent.
+                // Used bytes above the maximum give 0 percent free; the result keeps its
+                // fraction in the same way as UsedPercent.
                 if (MaximumBytes < UsedBytes)
                     return 0;
-                return (FreeSpaceBytes * 100 / MaximumBytes);
+                return MaximumBytes == 0 ? 0 : (FreeSpaceBytes * 100.0 / MaximumBytes);
             }
         }
 
