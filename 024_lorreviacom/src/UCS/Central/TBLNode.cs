@@ -492,7 +492,7 @@ namespace lorrevia.com.UCS.Central
 				}
 				else
 				{
-					this.SelectTag_EncodeString = value;
+					this.SelectTag_EncodeString = bstrx[11];
 				}
 			}
 		}
