@@ -208,7 +208,7 @@ namespace lorrevia.com.UCS.Central {
 				if (MaximumBytes < AverageUsedBytes)
 					return 100.0;
 				else
-					return AverageUsedBytes * 100 / MaximumBytes;
+					return AverageUsedBytes * 100.0 / MaximumBytes;
 			}
 		}
 
@@ -240,11 +240,11 @@ namespace lorrevia.com.UCS.Central {
 		public double AverageFreeSpacePercent {
 			get {
 				// For example, with a maximum of 1000 and free space of 250, the result is 25.0,
-				// computed in long arithmetic and then converted.
+				// computed in double arithmetic.
 				if (MaximumBytes < AverageFreeSpaceBytes)
 					return 0;
 				else
-					return AverageFreeSpaceBytes * 100 / MaximumBytes;
+					return AverageFreeSpaceBytes * 100.0 / MaximumBytes;
 			}
 		}
 
