@@ -54,7 +54,8 @@ namespace lorrevia.com.UCS.Central {
             }
             // An instance built from a TBLSharedDB record or raw parameters has no current owner
             // record to compare against, so switching is refused.
-            if (m_TBLOwner == null) {
+            // A connection opened for a dedicated owner database cannot be switched either.
+            if (m_TBLOwner == null || m_IsSharedOwnerDB == false) {
                 throw new DBUserException("Not Shared DB/UCSDBConnectOwner.ChangeTBLOwner");
             }
             // Only the server FQDN is compared; owners on the same server are accepted even if
