@@ -426,10 +426,15 @@ namespace lorrevia.com.UCS.Json
         {
             get
             {
-                // Unlike JsonOwner, an empty EndDate is parsed as it is rather than mapped to the
+                // As in JsonOwner, an empty or null EndDate means open-ended and gives the
                 // maximum date.
                 if (m_EndDate_UTCDateTime == null)
-                    m_EndDate_UTCDateTime = new UTCDateTime(EndDate, true);
+                {
+                    if (string.IsNullOrEmpty(EndDate))
+                        m_EndDate_UTCDateTime = UTCDateTime.MaxDateTime;
+                    else
+                        m_EndDate_UTCDateTime = new UTCDateTime(EndDate, true);
+                }
                 return m_EndDate_UTCDateTime;
             }
         }
