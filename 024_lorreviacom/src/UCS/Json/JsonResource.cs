@@ -234,9 +234,9 @@ namespace lorrevia.com.UCS.Json
                 tmpJsonResource.MonitorUnit = MonitorUnitCode.Percent;
                 // DB space is sent as a percentage computed from MaximumBytes and each byte
                 // figure, not as raw bytes.
-                tmpJsonResource.MonitorValueMinimum = doGetUsePercent(StatisticsSum_DBSpace.MaximumBytes, StatisticsSum_DBSpace.MinimumUsedBytes);
-                tmpJsonResource.MonitorValueMaximum = doGetUsePercent(StatisticsSum_DBSpace.MaximumBytes, StatisticsSum_DBSpace.MaximumUsedBytes);
-                tmpJsonResource.MonitorValueAverage = doGetUsePercent(StatisticsSum_DBSpace.MaximumBytes, StatisticsSum_DBSpace.AverageUsedBytes);
+                tmpJsonResource.MonitorValueMinimum = doGetUsePercent(StatisticsSum_DBSpace.MaximumBytes, StatisticsSum_DBSpace.MaximumBytes - StatisticsSum_DBSpace.MinimumUsedBytes);
+                tmpJsonResource.MonitorValueMaximum = doGetUsePercent(StatisticsSum_DBSpace.MaximumBytes, StatisticsSum_DBSpace.MaximumBytes - StatisticsSum_DBSpace.MaximumUsedBytes);
+                tmpJsonResource.MonitorValueAverage = doGetUsePercent(StatisticsSum_DBSpace.MaximumBytes, StatisticsSum_DBSpace.MaximumBytes - StatisticsSum_DBSpace.AverageUsedBytes);
             }
             else if (inTBLStatisticsSum is TBLStatisticsSum_DBQuery)
             {
