@@ -162,6 +162,7 @@ namespace lorrevia.com.UCS.Json
 
             //Null対応
             if (aJsonExInsert.ExtensionData == null) aJsonExInsert.ExtensionData = new string[0];
+            if (aJsonExInsert.Keys == null) aJsonExInsert.Keys = new JsonExKey[0];
 
             INISystemValues aINISystemValues = INISystemValues.GetInstance();
 
