@@ -630,7 +630,7 @@ namespace lorrevia.com.UCS.Json
         /// <summary>
         /// ユーザー：有効無効
         /// </summary>
-        [DataMember(EmitDefaultValue = false, IsRequired = true)]
+        [DataMember(EmitDefaultValue = true, IsRequired = true)]
         public bool UserEnable { get; set; }
 
         /// <summary>
