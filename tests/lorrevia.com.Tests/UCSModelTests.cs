@@ -120,6 +120,26 @@ namespace lorrevia.com.Tests
         }
 
         [Fact]
+        public void SettingsImport_ThatDoesNotDecode_KeepsTheCurrentSettings()
+        {
+            string l_Setting = Path.Combine(UCSEnvironments.BRGEnvironments.INIFileFolderPath, "UCSPingWatch.ini");
+            File.WriteAllText(l_Setting, "[WatchIntervalSeconds]\n30\n");
+            string[] l_Attachments = INIExportFileBase.ExportINIFileStrings();
+
+            string l_Password = INIAgentENV.WebServicePassword;
+            INIAgentENV.WebServicePassword = "another-node";
+            try
+            {
+                Assert.Equal(INIFileImportResult.DecodeError, INIExportFileBase.ImportINIFileStrings(l_Attachments));
+            }
+            finally
+            {
+                INIAgentENV.WebServicePassword = l_Password;
+            }
+            Assert.Equal("[WatchIntervalSeconds]\n30\n", File.ReadAllText(l_Setting));
+        }
+
+        [Fact]
         public void MailAndWebHookFiles_AreQueuedUnderTheOwner_AndReadBack()
         {
             var l_Mail = new MailFile(c_OwnerCD, "ucs@example", new[] { "a@example; b@example" }, new string[0], new string[0], "Subject", "Body");
