@@ -140,6 +140,23 @@ namespace lorrevia.com.Tests
         }
 
         [Fact]
+        public void SettingsBackup_WithANonINIFile_RestoresTheMissingSettingOnly()
+        {
+            string l_INIFolder = UCSEnvironments.BRGEnvironments.INIFileFolderPath;
+            string l_Setting = Path.Combine(l_INIFolder, "UCSPingWatch.ini");
+            string l_Note = Path.Combine(l_INIFolder, "note.txt");
+            File.WriteAllText(l_Setting, "[WatchIntervalSeconds]\n30\n");
+            File.WriteAllText(l_Note, "note");
+            var l_Backup = new BackupMethod(l_INIFolder, Path.Combine(TestEnvironment.NewFolder("backup"), "Backup"));
+            l_Backup.BackupFiles();
+            File.Delete(l_Setting);
+            File.Delete(l_Note);
+
+            Assert.Equal(1, l_Backup.RestoreFiles());
+            Assert.Equal("[WatchIntervalSeconds]\n30\n", File.ReadAllText(l_Setting));
+        }
+
+        [Fact]
         public void MailAndWebHookFiles_AreQueuedUnderTheOwner_AndReadBack()
         {
             var l_Mail = new MailFile(c_OwnerCD, "ucs@example", new[] { "a@example; b@example" }, new string[0], new string[0], "Subject", "Body");
