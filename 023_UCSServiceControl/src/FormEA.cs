@@ -46,8 +46,8 @@ namespace UCSServiceControl
         private Boolean                 m_FilterDB_Enable;
         private String[]                m_FilterDatabases;
         /// <summary>
-        /// Command timeout in seconds, copied on OK. Connection checks inside this dialog still use
-        /// the stored DBSpaceMonitorCommandTimeoutSeconds, not this pending value.
+        /// Command timeout in seconds, copied on OK. Space checks inside this dialog use this
+        /// pending value.
         /// </summary>
         private Int32                   m_CommandTimeout;
 
@@ -786,7 +786,7 @@ namespace UCSServiceControl
                         sqlConnection.Open();
                         // The target list applies the pending Select and Filter choices held in
                         // this dialog, not the saved ones.
-                        dbNames = SQLGetDBNames.GetTargetDBNames(sqlConnection, m_INISQLConnection.SQLHostType, m_SelectDB_Enable, m_SelectDatabases, m_FilterDB_Enable, m_FilterDatabases, m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds);
+                        dbNames = SQLGetDBNames.GetTargetDBNames(sqlConnection, m_INISQLConnection.SQLHostType, m_SelectDB_Enable, m_SelectDatabases, m_FilterDB_Enable, m_FilterDatabases, m_CommandTimeout);
                     }
 
                     // One connection is opened per database. Each database is queried on its own
@@ -796,8 +796,8 @@ namespace UCSServiceControl
                         using (SqlConnection sqlConnection = new SqlConnection(INISQLConnection.GetEditedConnectionString(inConnectionString, textFQDN.Text, Int32.Parse(textPort.Text), dbName, textUserCD.Text, m_Password, m_INISQLConnection.ConnectionTimeoutSeconds)))
                         {
                             sqlConnection.Open();
-                            SQLCommon.GetDBSpace(sqlConnection, m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds, out azureCurrentSize, out azureMaximumSizeBytes, out azureMaximumSizeBytesOrUnit, out rows, out logUsedBytes);
-                            SQLCommon.GetAzureMaximumSize(sqlConnection, m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds, dbName, out dbStatus, out azureMaximumSizeUnit);
+                            SQLCommon.GetDBSpace(sqlConnection, m_CommandTimeout, out azureCurrentSize, out azureMaximumSizeBytes, out azureMaximumSizeBytesOrUnit, out rows, out logUsedBytes);
+                            SQLCommon.GetAzureMaximumSize(sqlConnection, m_CommandTimeout, dbName, out dbStatus, out azureMaximumSizeUnit);
                             Int64 settingMaximumSize = 0;
                             if (checkDBAutoSizing.Checked)
                             {
@@ -816,8 +816,8 @@ namespace UCSServiceControl
                     using (SqlConnection sqlConnection = new SqlConnection(INISQLConnection.GetEditedConnectionString(inConnectionString, textFQDN.Text, Int32.Parse(textPort.Text), textDBName.Text, textUserCD.Text, m_Password, m_INISQLConnection.ConnectionTimeoutSeconds)))
                     {
                         sqlConnection.Open();
-                        SQLCommon.GetDBSpace(sqlConnection, m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds, out azureCurrentSize, out azureMaximumSizeBytes, out azureMaximumSizeBytesOrUnit, out rows, out logUsedBytes);
-                        SQLCommon.GetAzureMaximumSize(sqlConnection, m_INISQLConnection.DBSpaceMonitorCommandTimeoutSeconds, textDBName.Text, out dbStatus, out azureMaximumSizeUnit);
+                        SQLCommon.GetDBSpace(sqlConnection, m_CommandTimeout, out azureCurrentSize, out azureMaximumSizeBytes, out azureMaximumSizeBytesOrUnit, out rows, out logUsedBytes);
+                        SQLCommon.GetAzureMaximumSize(sqlConnection, m_CommandTimeout, textDBName.Text, out dbStatus, out azureMaximumSizeUnit);
                         Int64 settingMaximumSize = 0;
                         if (checkDBAutoSizing.Checked)
                         {
