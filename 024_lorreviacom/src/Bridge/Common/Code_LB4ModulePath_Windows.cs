@@ -27,8 +27,8 @@ namespace lorrevia.com.Bridge.Common
 		/// <returns>チェック結果コード</returns>
 		public static CheckResultCode Check(string inLB4ModulePath, out string outLB4ModulePath)
 		{
-			// A null path throws at Trim before the empty test is reached.
-			outLB4ModulePath = inLB4ModulePath.Trim();
+			// Trim runs before the empty test; a null path is treated as empty.
+			outLB4ModulePath = (inLB4ModulePath ?? string.Empty).Trim();
 
 			if (string.IsNullOrEmpty(inLB4ModulePath))
 				return (Code_LB4ModulePath_Windows.CheckResultCode.Empty);						// 入力無し
