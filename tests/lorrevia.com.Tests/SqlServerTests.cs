@@ -211,6 +211,25 @@ namespace lorrevia.com.Tests
                 Assert.Equal(new[] { "202404", "202405" }, Array.ConvertAll(l_Last, h => h.YYYYMM));
             }
         }
+
+        /// <summary>A password with a semicolon and an equals sign still opens a connection of the SQL Server watch.</summary>
+        [Fact]
+        public void SQLConnection_APasswordWithASemicolonConnects()
+        {
+            m_Server.Execute("master", "CREATE LOGIN semiwatch WITH PASSWORD = 'Semi;Pass=1'");
+            INISQLConnection l_Connection = new INISQLConnection(SQLHostTypeCode.Local_SQLServer)
+            {
+                FQDN = "127.0.0.1",
+                Port = m_Server.Port,
+                UserCD = "semiwatch",
+                Password = "Semi;Pass=1",
+                ConnectionString = "Data Source=tcp:%FQDN%,%Port%;Database=%DBName%;User ID=%UserCD%;Password=%Password%;Connection Timeout=%Timeout%;",
+            };
+            using (SqlConnection l_SqlConnection = new SqlConnection(l_Connection.EditedConnectionString4Master))
+            {
+                l_SqlConnection.Open();
+            }
+        }
     
         /// <summary>
         /// The Watch service (started with the Leading stand-in, QuickStart) runs its SQL Server watch with two
