@@ -212,6 +212,18 @@ namespace lorrevia.com.Tests
             }
         }
 
+        /// <summary>A connection saved by an older version with 21 fields loads and takes the default list timeout.</summary>
+        [Fact]
+        public void SQLConnection_AnOlderSavedStringWith21FieldsLoads()
+        {
+            INISQLConnection l_New = new INISQLConnection(SQLHostTypeCode.Local_SQLServer) { FQDN = "oldhost", GetAllDBCommandTimeoutSeconds = 99 };
+            string[] l_Items = new BSTRX(l_New.EncodeString, BSTRX.StringStyle.Plain).Items.Take(21).ToArray();
+            l_Items[1] = "101";
+            INISQLConnection l_Old = new INISQLConnection(new BSTRX(l_Items).Plain);
+            Assert.Equal("oldhost", l_Old.FQDN);
+            Assert.Equal(INISQLServerWatch.DefaultCommandTimeoutSeconds, l_Old.GetAllDBCommandTimeoutSeconds);
+        }
+
         /// <summary>A password with a semicolon and an equals sign still opens a connection of the SQL Server watch.</summary>
         [Fact]
         public void SQLConnection_APasswordWithASemicolonConnects()
