@@ -59,5 +59,18 @@ namespace lorrevia.com.Tests
             // A fresh GUID goes into every string.
             Assert.NotEqual(l_CredentialString, AWSCredential.GetCredentialString("AKIAEXAMPLE", "secret/Key+1"));
         }
+
+        [Fact]
+        public void INIEnvironmentsKeepsTheDefaultINIHttpHostWhenTheFileHasNoHostList()
+        {
+            string l_Folder = TestEnvironment.NewFolder("inienv");
+            File.WriteAllText(Path.Combine(l_Folder, INIEnvironments.c_FileName), "[INIHttpPort]\n8080\n");
+
+            INIEnvironments l_INIEnvironments = new INIEnvironments(l_Folder);
+
+            Assert.Equal(8080, l_INIEnvironments.INIHttpPort);
+            Assert.Equal(new[] { "127.0.0.1" }, l_INIEnvironments.INIHttpFQDNs);
+        }
+
     }
 }
