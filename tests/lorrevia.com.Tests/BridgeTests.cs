@@ -72,5 +72,11 @@ namespace lorrevia.com.Tests
             Assert.Equal(new[] { "127.0.0.1" }, l_INIEnvironments.INIHttpFQDNs);
         }
 
+        [Fact]
+        public void EditFileSizeExtensionUsesTheGivenUnitAndRounding()
+        {
+            Assert.Equal("1.54 KB (1,587)", FileControl.EditFileSizeExtension(1587, FileControl.EditMathTypeCode.Floor));
+            Assert.Equal("0.01 MB (1,587)", FileControl.EditFileSizeExtension(1587, FileControl.SizeUnit.MB, FileControl.EditMathTypeCode.Ceiling));
+        }
     }
 }
