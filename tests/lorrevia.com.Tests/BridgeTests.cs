@@ -78,5 +78,19 @@ namespace lorrevia.com.Tests
             Assert.Equal("1.54 KB (1,587)", FileControl.EditFileSizeExtension(1587, FileControl.EditMathTypeCode.Floor));
             Assert.Equal("0.01 MB (1,587)", FileControl.EditFileSizeExtension(1587, FileControl.SizeUnit.MB, FileControl.EditMathTypeCode.Ceiling));
         }
+
+        [Fact]
+        public void ProcessRedirect_KillsAChildThatOutlivesItsTimeout()
+        {
+            using (ProcessRedirect l_Process = new ProcessRedirect { TimeoutMilliseconds = 500 })
+            {
+                l_Process.StartInfo.FileName = "sleep";
+                l_Process.StartInfo.Arguments = "30";
+                System.Diagnostics.Stopwatch l_Watch = System.Diagnostics.Stopwatch.StartNew();
+                l_Process.Start();
+                // The timeout kills the child; the redirected output does not hold the caller until it ends.
+                Assert.True(l_Watch.Elapsed.TotalSeconds < 15, "Start returned after " + l_Watch.Elapsed);
+            }
+        }
     }
 }
