@@ -92,5 +92,15 @@ namespace lorrevia.com.Tests
                 Assert.True(l_Watch.Elapsed.TotalSeconds < 15, "Start returned after " + l_Watch.Elapsed);
             }
         }
+
+        [Fact]
+        public void LB4Arguments_StartingWithAQuotedPath_SurviveTheRoundTrip()
+        {
+            LB4.Common.LB4_Additional_Arguments[] l_Members = LB4.Common.LB4_Additionals<LB4.Common.LB4_Additional_Arguments>.GetMembers("#ALL:\"\"\"my file.txt\"\" -q\"");
+            Assert.Equal("\"my file.txt\" -q", l_Members[0].Arguments);
+
+            string l_Text = LB4.Common.LB4_Additionals<LB4.Common.LB4_Additional_Arguments>.GetString(l_Members);
+            Assert.Equal("\"my file.txt\" -q", LB4.Common.LB4_Additionals<LB4.Common.LB4_Additional_Arguments>.GetMembers(l_Text)[0].Arguments);
+        }
     }
 }
