@@ -102,5 +102,17 @@ namespace lorrevia.com.Tests
             string l_Text = LB4.Common.LB4_Additionals<LB4.Common.LB4_Additional_Arguments>.GetString(l_Members);
             Assert.Equal("\"my file.txt\" -q", LB4.Common.LB4_Additionals<LB4.Common.LB4_Additional_Arguments>.GetMembers(l_Text)[0].Arguments);
         }
+
+        [Fact]
+        public void LB4StepInsert_WithoutStepCD_IsSentAndReadBack()
+        {
+            // No StepCD asks for a new step code.
+            string l_Json = LB4.Json.JsonStep_Insert.GetJsonString(new LB4.Json.JsonStep_Insert { StepName = "Step 1", WaitingTimeoutMinutes_1st = 5 });
+
+            LB4.Json.JsonStep_Insert l_Back = LB4.Json.JsonStep_Insert.GetObject(l_Json);
+            Assert.Null(l_Back.StepCD);
+            Assert.Equal("Step 1", l_Back.StepName);
+            Assert.Equal(5, l_Back.WaitingTimeoutMinutes_1st);
+        }
     }
 }
