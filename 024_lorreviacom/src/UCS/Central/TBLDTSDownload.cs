@@ -551,6 +551,7 @@ namespace lorrevia.com.UCS.Central
                     while (reader.Read())
                     {
                         list.Add(new TBLDTSDownload(reader));
+                        reader.NextResult();
                     }
                 }
             }
