@@ -468,7 +468,7 @@ namespace lorrevia.com.UCS.Central
             {
                 using (SqlDataReader aDataReader = cmd.ExecuteReader())
                 {
-                    while (aDataReader.Read()) aList.Add(new TBLMessageCustomize(aDataReader));
+                    while (aDataReader.Read()) { aList.Add(new TBLMessageCustomize(aDataReader)); aDataReader.NextResult(); }
                 }
             }
 
