@@ -115,7 +115,7 @@ namespace lorrevia.com.Bridge.DB
             // With no positive count the start is reset to 0, and the loop condition then fetches
             // nothing past the first FETCH.
             if (inOffset < 1)
-                conFromFetch = 0;
+                conFromFetch = conToFetch = 0;
 
             // The cursor script emits every FETCH as its own one-row result set, so the reader
             // below has to move through result sets rather than rows.
