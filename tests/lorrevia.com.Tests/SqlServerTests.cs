@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using lorrevia.com.Bridge.Common;
 using lorrevia.com.Bridge.DB;
+using lorrevia.com.UCS.Central;
 using lorrevia.com.UCS.Common;
 using lorrevia.com.UCS.Monitor;
 using lorrevia.com.UCS.Watch;
@@ -240,6 +241,22 @@ namespace lorrevia.com.Tests
             using (SqlConnection l_SqlConnection = new SqlConnection(l_Connection.EditedConnectionString4Master))
             {
                 l_SqlConnection.Open();
+            }
+        }
+
+        /// <summary>A console information page gives every row of the page, as the page read above: each FETCH is a result set of its own.</summary>
+        [Fact]
+        public void ConsoleInfoPage_GivesEveryRowOfThePage()
+        {
+            m_Server.Execute("master", "CREATE DATABASE PageOwner");
+            m_Server.Execute("PageOwner", File.ReadAllText(Path.Combine(TestEnvironment.RepoFolder, "024_lorreviacom", "src", "UCS", "Central", "CreateOwnerTBL.sql")));
+            using (UCSDBConnectOwner l_Connection = new UCSDBConnectOwner("SqlServerTests", "127.0.0.1", m_Server.Port.ToString(), "PageOwner", SqlServerStandIn.MasterLogin, SqlServerStandIn.MasterPassword))
+            {
+                for (int i = 1; i <= 3; i++) new TBLConsoleInfo(ConsoleInfoTypeCode.Common) { MessageCD = "M" + i }.Insert(l_Connection);
+
+                TBLConsoleInfo[] l_Page = TBLConsoleInfo.GetTBLConsoleInfoPage("Select * From C01T Order By C01100", 2, 2, l_Connection);
+
+                Assert.Equal(new[] { "M2", "M3" }, Array.ConvertAll(l_Page, c => c.MessageCD));
             }
         }
     
