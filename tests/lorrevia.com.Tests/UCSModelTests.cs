@@ -269,5 +269,14 @@ namespace lorrevia.com.Tests
                 INIInstanceENV.Reload();
             }
         }
+
+        /// <summary>A new upload record (its timeout not yet occurred) gives its encode string for the web server's restore.</summary>
+        [Fact]
+        public void NewDTSUpload_GivesItsEncodeString()
+        {
+            TBLDTSUpload l_Upload = new TBLDTSUpload("UPLOAD-1");
+            Assert.Equal(UTCDateTime.InitialDateTime.DateTime, l_Upload.UploadTimeoutOccurredTime.DateTime);
+            Assert.NotEmpty(l_Upload.EncodeString);
+        }
     }
 }
