@@ -96,7 +96,7 @@ namespace lorrevia.com.UCS.Central{
 			// Switching owner is allowed only between owners on the same shared DB server, since
 			// the open transaction stays bound to that one connection.
 			if(!inNewTBLOwner.IsSharedOwnerDB) throw new DBUserException("Not Shared DB/UCSDBTransactionOwner.ChangeTBLOwner");
-			if(m_TBLOwner==null) throw new DBUserException("Not Shared DB/UCSDBConnectOwner.ChangeTBLOwner");
+			if(m_TBLOwner==null||!m_IsSharedOwnerDB) throw new DBUserException("Not Shared DB/UCSDBConnectOwner.ChangeTBLOwner");
 			if(inNewTBLOwner.OwnerDB_FQDN!=m_TBLOwner.OwnerDB_FQDN) throw new DBUserException("DB FQDN Not Equal/UCSDBTransactionOwner.ChangeTBLOwner");
 			
 			m_TBLOwner=inNewTBLOwner;
