@@ -26,7 +26,7 @@ namespace lorrevia.com.UCS.Central
         throw new DBUserException("Not Shared DB/UCSDBTransactionOwner.ChangeTBLOwner");
       }
 
-      if (m_TBLOwner == null)
+      if (m_TBLOwner == null || !m_IsSharedOwnerDB)
       {
         throw new DBUserException("Not Shared DB/UCSDBConnectOwner.ChangeTBLOwner");
       }
