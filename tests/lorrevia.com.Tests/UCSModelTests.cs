@@ -278,5 +278,15 @@ namespace lorrevia.com.Tests
             Assert.Equal(UTCDateTime.InitialDateTime.DateTime, l_Upload.UploadTimeoutOccurredTime.DateTime);
             Assert.NotEmpty(l_Upload.EncodeString);
         }
+
+        [Fact]
+        public void Node_EncodeString_KeepsItsSelectTags()
+        {
+            var l_Node = new TBLNode { SelectTags = new[] { "db", "web" } };
+
+            var l_Back = new TBLNode(l_Node.EncodeString);
+
+            Assert.Equal(new[] { "db", "web" }, l_Back.SelectTags);
+        }
     }
 }
