@@ -288,5 +288,18 @@ namespace lorrevia.com.Tests
 
             Assert.Equal(new[] { "db", "web" }, l_Back.SelectTags);
         }
+
+        [Fact]
+        public void DBSpaceResource_IsSentAsTheUsedShareOfTheMaximum()
+        {
+            var l_Monitor = new TBLStatisticsMonitor_DBSpace(new MNTDBSpace(WatcherTypeCode.UCSDBMonitor, null, "DB1", 1000, 800, 300));
+            var l_List = new List<JsonResource>();
+
+            JsonResource.AddJsonResource(l_List, new TBLStatisticsSum_DBSpace(StatisticsSumTypeCode.Hour, l_Monitor, 0));
+
+            JsonResource l_Resource = Assert.Single(l_List);
+            Assert.Equal("30", l_Resource.MonitorValueAverage);
+            Assert.Equal("30", l_Resource.MonitorValueMaximum);
+        }
     }
 }
