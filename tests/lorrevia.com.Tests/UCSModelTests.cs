@@ -301,5 +301,15 @@ namespace lorrevia.com.Tests
             Assert.Equal("30", l_Resource.MonitorValueAverage);
             Assert.Equal("30", l_Resource.MonitorValueMaximum);
         }
+
+        [Fact]
+        public void PrimaryOwnerInsert_WithTheUserDisabled_IsWrittenWithUserEnableFalse()
+        {
+            var l_Insert = new JsonPrimaryOwner_Insert { OwnerCD = "C010", OwnerName = "Owner", BillingType = BillingTypeCode.Sales, WebGateRouteCD = "R1", UserMailAddr = "user@example.com", UserRemarks = string.Empty, UserEnable = false };
+
+            string l_Json = l_Insert.GetJsonString();
+
+            Assert.Contains("\"UserEnable\":false", l_Json);
+        }
     }
 }
