@@ -20,11 +20,11 @@ namespace lorrevia.com.Tests
     /// dialogs, driven in-process (FormDriver): settings changed, OK, the INI file read back and the
     /// dialog reopened; then the refusals, and Cancel leaving the file as it was.
     /// </summary>
-    public class WatchDialogTests2
+    public class ResourceWatchDialogTests
     {
         private static readonly ResourceBase s_Resource = new UCSResource(typeof(FormE).Assembly);
 
-        public WatchDialogTests2()
+        public ResourceWatchDialogTests()
         {
             TestEnvironment.Ensure();
         }
