@@ -16,7 +16,7 @@ using Xunit;
 namespace lorrevia.com.Tests
 {
     /// <summary>
-    /// The UCS Agent Service (issue 12): bin/UCSAgentSRV.exe under mono-service sends the queued monitor
+    /// The UCS Agent Service: bin/UCSAgentSRV.exe under mono-service sends the queued monitor
     /// records of its machine to the WebGate stand-in (bin/WebGate.exe on a free port of 127.0.0.1), after
     /// the Leading stand-in has written its standby file. Every process is stopped by its id. Then the
     /// branches QueueWorker takes on each answer of the agent, in process.

@@ -8,7 +8,7 @@ using Xunit;
 namespace lorrevia.com.Tests
 {
     /// <summary>
-    /// The UCS console commands (issue 8), each started from bin/ on a machine of its own: a Mono
+    /// The UCS console commands, each started from bin/ on a machine of its own: a Mono
     /// registry (MONO_REGISTRY_PATH) whose RootFolderPath is the Bridge root, UCSSystem.ini there
     /// pointing the UCS root at a temp folder, and this node's UCSAgentENV.ini beside it.
     /// </summary>

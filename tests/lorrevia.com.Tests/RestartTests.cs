@@ -66,7 +66,7 @@ namespace lorrevia.com.Tests
     }
 
     /// <summary>
-    /// BRGSRVRestart (issue 14) started from bin/ against the dummy services.
+    /// BRGSRVRestart started from bin/ against the dummy services.
     /// </summary>
     public class RestartTests : IClassFixture<RestartServicesFixture>
     {
@@ -173,7 +173,7 @@ namespace lorrevia.com.Tests
     }
 
     /// <summary>
-    /// EventLogWatch1 (issue 14) started from bin/ in a terminal (it waits for a key) on a machine of its own.
+    /// EventLogWatch1 started from bin/ in a terminal (it waits for a key) on a machine of its own.
     /// </summary>
     public class EventLogWatchTests
     {
