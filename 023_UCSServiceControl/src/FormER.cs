@@ -30,7 +30,7 @@ namespace UCSServiceControl
 		private bool m_FilterDB_Enable = false;
 		private string[] m_FilterDatabases = null;
 
-		private int m_CommandTimeout = (int)0;
+		private int m_CommandTimeout = 0;
 
 		#endregion
 
@@ -565,7 +565,7 @@ namespace UCSServiceControl
 				// Auto sizing stores zero bytes; the limit is then taken from the database itself.
 				if (this.checkDBAutoSizing.Checked)
 				{
-					m_INISQLConnection.DBMaximumSizeBytes = (long)0;
+					m_INISQLConnection.DBMaximumSizeBytes = 0;
 				}
 				else
 				{
@@ -690,23 +690,23 @@ namespace UCSServiceControl
 		private long ComputeMaximumSize(TextBox inTextBox, ComboBox inComboBox)
 		{
 			FileControl.SizeUnit myUnit;
-			if (this.comboDBMaximumUnit.SelectedIndex == (int)0)
+			if (this.comboDBMaximumUnit.SelectedIndex == 0)
 			{
 				myUnit = FileControl.SizeUnit.B;
 			}
-			else if (this.comboDBMaximumUnit.SelectedIndex == (int)1)
+			else if (this.comboDBMaximumUnit.SelectedIndex == 1)
 			{
 				myUnit = FileControl.SizeUnit.KB;
 			}
-			else if (this.comboDBMaximumUnit.SelectedIndex == (int)2)
+			else if (this.comboDBMaximumUnit.SelectedIndex == 2)
 			{
 				myUnit = FileControl.SizeUnit.MB;
 			}
-			else if (this.comboDBMaximumUnit.SelectedIndex == (int)3)
+			else if (this.comboDBMaximumUnit.SelectedIndex == 3)
 			{
 				myUnit = FileControl.SizeUnit.GB;
 			}
-			else if (this.comboDBMaximumUnit.SelectedIndex == (int)4)
+			else if (this.comboDBMaximumUnit.SelectedIndex == 4)
 			{
 				myUnit = FileControl.SizeUnit.TB;
 			}
