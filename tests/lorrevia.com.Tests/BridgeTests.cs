@@ -70,6 +70,7 @@ namespace lorrevia.com.Tests
 
             Assert.Equal(8080, l_INIEnvironments.INIHttpPort);
             Assert.Equal(new[] { "127.0.0.1" }, l_INIEnvironments.INIHttpFQDNs);
+            Assert.False(l_INIEnvironments.AcceptUnconfirmedRemoteCertificate);
         }
 
         [Fact]

@@ -232,7 +232,7 @@ namespace lorrevia.com.Bridge.Common
             TimeSpan nowOffset = now - now.ToUniversalTime();
             m_UTCDateTimeTimeZoneMinutes = (int)nowOffset.TotalMinutes;
 
-            m_AcceptUnconfirmedRemoteCertificate = true;
+            m_AcceptUnconfirmedRemoteCertificate = false;
 
             m_INIHttpFQDNs = new string[] { "127.0.0.1" };
             m_INIHttpPort = 80;
@@ -626,8 +626,7 @@ namespace lorrevia.com.Bridge.Common
         /// <summary>
         /// 信頼されていないセキュリティ・チャネルを使用して通信する場合にリモートサーバーの証明書を受け入れる場合は
         /// Trueを設定します。
-        /// 接続先がUCSの場合は、リモートサーバーの証明書を受け入れる必要がありますので
-        /// Trueが基本です。
+        /// False by default: a UCS server whose certificate cannot be verified needs True here.
         /// </summary>
         public bool AcceptUnconfirmedRemoteCertificate
         {
