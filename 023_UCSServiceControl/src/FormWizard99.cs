@@ -40,8 +40,7 @@ namespace UCSServiceControl
 
             this.labelComplete1.Text = MyResource.GetMessage(3803);
             this.labelComplete2.Text = MyResource.GetMessage(3804);
-            // The third label is left empty here.
-            this.labelComplete3.Text = string.Empty;
+            this.labelComplete3.Text = MyResource.GetMessage(3805);
         }
 
         private void buttonPrevious_Click(object sender, EventArgs e)

@@ -141,15 +141,18 @@ namespace lorrevia.com.Tests
             INIAgentENV.Reload();
             string l_DownloadFile = doWriteDownloadFile("B002", ",UsePing,UseTCPPort");
             List<string> l_Pages = new List<string>();
+            string l_Complete3 = null;
             FormDriver l_Driver = doRunPanel(inForm => { }, inDialog =>
             {
                 l_Pages.Add(inDialog.Name);
+                if (inDialog.Name == "FormWizard99") l_Complete3 = FormDriver.Find(inDialog, "labelComplete3").Text;
                 if (inDialog.Name == "FormWizard00") FormDriver.Find(inDialog, "textDownloadFilePath").Text = l_DownloadFile;
                 if (inDialog.Name == "FormWizard10") ((CheckBox)FormDriver.Find(inDialog, "checkWatchVirtual")).Checked = false;
                 doClick(inDialog, inDialog.Name == "FormWizard99" ? "buttonFinish" : "buttonNext");
             });
 
             Assert.Equal(new[] { "FormWizard00", "FormWizard10", "FormWizard99" }, l_Pages);
+            Assert.Equal(m_Resource.GetMessage(3805), l_Complete3);
             Assert.Equal(m_Resource.GetMessage(1001), l_Driver.Messages[0]);
             INIFile l_INIAgentENV = new INIFile(m_INIFolder, INIAgentENV.c_FileName, false, false);
             Assert.Equal(new object[] { "B002", "NODEID-B002", true, false, true }, new object[] { l_INIAgentENV["OwnerCD"].GetStringSingleValue(string.Empty),
