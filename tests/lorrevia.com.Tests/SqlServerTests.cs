@@ -259,6 +259,23 @@ namespace lorrevia.com.Tests
                 Assert.Equal(new[] { "M2", "M3" }, Array.ConvertAll(l_Page, c => c.MessageCD));
             }
         }
+
+        /// <summary>A memo read back and left unchanged has nothing to save when it is disposed.</summary>
+        [Fact]
+        public void ShortMemoStore_ReadBackUnchanged_IsNotUpdated()
+        {
+            string l_MemoID;
+            using (ShortMemoStore l_Store = new ShortMemoStore())
+            {
+                l_Store["Message"] = "Saved";
+                l_MemoID = l_Store.MemoID;
+            }
+            using (ShortMemoStore l_Store = new ShortMemoStore(l_MemoID))
+            {
+                Assert.Equal("Saved", l_Store["Message"]);
+                Assert.False(l_Store.Updated);
+            }
+        }
     
         /// <summary>
         /// The Watch service (started with the Leading stand-in, QuickStart) runs its SQL Server watch with two

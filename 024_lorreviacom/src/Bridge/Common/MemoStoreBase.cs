@@ -146,9 +146,7 @@ namespace lorrevia.com.Bridge.Common
                     return;
                 }
                 m_NotFound = false;
-                // This assignment goes through the ExpireTime setter, which sets m_Updated. A memo
-                // loaded from a row therefore reports Updated as true until Save or ResetUpdated.
-                ExpireTime = w_TBLMemoStore.ExpireTime;
+                m_ExpireTime = w_TBLMemoStore.ExpireTime;
                 EncodeString = w_TBLMemoStore.MemoData;
             }
         }
