@@ -76,17 +76,23 @@ namespace lorrevia.com.Bridge.Common
 			eventLogSession.GetLogNames();
 			foreach ( string logName in eventLogSession.GetLogNames() )
 			{
-				using ( EventLogConfiguration elc = new EventLogConfiguration( logName ) )
+				try
 				{
-					// Enabledでない場合
-					if ( elc.IsEnabled == false ) continue;
-					// !.evtxの場合
-					if ( elc.LogFilePath.EndsWith( ".evtx" ) == false ) continue;
-					// OldAPI 一覧に存在する場合
-					if ( doFindLogName( memberList, logName ) ) continue;
-					// 追加
-					memberList.Add( new EventLogMember( logName ) );
+					using ( EventLogConfiguration elc = new EventLogConfiguration( logName ) )
+					{
+						// Enabledでない場合
+						if ( elc.IsEnabled == false ) continue;
+						// !.evtxの場合
+						if ( elc.LogFilePath.EndsWith( ".evtx" ) == false ) continue;
+						// OldAPI 一覧に存在する場合
+						if ( doFindLogName( memberList, logName ) ) continue;
+						// 追加
+						memberList.Add( new EventLogMember( logName ) );
+					}
 				}
+				// A channel this account may not open, or that is not available, is left out of the list.
+				catch ( System.UnauthorizedAccessException ) { }
+				catch ( EventLogException ) { }
 			}
 		}
 		/// <summary>
