@@ -116,7 +116,11 @@ namespace lorrevia.com.Bridge.Common
 
 			#endregion
 
-			return new ProcessAsUserInfo(tmp_hToken, tmp_hTokenNew, tmpProcessInfo.hProcess, tmpProcessInfo.hThread, tmpProcessInfo.dwProcessId, tmpProcessInfo.dwThreadId);
+			// The new process has its own copy of the environment; the profile stays loaded until the info is released.
+			if (inLoadUserProfile)
+				DestroyEnvironmentBlock(tmpEnvironment);
+
+			return new ProcessAsUserInfo(tmp_hToken, tmp_hTokenNew, tmpProcessInfo.hProcess, tmpProcessInfo.hThread, tmpProcessInfo.dwProcessId, tmpProcessInfo.dwThreadId) { hProfile = tmpProfile.hProfile };
 		}
 		internal static string GetExceptionMessage(string inAPIName, int inLastErrorCD)
 		{

@@ -12,6 +12,7 @@ namespace lorrevia.com.Bridge.Common
 		#region Internal プロパティ
 		internal IntPtr hToken { get; private set; }
 		internal IntPtr hTokenNew { get; private set; }
+		internal IntPtr hProfile { get; set; }
 		internal IntPtr hProcess { get; private set; }
 		internal IntPtr hThread { get; private set; }
 		internal uint dwProcessId { get; private set; }
@@ -69,6 +70,9 @@ namespace lorrevia.com.Bridge.Common
 		{
 			if (hToken != IntPtr.Zero)
 				CloseHandle(hToken);
+
+			if (hProfile != IntPtr.Zero)
+				ProcessAsUser.UnloadUserProfile(hTokenNew, hProfile);
 
 			if (hTokenNew != IntPtr.Zero)
 				CloseHandle(hTokenNew);
